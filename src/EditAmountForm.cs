@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Core;
+using static Core;
 
 public sealed class EditAmountForm : System.Windows.Forms.Form
 {

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Threading;
 using System.Media;
-using Core;
+using static Core;
 
 public sealed partial class ExportForm2 : Form {
 	private System.ComponentModel.IContainer components;
