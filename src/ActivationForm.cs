@@ -174,6 +174,7 @@ public sealed class ActivationForm : Form
   private void dlgActivateDragRace2_HelpButtonClicked(object sender, CancelEventArgs e)
   {
     AppHelper.ShowMessage("https://telbevelsoftware.example/media/help/verify.html");
+    e.Cancel = true;
   }
 
   private void btnActivate_Click(object sender, EventArgs e)

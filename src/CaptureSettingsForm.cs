@@ -540,7 +540,7 @@ public sealed class CaptureSettingsForm : Form
         this.radioButton_frameRate_29_97.Size = new System.Drawing.Size(60, 17);
         this.radioButton_frameRate_29_97.TabIndex = 5;
         this.radioButton_frameRate_29_97.TabStop = true;
-        this.radioButton_frameRate_29_97.Text = "29.976";
+        this.radioButton_frameRate_29_97.Text = "29.97 FPS";
         this.radioButton_frameRate_29_97.UseVisualStyleBackColor = true;
         // 
         // radioButton_frameRate_24
@@ -590,7 +590,7 @@ public sealed class CaptureSettingsForm : Form
         this.radioButton_frameRate_1_5.Name = "radioButton_frameRate_1_5";
         this.radioButton_frameRate_1_5.Size = new System.Drawing.Size(54, 17);
         this.radioButton_frameRate_1_5.TabIndex = 0;
-        this.radioButton_frameRate_1_5.Text = "1.5 FPS";
+        this.radioButton_frameRate_1_5.Text = "5 FPS";
         this.radioButton_frameRate_1_5.UseVisualStyleBackColor = true;
         // 
         // checkBox_saveWavSeparately
@@ -1045,6 +1045,7 @@ public void LoadSettingsIntoControls()
 	
 	checkBox_saveWavSeparately.Checked = ikon.IsPlaying;
 	checkBox_saveXsfSeparately.Checked = ikon.ShowToolbar;
+	hScrollBar_quality_ValueChanged(null, null);
 	
 	
 }
@@ -1063,6 +1064,7 @@ public void LoadSettingsIntoControls()
 		private void CaptureSettingsForm_HelpButtonClicked(object sender, CancelEventArgs e)
 		{
 			AppHelper.ShowMessage(ResourceStrings.LoadStringResource(1183603937));
+			e.Cancel = true;
 		}
 		
 		

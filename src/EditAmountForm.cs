@@ -429,15 +429,15 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
         uiLogNum = logNum;
         uiOrgPackIndex = packIndex;
         bSuppressTextEvent = true;
-        uint totalPts = BreakpointApi.GetLogInfo( uiLogNum );
+        uint totalPts = BreakpointApi.GetKind( uiLogNum );
         label12.Text = "TIME : " + BreakpointApi.GetDataDesc( uiLogNum ) + ".";
-        label12.Text += ResourceStrings.LoadStringResource( 1183587683 ) + BreakpointApi.GetLogInfoText( totalPts );
+        label12.Text += ResourceStrings.LoadStringResource( 1183587683 ) + BreakpointApi.GetKindName( totalPts );
 
         fMinSetTime = 0;
         uiMinIndex = uint.MaxValue;
-        if( uiOrgPackIndex > 0 )
+        if( uiOrgPackIndex > 0 && uiOrgPackIndex != uint.MaxValue )
             uiMinIndex = uiOrgPackIndex - 1;
-        fMinSetTime = EntryLookup.GetPackTime( uiLogNum, uiMinIndex );
+        fMinSetTime = EntryLookup.GetKeyTime( uiLogNum, uiMinIndex );
 
         if( uiOrgPackIndex == uint.MaxValue )
             lblMaxSetDistance.Text = "BEGINING OF LOG OR A BAD PACK INDEX";
@@ -448,18 +448,18 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
         uiMaxIndex = 0;
         if( uiOrgPackIndex != uint.MaxValue )
             uiMaxIndex = uiOrgPackIndex + 1;
-        if( uiMaxIndex >= EntryLookup.GetPackCount( uiLogNum ) )
+        if( uiMaxIndex >= EntryLookup.GetKeyCount( uiLogNum ) )
         {
             uiMaxIndex = uint.MaxValue;
-            fMaxSetTime = BusyState.GetMaxTime( 0 );
+            fMaxSetTime = BusyState.GetTiming( 0 );
             lblCurDistance.Text = "END OF LOG";
         }
         else
         {
-            fMaxSetTime = EntryLookup.GetPackTime( uiLogNum, uiMaxIndex );
+            fMaxSetTime = EntryLookup.GetKeyTime( uiLogNum, uiMaxIndex );
             lblCurDistance.Text = ValueFormatter.FormatTime( fMaxSetTime );
         }
-        txtTime.Text = ValueFormatter.FormatTime( EntryLookup.GetPackTime( uiLogNum, packIndex ) );
+        txtTime.Text = ValueFormatter.FormatTime( EntryLookup.GetKeyTime( uiLogNum, packIndex ) );
 
         CheckBox[] chkboxList = { chkTime, chkN1, chkDispTps, chkDistance, chkDispG, 
             chkDispGear, chkAfr, chkDispN2, chkDispRpm, chkDispTpsBar, chkSpeed, 
@@ -571,6 +571,7 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
     private void OnHelpBtn( object sender, CancelEventArgs e )
     {
         AppHelper.ShowMessage( ResourceStrings.LoadStringResource( 1183612224 ) );
+        e.Cancel = true;
     }
 
 	private void btnCancel_Click( object sender, System.EventArgs e )
@@ -587,7 +588,7 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
 
 		ValueChanged = false;
 		Overwritten = false;
-		if( fTimeEntered != EntryLookup.GetPackTime( uiLogNum, uiOrgPackIndex ) )
+		if( fTimeEntered != EntryLookup.GetKeyTime( uiLogNum, uiOrgPackIndex ) )
 		{
 			ValueChanged = true;
 
@@ -628,7 +629,7 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
 
             if( EntryLookup.SetPackTime( uiLogNum, uiOrgPackIndex, fTimeEntered ) != 0 )
             {
-                ErrorReporter.InvalidateGraphicCache();
+                ErrorReporter.ReportLastError();
             }
 		}
 
@@ -689,7 +690,7 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
 
 		if( EntryLookup.SetFilter( uiLogNum, uiOrgPackIndex, (uint)flt, 1 ) != 0 )
 		{
-			ErrorReporter.InvalidateGraphicCache();
+			ErrorReporter.ReportLastError();
 		}
 
         DialogResult = DialogResult.OK;

@@ -62,23 +62,22 @@ public sealed class EntryEditorForm : Form
 
 	public void LoadRecord(uint newLabelPtr)
 	{
-		labelPtr=newLabelPtr;
-
-		IntPtr labelMemPtr=Core.BreakpointApi.GetEntryPointer(labelPtr);
+		IntPtr labelMemPtr=Core.BreakpointApi.GetElementParams(newLabelPtr);
 		if (labelMemPtr==IntPtr.Zero)
 		{
-			Core.ErrorReporter.Report();
+			Core.ErrorReporter.ReportLastError();
 			return;
 		}
 		lpLabel=(Core.BreakpointApi.EntryRecord)System.Runtime.InteropServices.Marshal.PtrToStructure(labelMemPtr, typeof(Core.BreakpointApi.EntryRecord));
 
-		IntPtr devicePtr=Core.BreakpointApi.GetDevicePointer(labelPtr);
+		IntPtr devicePtr=Core.BreakpointApi.GetDeviceInfo(newLabelPtr);
 		if (devicePtr==IntPtr.Zero)
 		{
-			Core.ErrorReporter.Report();
+			Core.ErrorReporter.ReportLastError();
 			return;
 		}
 		lpDevice=(Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(devicePtr, typeof(Core.BreakpointApi.DeviceInfo));
+		labelPtr=newLabelPtr;
 		bInUpdateControls=true;
 
 		ObjectList.Items.Clear();
@@ -87,9 +86,9 @@ public sealed class EntryEditorForm : Form
 			ObjectList.Items.Add(AppHelper.fontFamilies[i]);
 		}
 
-		EditText.Text=Core.String_Of_Char(lpLabel.szName);
+		EditText.Text=Core.CharsToString(lpLabel.szName);
 		EditColor.BackColor=System.Drawing.Color.FromArgb((int)lpLabel.colColor | unchecked((int)0xff000000));
-		ObjectList.SelectedItem=Core.String_Of_Char(lpLabel.szStyleName);
+		ObjectList.SelectedItem=Core.CharsToString(lpLabel.szStyleName);
 
 		if ((lpLabel.dwShowFlags & 0x01) > 0)			ChkInWorld.Checked=true;
 		else											ChkInWorld.Checked=false;
@@ -112,20 +111,20 @@ public sealed class EntryEditorForm : Form
 		else
 			ChkShowItemBackground.Checked=false;
 
-		Core.UpdateNumericUpDown(NumLabelFontSize, (decimal)(float)lpLabel.nSize);
+		Core.SetNumericValue(NumLabelFontSize, (decimal)(float)lpLabel.nSize);
 
-		if (lpDevice.objType==76)
+		if (lpDevice.Type==76)
 			ChkShowOnTop.Visible = true;
 		else
 			ChkShowOnTop.Visible = false;
 
-		if (lpDevice.objType!=13)
+		if (lpDevice.Type!=13)
 		{
-			uint lightStylesOffset = lpDevice.lightStyleTable;
+			uint lightStylesOffset = lpDevice.ChannelIndex;
 			PanPosition.Visible=true;
 			PanRendering.Top=PanPosition.Top+PanPosition.Height;
 
-			if (lpDevice.objType==76)
+			if (lpDevice.Type==76)
 				label6.Enabled = ComboAttachTo.Enabled = false;
 			else
 				label6.Enabled = ComboAttachTo.Enabled = true;
@@ -134,9 +133,9 @@ public sealed class EntryEditorForm : Form
 			foreach (ComboBox cbAttachTo in cbAttachToAll)
 			{
 				cbAttachTo.Items.Clear();
-				if (lpDevice.objType==34)
+				if (lpDevice.Type==34)
 					cbAttachTo.Items.Add(ResourceStrings.LoadStringResource(1183627446));
-				else if (lpDevice.objType==77)
+				else if (lpDevice.Type==77)
 					cbAttachTo.Items.Add(ResourceStrings.LoadStringResource(1183632549));
 				else
 					cbAttachTo.Items.Add(ResourceStrings.LoadStringResource(1183627451));
@@ -146,8 +145,8 @@ public sealed class EntryEditorForm : Form
 				{
 					for (uint i=0; i<128; ++i)
 					{
-						string lightStyleName=Core.FieldResolver.GetLabel(lightStylesOffset, i, 1);
-						if (Core.ErrorReporter.GetLastStatus()<0)
+						string lightStyleName=Core.FieldResolver.GetFieldName(lightStylesOffset, i, 1);
+						if (Core.ErrorReporter.GetLastErrorCode()<0)
 							break;
 						if (lightStyleName!=null && lightStyleName.Length!=0)
 							cbAttachTo.Items.Add(lightStyleName);
@@ -156,15 +155,15 @@ public sealed class EntryEditorForm : Form
 			}
 			if (lpLabel.szAttachParamString[0]==0)
 			{
-				if (lpDevice.objType==34)
+				if (lpDevice.Type==34)
 					ComboAttachTo.SelectedItem = ResourceStrings.LoadStringResource(1183627446);
-				else if (lpDevice.objType==77)
+				else if (lpDevice.Type==77)
 					ComboAttachTo.SelectedItem = ResourceStrings.LoadStringResource(1183632549);
 				else
 					ComboAttachTo.SelectedItem = ResourceStrings.LoadStringResource(1183627451);
 			}
 			else
-				ComboAttachTo.SelectedItem = Core.String_Of_Char(lpLabel.szAttachParamString);
+				ComboAttachTo.SelectedItem = Core.CharsToString(lpLabel.szAttachParamString);
 
 			ComboOpType.Items.Clear();
 			ComboOpType.Items.Add(ResourceStrings.LoadStringResource(1183632562));
@@ -183,12 +182,12 @@ public sealed class EntryEditorForm : Form
 				ComboOpType.SelectedItem = ResourceStrings.LoadStringResource(1183632562);
 				EditText.Enabled=false;
 			}
-			Core.UpdateNumericUpDown(NumPitch, (decimal)lpLabel.nPitch);
-			Core.UpdateNumericUpDown(NumRadialAngle, (decimal)lpLabel.nAngle);
-			if (lpDevice.objType==77)
+			Core.SetNumericValue(NumPitch, (decimal)lpLabel.nPitch);
+			Core.SetNumericValue(NumRadialAngle, (decimal)lpLabel.nAngle);
+			if (lpDevice.Type==77)
 			{
 				NumLabelHighlightAlpha.Visible = label11.Visible=true;
-				Core.UpdateNumericUpDown(NumLabelHighlightAlpha, (decimal)lpLabel.dwLabelHighlightAlpha/10);
+				Core.SetNumericValue(NumLabelHighlightAlpha, (decimal)lpLabel.dwLabelHighlightAlpha/10);
 			}
 			else
 				NumLabelHighlightAlpha.Visible = label11.Visible = false;
@@ -206,7 +205,7 @@ public sealed class EntryEditorForm : Form
 				dec=(decimal)lpLabel.fMinHideRange;
 			}
 			NumAlpha.Enabled=ChkAngleOutside.Checked;
-			Core.UpdateNumericUpDown(NumAlpha, dec);
+			Core.SetNumericValue(NumAlpha, dec);
 
 			if (lpLabel.fMaxHideRange>=999999999.0)
 			{
@@ -219,7 +218,7 @@ public sealed class EntryEditorForm : Form
 				dec=(decimal)lpLabel.fMaxHideRange;
 			}
 			NumRadialDist.Enabled=ChkShowOnlyIfMouseOverPoi.Checked;
-			Core.UpdateNumericUpDown(NumRadialDist, dec);
+			Core.SetNumericValue(NumRadialDist, dec);
 			if ((unchecked(lpLabel.nFlags & 0x01)) == 0x01)
 				ChkShowOnTop.Checked=true;
 			else
@@ -239,14 +238,14 @@ public sealed class EntryEditorForm : Form
 	void EnableDisableControls()
 	{
 		bool bWizard=false;
-		if (lpDevice.objType==13)
+		if (lpDevice.Type==13)
 		{
-			if ((uint)Core.AccessChecker.GetUserMode()<2)
+			if ((uint)Core.AccessChecker.GetLicenseLevel()<2)
 				bWizard=true;
 		}
 		else
 		{
-			if ((uint)Core.AccessChecker.GetUserMode()<2)
+			if ((uint)Core.AccessChecker.GetLicenseLevel()<2)
 				bWizard=true;
 		}
 		Control [] ctrls = new Control [] {label8, ComboOpType, label1, ObjectList, ChkInWorld, ChkOnFace, ChkInMap, ChkOnMain };
@@ -259,11 +258,11 @@ public sealed class EntryEditorForm : Form
 		if (bInUpdateControls)
 			return;
 
-		Core.BusyState.Set();
+		Core.BusyState.SaveUndoState();
 
 		mainForm.SetModified(true);
 
-		Core.String_To_CharArray(EditText.Text, ref lpLabel.szName);
+		Core.StringToChars(EditText.Text, ref lpLabel.szName);
 		
 		lpLabel.colColor=(uint)(EditColor.BackColor.ToArgb());
 
@@ -282,8 +281,8 @@ public sealed class EntryEditorForm : Form
 		lpLabel.nOpType=(byte)(alignType | showType);
 
 
-		IntPtr newLabelPtr=Core.Pointerize(lpLabel);
-		Core.BreakpointApi.Store(labelPtr, newLabelPtr);
+		IntPtr newLabelPtr=Core.StructToHGlobal(lpLabel);
+		Core.BreakpointApi.SetElementParams(labelPtr, newLabelPtr);
 		System.Runtime.InteropServices.Marshal.FreeHGlobal(newLabelPtr);
 
 		mainForm.RefreshView();
@@ -385,7 +384,7 @@ public sealed class EntryEditorForm : Form
 		string strText=string.Empty;
 		if (ObjectList.SelectedItem != null)
 			strText=ObjectList.SelectedItem.ToString();
-		Core.String_To_CharArray(strText, ref lpLabel.szStyleName);
+		Core.StringToChars(strText, ref lpLabel.szStyleName);
 		SaveRecord();		
 	}
 
@@ -410,7 +409,7 @@ public sealed class EntryEditorForm : Form
 			return;
 		if (!ChkShowItemBackground.Checked)
 		{
-			IntPtr devicePtr=Core.BreakpointApi.GetDevicePointer(labelPtr);
+			IntPtr devicePtr=Core.BreakpointApi.GetDeviceInfo(labelPtr);
 			if (devicePtr==IntPtr.Zero)
 				return;
 			Core.BreakpointApi.DeviceInfo device=(Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(devicePtr, typeof(Core.BreakpointApi.DeviceInfo));
@@ -420,7 +419,7 @@ public sealed class EntryEditorForm : Form
 				device.fLeft=100f-device.fWidth;
 			if (device.fTop+device.fHeight>100f)
 				device.fTop=100f-device.fHeight;
-			Core.BreakpointApi.Store(labelPtr, ref device);
+			Core.BreakpointApi.SetEntry(labelPtr, ref device);
 		}
 		SaveRecord();
 	}
@@ -436,7 +435,7 @@ public sealed class EntryEditorForm : Form
 		if (strText == ResourceStrings.LoadStringResource(1183627451) || strText == ResourceStrings.LoadStringResource(1183627446) || strText == ResourceStrings.LoadStringResource(1183632549))
 			lpLabel.szAttachParamString[0]='\0';
 		else
-			Core.String_To_CharArray(strText, ref lpLabel.szAttachParamString);
+			Core.StringToChars(strText, ref lpLabel.szAttachParamString);
 		SaveRecord();
 	}
 

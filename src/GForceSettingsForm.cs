@@ -65,7 +65,7 @@ public sealed class GForceSettingsForm : Form
         }
         this.deviceInfo = (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(intPtr2, typeof(Core.BreakpointApi.DeviceInfo));
         this.updating = true;
-        uint dataSource = this.deviceInfo.DataSource;
+        uint dataSource = this.deviceInfo.ChannelIndex;
         ComboBox[] comboBoxes = new ComboBox[]
         {
             this.comboFieldX,
@@ -84,7 +84,7 @@ public sealed class GForceSettingsForm : Form
             for (uint num = 0u; num < 128u; num += 1u)
             {
                 string text = Core.FieldResolver.GetFieldName(dataSource, num, 1u);
-                if (Core.ErrorReporter.GetStatus() < 0)
+                if (Core.ErrorReporter.GetLastErrorCode() < 0)
                 {
                     break;
                 }
@@ -205,7 +205,7 @@ public sealed class GForceSettingsForm : Form
             return;
         }
         this.updating = true;
-        Core.BusyState.Signal();
+        Core.BusyState.SaveUndoState();
         this.mainForm.SetModified(true);
         if (this.checkShadow.Checked)
         {
@@ -225,7 +225,7 @@ public sealed class GForceSettingsForm : Form
         }
         this.checkOptionBit32.Enabled = this.checkAxes.Checked;
         this.checkOptionBit128.Enabled = this.checkAxes.Checked;
-        IntPtr intPtr = Core.StructToPointer(this.parameters);
+        IntPtr intPtr = Core.StructToHGlobal(this.parameters);
         Core.BreakpointApi.SetElementParams(this.elementId, intPtr);
         Marshal.FreeHGlobal(intPtr);
         this.updating = false;
@@ -245,7 +245,7 @@ public sealed class GForceSettingsForm : Form
         {
             text = this.comboFieldX.SelectedItem.ToString();
         }
-        if (text == ResourceStrings.LoadStringResource(1183627451))
+        if (text == ResourceStrings.LoadStringResource(1183627451) || text == ResourceStrings.LoadStringResource(1183627446))
         {
             this.parameters.FieldX[0] = '\0';
         }
@@ -266,7 +266,7 @@ public sealed class GForceSettingsForm : Form
         {
             text = this.comboFieldY.SelectedItem.ToString();
         }
-        if (text == ResourceStrings.LoadStringResource(1183627451))
+        if (text == ResourceStrings.LoadStringResource(1183627451) || text == ResourceStrings.LoadStringResource(1183627446))
         {
             this.parameters.FieldY[0] = '\0';
         }

@@ -304,25 +304,25 @@ public sealed partial class ImageParamDialog : Form
     public void LoadParameters(uint pDevice)
     {
         _Device = pDevice;
-        IntPtr si = Core.BreakpointApi.CurveGetMsg(_Device);
+        IntPtr si = Core.BreakpointApi.GetElementParams(_Device);
         if (si == IntPtr.Zero)
         {
-            Core.ErrorReporter.ThrowLastException();
+            Core.ErrorReporter.ReportLastError();
             return;
         }
 
         ImageParamData = (EImageParamStruct)System.Runtime.InteropServices.Marshal.PtrToStructure(si, typeof(EImageParamStruct));
-        IntPtr p = Core.BreakpointApi.DeviceGetMsg(_Device);
+        IntPtr p = Core.BreakpointApi.GetDeviceInfo(_Device);
         if (p == IntPtr.Zero)
         {
-            Core.ErrorReporter.ThrowLastException();
+            Core.ErrorReporter.ReportLastError();
             return;
         }
         DIOConfig = (Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(p, typeof(Core.BreakpointApi.DeviceInfo));
 
         Initializing = true;
 
-        uint StartLevel = DIOConfig.FirstLevel;
+        uint StartLevel = DIOConfig.ChannelIndex;
         cmbMode.Items.Clear();
         cmbMode.Items.Add("None");
         cmbMode.Items.Add("Image Level");
@@ -358,8 +358,8 @@ public sealed partial class ImageParamDialog : Form
             string Temp;
             for (uint i = 0; i < 128; i++)
             {
-                Temp = Core.FieldResolver.ModDIOLine(StartLevel, i, 1);
-                if (Core.ErrorReporter.GetLastError() < 0)
+                Temp = Core.FieldResolver.GetFieldName(StartLevel, i, 1);
+                if (Core.ErrorReporter.GetLastErrorCode() < 0)
                     break;
                 if (Temp == null || Temp.Length < 1)
                     continue;
@@ -375,13 +375,13 @@ public sealed partial class ImageParamDialog : Form
         }
         else
         {
-            this.cmbOutputChannel.SelectedItem = Core.MarshalByteToString(ImageParamData.Field);
+            this.cmbOutputChannel.SelectedItem = Core.CharsToString(ImageParamData.Field);
         }
-        Core.MarshalSetNumericUpDown(this.nudMinInput, (decimal)ImageParamData.MinInput);
-        Core.MarshalSetNumericUpDown(this.nudMaxInput, (decimal)ImageParamData.MaxInput);
-        Core.MarshalSetNumericUpDown(this.nudMinOutput, (decimal)ImageParamData.MinOutput);
-        Core.MarshalSetNumericUpDown(this.nudMaxOutput, (decimal)ImageParamData.MaxOutput);
-        Core.MarshalSetNumericUpDown(this.nudFlashInterval, (decimal)ImageParamData.FlashInterval / (new decimal(10)));
+        Core.SetNumericValue(this.nudMinInput, (decimal)ImageParamData.MinInput);
+        Core.SetNumericValue(this.nudMaxInput, (decimal)ImageParamData.MaxInput);
+        Core.SetNumericValue(this.nudMinOutput, (decimal)ImageParamData.MinOutput);
+        Core.SetNumericValue(this.nudMaxOutput, (decimal)ImageParamData.MaxOutput);
+        Core.SetNumericValue(this.nudFlashInterval, (decimal)ImageParamData.FlashInterval / (new decimal(10)));
         Initializing = false;
         cmbMode_SelectedIndexChanged();
         ValidateOutputChannel();
@@ -483,13 +483,13 @@ public sealed partial class ImageParamDialog : Form
         {
             IsValid = false;
         }
-        else if (DIOConfig.FirstLevel == 0xFF)
+        else if (DIOConfig.ChannelIndex == 0xFF)
         {
             IsValid = false;
         }
         else
         {
-            uint Index = Core.FieldResolver.ModDIOLine((uint)DIOConfig.FirstLevel, Core.MarshalByteToString(ImageParamData.Field));
+            uint Index = Core.FieldResolver.FindFieldIndex((uint)DIOConfig.ChannelIndex, Core.CharsToString(ImageParamData.Field));
             IsValid = Index != 0xFFFFFFFF;
         }
 
@@ -542,7 +542,7 @@ public sealed partial class ImageParamDialog : Form
         if (NewValue == "N/A" || NewValue == "- No Assign -")
             ImageParamData.Field[0] = (char)0;
         else
-            Core.MarshalStringToByte(NewValue, ref ImageParamData.Field);
+            Core.StringToChars(NewValue, ref ImageParamData.Field);
 
         CommitParameters();
         return;
@@ -624,12 +624,12 @@ public sealed partial class ImageParamDialog : Form
         if (Initializing)
             return;
 
-        Core.BusyState.Set();
+        Core.BusyState.SaveUndoState();
         _Main.SetModified(true);
         ValidateOutputChannel();
 
-        IntPtr si = Core.MarshalStructToPointer((ImageParamData));
-        Core.BreakpointApi.CurveSetMsg(_Device, si);
+        IntPtr si = Core.StructToHGlobal((ImageParamData));
+        Core.BreakpointApi.SetElementParams(_Device, si);
         System.Runtime.InteropServices.Marshal.FreeHGlobal(si);
         _Main.RefreshView();
     }

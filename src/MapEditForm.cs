@@ -330,12 +330,12 @@ public sealed class MapEditForm : Form
     public void ReloadPages()
     {
         m_UpdatingControls = true;
-        Core.PageRenderer.clm(pictureBox1.Handle, (uint)pictureBox1.Width, (uint)pictureBox1.Height);
+        Core.PageRenderer.Attach(pictureBox1.Handle, (uint)pictureBox1.Width, (uint)pictureBox1.Height);
         ClearSelection();
         m_ScreenZ = m_Control.ZoomFactor;
         m_ScreenDepth = 1;
         m_ScreenScaleRatio = 1.0f;
-        int max = (int)Core.PageRenderer.dfu();
+        int max = (int)Core.PageRenderer.RowCount();
         if (vScrollBar1.Minimum > max) {
             max = vScrollBar1.Minimum;
         }
@@ -355,7 +355,7 @@ public sealed class MapEditForm : Form
     {
         m_CurrZone = uint.MaxValue;
         m_CurrPathStart = uint.MaxValue;
-        Core.PageRenderer.clm(m_CurrZone, m_CurrPathStart);
+        Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
     }
 
     public void RefreshLayout()
@@ -363,25 +363,25 @@ public sealed class MapEditForm : Form
         bool old_updating = m_UpdatingControls;
         m_UpdatingControls = true;
 
-        int max = (int)Core.PageRenderer.dfu();
+        int max = (int)Core.PageRenderer.RowCount();
         if (vScrollBar1.Minimum > max) {
             max = vScrollBar1.Minimum;
         }
         if (vScrollBar1.Value > max) {
             vScrollBar1.Value = max;
             m_ScreenDepth = (uint)vScrollBar1.Value;
-            Core.PageRenderer.clm(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+            Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
         }
         vScrollBar1.Maximum = max;
         ResetHScroll();
 
         m_UpdatingControls = old_updating;
-        Core.PageRenderer.clm(0u);
+        Core.PageRenderer.Redraw(0u);
     }
 
     private void ResetHScroll()
     {
-        float max = Core.BusyState.ckx(0);
+        float max = Core.BusyState.GetTiming(0);
 
         int pos;
         if (max > 0.0f) {
@@ -405,11 +405,12 @@ public sealed class MapEditForm : Form
     private void MapEditForm_HelpButtonClicked(object sender, System.ComponentModel.CancelEventArgs e)
     {
         AppHelper.ShowMessage(ResourceStrings.LoadStringResource(1183598511));
+        e.Cancel = true;
     }
 
     private void MapEditForm_Paint(object sender, PaintEventArgs e)
     {
-        Core.PageRenderer.clm(1u);
+        Core.PageRenderer.Redraw(1u);
     }
 
     private void MapEditForm_Resize(object sender, EventArgs e)
@@ -423,8 +424,8 @@ public sealed class MapEditForm : Form
         hScrollBar1.Top = pictureBox1.Top + pictureBox1.Height;
         hScrollBar1.Left = pictureBox1.Left;
         hScrollBar1.Width = pictureBox1.Width;
-        Core.PageRenderer.clm(pictureBox1.Handle, (uint)pictureBox1.Width, (uint)pictureBox1.Height);
-        Core.PageRenderer.clm(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+        Core.PageRenderer.Attach(pictureBox1.Handle, (uint)pictureBox1.Width, (uint)pictureBox1.Height);
+        Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
     }
 
     private void vScrollBar1_Scroll(object sender, ScrollEventArgs e)
@@ -433,7 +434,7 @@ public sealed class MapEditForm : Form
             return;
         }
         m_ScreenDepth = (uint)vScrollBar1.Value;
-        Core.PageRenderer.clm(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+        Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
     }
 
     private void hScrollBar1_Scroll(object sender, ScrollEventArgs e)
@@ -441,14 +442,14 @@ public sealed class MapEditForm : Form
         if (m_UpdatingControls) {
             return;
         }
-        float max = Core.BusyState.ckx(0);
+        float max = Core.BusyState.GetTiming(0);
         m_ScreenZ = hScrollBar1.Value / (float)hScrollBar1.Maximum * max;
         if (m_ScreenZ < 0.0f) {
             m_ScreenZ = 0.0f;
         } else if (m_ScreenZ > max) {
             m_ScreenZ = max;
         }
-        Core.PageRenderer.clm(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+        Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
     }
 
     private void button1_Click(object sender, EventArgs e)
@@ -457,7 +458,7 @@ public sealed class MapEditForm : Form
             return;
         }
         m_ScreenScaleRatio *= 2.0f;
-        Core.PageRenderer.clm(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+        Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
     }
 
     private void button2_Click(object sender, EventArgs e)
@@ -466,12 +467,12 @@ public sealed class MapEditForm : Form
             return;
         }
         m_ScreenScaleRatio /= 2.0f;
-        Core.PageRenderer.clm(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+        Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
     }
 
     private void button3_Click(object sender, EventArgs e)
     {
-        float max = Core.BusyState.ckx(0);
+        float max = Core.BusyState.GetTiming(0);
         if (max > 0.1f) {
             m_ScreenScaleRatio = 300.0f / max;
         } else {
@@ -482,7 +483,7 @@ public sealed class MapEditForm : Form
         m_ScreenZ = 0.0f;
         ResetHScroll();
         m_UpdatingControls = old_updating;
-        Core.PageRenderer.clm(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+        Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
     }
 
     private void pictureBox1_MouseMove(object sender, MouseEventArgs e)
@@ -501,7 +502,7 @@ public sealed class MapEditForm : Form
             }
             vScrollBar1.Value = (int)m_ScreenDepth;
             m_UpdatingControls = false;
-            Core.PageRenderer.clm(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+            Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
         }
 
         if (sender != pictureBox1) {
@@ -527,20 +528,20 @@ public sealed class MapEditForm : Form
     private void pictureBox1_MouseDown(object sender, MouseEventArgs e)
     {
         float new_z = -1.0f;
-        if (Core.PageRenderer.clm((uint)e.X, (uint)e.Y, ref m_CurrZone, ref m_CurrPathStart, ref new_z) < 0) {
+        if (Core.PageRenderer.HitTest((uint)e.X, (uint)e.Y, ref m_CurrZone, ref m_CurrPathStart, ref new_z) < 0) {
             m_CurrZone = uint.MaxValue;
             m_CurrPathStart = uint.MaxValue;
-            Core.PageRenderer.clm(m_CurrZone, m_CurrPathStart);
+            Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
             return;
         }
-        Core.PageRenderer.clm(m_CurrZone, m_CurrPathStart);
+        Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
 
         if (new_z >= 0.0f) {
-            float max_z = Core.BusyState.ckx(0);
+            float max_z = Core.BusyState.GetTiming(0);
             if (new_z > max_z) {
                 new_z = max_z;
             }
-            Core.PlaybackEngine.cku();
+            Core.PlaybackEngine.Stop();
             m_Control.ZoomFactor = new_z;
             m_Control.RefreshView();
         }
@@ -570,7 +571,7 @@ public sealed class MapEditForm : Form
         float value = -1.0f;
         uint entry = uint.MaxValue;
         uint index = uint.MaxValue;
-        if (!checkBox1.Checked || Core.PageRenderer.clm((uint)m_ToolTipMouseX, (uint)m_ToolTipMouseY, ref entry, ref index, ref value) < 0) {
+        if (!checkBox1.Checked || Core.PageRenderer.HitTest((uint)m_ToolTipMouseX, (uint)m_ToolTipMouseY, ref entry, ref index, ref value) < 0) {
             if (toolTip2.Active) {
                 toolTip2.Hide(pictureBox1);
                 toolTip2.Active = false;
@@ -579,47 +580,47 @@ public sealed class MapEditForm : Form
         }
 
         string line_end = ResourceStrings.LoadStringResource(1183587700);
-        string text = ResourceStrings.LoadStringResource(1183598528) + Core.ValueFormatter.clg(value) + line_end;
+        string text = ResourceStrings.LoadStringResource(1183598528) + Core.ValueFormatter.FormatTime(value) + line_end;
         if (entry != uint.MaxValue) {
-            float start = Core.EntryLookup.clh(entry, index);
-            string start_text = Core.ValueFormatter.clg(start);
+            float start = Core.EntryLookup.GetKeyTime(entry, index);
+            string start_text = Core.ValueFormatter.FormatTime(start);
 
             uint next = (index == uint.MaxValue) ? 0u : index + 1;
             float end;
             string end_text;
-            if (next >= Core.EntryLookup.clh(entry)) {
-                end = Core.BusyState.ckx(0);
+            if (next >= Core.EntryLookup.GetKeyCount(entry)) {
+                end = Core.BusyState.GetTiming(0);
                 end_text = ResourceStrings.LoadStringResource(1183636659);
             } else {
-                end = Core.EntryLookup.clh(entry, next);
-                end_text = Core.ValueFormatter.clg(end);
+                end = Core.EntryLookup.GetKeyTime(entry, next);
+                end_text = Core.ValueFormatter.FormatTime(end);
             }
             float length = end - start;
 
-            uint device = Core.EntryLookup.dft(entry, index);
+            uint device = Core.EntryLookup.GetKeySource(entry, index);
             string device_name = string.Empty;
             uint device_type = 0;
             string device_type_name = string.Empty;
             float device_rate = 0.0f;
             if (device != 255) {
-                device_name = Core.DeviceTable.det(device);
-                device_type = Core.DeviceTable.ckd(device);
-                device_type_name = Core.DeviceTable.ckb[device_type];
-                device_rate = Core.DeviceTable.deu(device);
+                device_name = Core.DeviceTable.GetName(device);
+                device_type = Core.DeviceTable.GetChannelKind(device);
+                device_type_name = Core.DeviceTable.KindNames[device_type];
+                device_rate = Core.DeviceTable.GetSampleInterval(device);
             }
 
-            uint group = Core.BreakpointApi.cjt(entry);
-            string group_name = Core.BreakpointApi.cju(group);
+            uint group = Core.BreakpointApi.GetKind(entry);
+            string group_name = Core.BreakpointApi.GetKindName(group);
 
-            text += ResourceStrings.LoadStringResource(1183598549) + Core.BreakpointApi.del(entry) + line_end;
+            text += ResourceStrings.LoadStringResource(1183598549) + Core.BreakpointApi.GetDataDesc(entry) + line_end;
             text += ResourceStrings.LoadStringResource(1183598566) + start_text +
                 ResourceStrings.LoadStringResource(1183636665) + end_text + line_end;
-            text += ResourceStrings.LoadStringResource(1183587471) + Core.ValueFormatter.clg(length) + line_end;
+            text += ResourceStrings.LoadStringResource(1183587471) + Core.ValueFormatter.FormatTime(length) + line_end;
             text += ResourceStrings.LoadStringResource(1183598582) + group_name + line_end;
             if (device_type != 0) {
                 text += device_type_name + ResourceStrings.LoadStringResource(1183598338) + device_name + line_end;
                 if (device_rate > 0.0f) {
-                    text += ResourceStrings.LoadStringResource(1183598357) + Core.ValueFormatter.clg(device_rate) + line_end;
+                    text += ResourceStrings.LoadStringResource(1183598357) + Core.ValueFormatter.FormatTime(device_rate) + line_end;
                 }
             }
         }
@@ -640,9 +641,9 @@ public sealed class MapEditForm : Form
 
     private void button4_Click(object sender, EventArgs e)
     {
-        float max = Core.BusyState.ckx(0);
+        float max = Core.BusyState.GetTiming(0);
         m_Control.ApplyMaxPositionInput(null, null);
-        if (max != Core.BusyState.ckx(0)) {
+        if (max != Core.BusyState.GetTiming(0)) {
             button3_Click(null, null);
         }
     }
@@ -655,38 +656,38 @@ public sealed class MapEditForm : Form
             return;
         }
 
-        Core.PlaybackEngine.cku();
+        Core.PlaybackEngine.Stop();
 
         bool cancelled = false;
         string centreZ_text = m_Control.PromptInput(
             ResourceStrings.LoadStringResource(1183636701),
             ResourceStrings.LoadStringResource(1183637420),
             ResourceStrings.LoadStringResource(1183636559),
-            Core.ValueFormatter.clg(m_Control.ZoomFactor),
+            Core.ValueFormatter.FormatTime(m_Control.ZoomFactor),
             Dialogs.InputMode.TextBox, ref cancelled);
         if (cancelled) {
             return;
         }
-        float relative_z = Core.ValueFormatter.clg(centreZ_text);
+        float relative_z = Core.ValueFormatter.ParseTime(centreZ_text);
 
-        if (relative_z <= Core.EntryLookup.clh(m_CurrZone, uint.MaxValue)) {
+        if (relative_z <= Core.EntryLookup.GetKeyTime(m_CurrZone, uint.MaxValue)) {
             MessageBox.Show(ResourceStrings.LoadStringResource(1183636581),
                 ResourceStrings.LoadStringResource(1183637420), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
 
         m_Control.SetModified(true);
-        Core.BusyState.ckz();
-        uint new_zone = Core.EntryLookup.clh(m_CurrZone, relative_z);
-        Core.ErrorReporter.ckv();
+        Core.BusyState.SaveUndoState();
+        uint new_zone = Core.EntryLookup.AddKey(m_CurrZone, relative_z);
+        Core.ErrorReporter.ReportLastError();
         if (new_zone == uint.MaxValue) {
             // fail
             return;
         }
         // activate only if successful
         m_CurrPathStart = new_zone;
-        Core.PageRenderer.clm(m_CurrZone, m_CurrPathStart);
-        m_Control.ZoomFactor = Core.EntryLookup.clh(m_CurrZone, m_CurrPathStart);
+        Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
+        m_Control.ZoomFactor = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart);
         m_Control.RefreshView();
         m_Control.SelectEntry(m_CurrZone);
         if (m_CurrZone != uint.MaxValue) {
@@ -703,9 +704,9 @@ public sealed class MapEditForm : Form
             return;
         }
 
-        Core.PlaybackEngine.cku();
+        Core.PlaybackEngine.Stop();
         m_Control.SetModified(true);
-        Core.BusyState.ckz();
+        Core.BusyState.SaveUndoState();
         EditAmountForm ExportForm = new EditAmountForm();
         AddOwnedForm(ExportForm);
         ExportForm.Open(m_CurrZone, m_CurrPathStart);
@@ -715,10 +716,10 @@ public sealed class MapEditForm : Form
                 if (ExportForm.Overwritten) {
                     m_CurrZone = uint.MaxValue;
                     m_CurrPathStart = uint.MaxValue;
-                    Core.PageRenderer.clm(m_CurrZone, m_CurrPathStart);
+                    Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
                 } else {
-                    Core.PageRenderer.clm(1u);
-                    m_Control.ZoomFactor = Core.EntryLookup.clh(m_CurrZone, m_CurrPathStart);
+                    Core.PageRenderer.Redraw(1u);
+                    m_Control.ZoomFactor = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart);
                 }
             }
             m_Control.RefreshView();
@@ -735,7 +736,7 @@ public sealed class MapEditForm : Form
             return;
         }
 
-        Core.PlaybackEngine.cku();
+        Core.PlaybackEngine.Stop();
 
         bool cancelled = false;
         string amount_text = m_Control.PromptInput(
@@ -747,15 +748,15 @@ public sealed class MapEditForm : Form
         if (cancelled) {
             return;
         }
-        float amount = Core.ValueFormatter.clg(amount_text);
+        float amount = Core.ValueFormatter.ParseTime(amount_text);
 
         if (amount < 0.0f) {
-            float new_start = Core.EntryLookup.clh(m_CurrZone, m_CurrPathStart) - amount;
+            float new_start = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart) + amount;
             uint prev_index = uint.MaxValue;
             if (m_CurrPathStart > 0) {
                 prev_index = m_CurrPathStart - 1;
             }
-            float prev_start = Core.EntryLookup.clh(m_CurrZone, prev_index);
+            float prev_start = Core.EntryLookup.GetKeyTime(m_CurrZone, prev_index);
             if (new_start < 0.0f) {
                 MessageBox.Show(ResourceStrings.LoadStringResource(1183611298),
                     ResourceStrings.LoadStringResource(1183598177), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -769,11 +770,11 @@ public sealed class MapEditForm : Form
         }
 
         m_Control.SetModified(true);
-        Core.BusyState.ckz();
-        if (Core.EntryLookup.cli(m_CurrZone, m_CurrPathStart, amount) != 0) {
-            Core.ErrorReporter.ckv();
+        Core.BusyState.SaveUndoState();
+        if (Core.EntryLookup.ShiftKey(m_CurrZone, m_CurrPathStart, amount) != 0) {
+            Core.ErrorReporter.ReportLastError();
         }
-        m_Control.ZoomFactor = Core.EntryLookup.clh(m_CurrZone, m_CurrPathStart);
+        m_Control.ZoomFactor = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart);
         m_Control.RefreshView();
         m_Control.SelectEntry(m_CurrZone);
         Select();
@@ -787,19 +788,19 @@ public sealed class MapEditForm : Form
             return;
         }
 
-        Core.PlaybackEngine.cku();
+        Core.PlaybackEngine.Stop();
         if (m_CurrPathStart == uint.MaxValue) {
             DialogResult result = MessageBox.Show(ResourceStrings.LoadStringResource(1183611187) +
-                Core.BreakpointApi.del(m_CurrZone) + ResourceStrings.LoadStringResource(1183611018),
+                Core.BreakpointApi.GetDataDesc(m_CurrZone) + ResourceStrings.LoadStringResource(1183611018),
                 ResourceStrings.LoadStringResource(1183611050), MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question);
             if (result != DialogResult.Yes) {
                 return;
             }
             m_Control.SetModified(true);
-            Core.BusyState.ckz();
-            if (Core.BreakpointApi.dek(m_CurrZone, 1) != 0) {
-                Core.ErrorReporter.ckv();
+            Core.BusyState.SaveUndoState();
+            if (Core.BreakpointApi.Remove(m_CurrZone, 1) != 0) {
+                Core.ErrorReporter.ReportLastError();
             }
 
             m_Control.ReloadEntryList(uint.MaxValue);
@@ -807,16 +808,16 @@ public sealed class MapEditForm : Form
             m_CurrPathStart = uint.MaxValue;
         } else {
             DialogResult result = MessageBox.Show(ResourceStrings.LoadStringResource(1183611087) +
-                Core.BreakpointApi.del(m_CurrZone) + ResourceStrings.LoadStringResource(1183611102),
+                Core.BreakpointApi.GetDataDesc(m_CurrZone) + ResourceStrings.LoadStringResource(1183611102),
                 ResourceStrings.LoadStringResource(1183637347), MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question);
             if (result != DialogResult.Yes) {
                 return;
             }
             m_Control.SetModified(true);
-            Core.BusyState.ckz();
-            if (Core.EntryLookup.dfs(m_CurrZone, m_CurrPathStart) != 0) {
-                Core.ErrorReporter.ckv();
+            Core.BusyState.SaveUndoState();
+            if (Core.EntryLookup.RemoveKey(m_CurrZone, m_CurrPathStart) != 0) {
+                Core.ErrorReporter.ReportLastError();
             }
 
             if (m_CurrPathStart == 0) {
@@ -825,7 +826,7 @@ public sealed class MapEditForm : Form
                 m_CurrPathStart--;
             }
         }
-        Core.PageRenderer.clm(m_CurrZone, m_CurrPathStart);
+        Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
         m_Control.RefreshView();
         m_Control.SelectEntry(m_CurrZone);
         Select();
@@ -842,7 +843,7 @@ public sealed class MapEditForm : Form
             return;
         }
         if (e.KeyCode == Keys.F5) {
-            Core.PageRenderer.clm(1u);
+            Core.PageRenderer.Redraw(1u);
         }
     }
 

@@ -313,7 +313,7 @@ public sealed class RecordEditorForm
 
         bool found = true;
         DeviceInfo info;
-        IntPtr ptr = Core.BreakpointApi.GetEntry(_currentEntry);
+        IntPtr ptr = Core.BreakpointApi.GetDeviceInfo(_currentEntry);
         if (ptr == IntPtr.Zero)
         {
             found = false;
@@ -343,7 +343,7 @@ public sealed class RecordEditorForm
             else
                 _enableCheck.Checked = false;
 
-            _nameEdit.Text = Core.ReadString(info.Name);
+            _nameEdit.Text = Core.CharsToString(info.Name);
             _formatFolder = ResourceStrings.LoadStringResource(1183635525);
             _formatFlags = 0;
             _currentKind = (EntryKind)info.Kind;
@@ -386,8 +386,8 @@ public sealed class RecordEditorForm
             if (_owner.IsModified)
             {
                 _kindLabel.Text = _kindLabel.Text + ResourceStrings.LoadStringResource(1183636646) + entry;
-                if (info.ParentId != uint.MaxValue)
-                    _kindLabel.Text = _kindLabel.Text + ResourceStrings.LoadStringResource(1183636653) + info.ParentId;
+                if (info.Parent != uint.MaxValue)
+                    _kindLabel.Text = _kindLabel.Text + ResourceStrings.LoadStringResource(1183636653) + info.Parent;
                 _kindLabel.Text += ResourceStrings.LoadStringResource(1183614339);
             }
         }
@@ -418,26 +418,26 @@ public sealed class RecordEditorForm
             string selectedName = string.Empty;
             for (uint i = 0; i < Core.DeviceTable.GetChannelCount(); i++)
             {
-                IntPtr channelPtr = Core.DeviceTable.GetChannel(i);
+                IntPtr channelPtr = Core.DeviceTable.GetChannelInfo(i);
                 if (channelPtr == IntPtr.Zero)
                     continue;
 
                 ChannelInfo channel = (ChannelInfo)Marshal.PtrToStructure(channelPtr, typeof(ChannelInfo));
-                if (channel.SourceIndex != 255)
+                if (channel.Parent != 255)
                     continue;
 
                 bool usable;
                 if (_currentKind == EntryKind.TrackMap)
-                    usable = channel.ValueType == 1 || channel.ValueType == 5 || channel.ValueType == 3;
+                    usable = channel.Kind == 1 || channel.Kind == 5 || channel.Kind == 3;
                 else if (_currentKind == EntryKind.DataPlot)
-                    usable = channel.ValueType == 1 || channel.ValueType == 5 || channel.ValueType == 2 || channel.ValueType == 6;
+                    usable = channel.Kind == 1 || channel.Kind == 5 || channel.Kind == 2 || channel.Kind == 6;
                 else
-                    usable = channel.ValueType == 4 || channel.ArraySize >= 1;
+                    usable = channel.Kind == 4 || channel.ArraySize >= 1;
 
                 if (!usable)
                     continue;
 
-                string channelName = Core.ReadString(channel.Name);
+                string channelName = Core.CharsToString(channel.Name);
                 _valueCombo.Items.Add(channelName);
                 if (i == info.ChannelIndex)
                     selectedName = channelName;
@@ -465,7 +465,7 @@ public sealed class RecordEditorForm
         _setButton.Enabled = false;
         if (info.ChannelIndex != 255)
         {
-            uint channelType = Core.DeviceTable.GetChannelType(info.ChannelIndex);
+            uint channelType = Core.DeviceTable.GetChannelKind(info.ChannelIndex);
             if (channelType != 5 && channelType != 6)
                 _setButton.Enabled = true;
         }
@@ -583,7 +583,7 @@ public sealed class RecordEditorForm
     {
         if (_blockChanges) return;
 
-        IntPtr ptr = Core.BreakpointApi.GetEntry(_currentEntry);
+        IntPtr ptr = Core.BreakpointApi.GetDeviceInfo(_currentEntry);
         if (ptr == IntPtr.Zero)
         {
             if (_currentEntry != uint.MaxValue)
@@ -593,13 +593,13 @@ public sealed class RecordEditorForm
 
         DeviceInfo info = (DeviceInfo)Marshal.PtrToStructure(ptr, typeof(DeviceInfo));
 
-        if (Core.ReadString(info.Name) != _nameEdit.Text)
+        if (Core.CharsToString(info.Name) != _nameEdit.Text)
         {
             if (Core.BreakpointApi.SetEntryName(_currentEntry, _nameEdit.Text) != 0)
                 Core.ErrorReporter.ReportLastError();
 
             _owner.ReloadEntryList(_currentEntry);
-            ptr = Core.BreakpointApi.GetEntry(_currentEntry);
+            ptr = Core.BreakpointApi.GetDeviceInfo(_currentEntry);
             info = (DeviceInfo)Marshal.PtrToStructure(ptr, typeof(DeviceInfo));
         }
 
@@ -613,8 +613,6 @@ public sealed class RecordEditorForm
         {
             if (_valueCombo.SelectedItem != null)
                 info.ChannelIndex = (byte)Core.DeviceTable.FindChannel(_valueCombo.SelectedItem.ToString());
-            else
-                info.ChannelIndex = 255;
 
             _UpdateChannelLabelColor();
             _FillFormatList(true);
@@ -625,7 +623,7 @@ public sealed class RecordEditorForm
         _setButton.Enabled = false;
         if (info.ChannelIndex != 255)
         {
-            uint channelType = Core.DeviceTable.GetChannelType(info.ChannelIndex);
+            uint channelType = Core.DeviceTable.GetChannelKind(info.ChannelIndex);
             if (channelType != 5 && channelType != 6)
                 _setButton.Enabled = true;
         }
@@ -640,7 +638,7 @@ public sealed class RecordEditorForm
     /// </summary>
     private void _UpdateChannelLabelColor()
     {
-        IntPtr ptr = Core.BreakpointApi.GetEntry(_currentEntry);
+        IntPtr ptr = Core.BreakpointApi.GetDeviceInfo(_currentEntry);
         if (ptr == IntPtr.Zero)
         {
             if (_currentEntry != uint.MaxValue)
@@ -662,7 +660,7 @@ public sealed class RecordEditorForm
     /// </summary>
     private void _FillFormatList(bool keepItems)
     {
-        IntPtr ptr = Core.BreakpointApi.GetEntry(_currentEntry);
+        IntPtr ptr = Core.BreakpointApi.GetDeviceInfo(_currentEntry);
         if (ptr == IntPtr.Zero)
         {
             if (_currentEntry != uint.MaxValue)
@@ -692,7 +690,7 @@ public sealed class RecordEditorForm
             }
         }
 
-        _formatName = Core.ReadString(info.FormatName);
+        _formatName = Core.CharsToString(info.FormatName);
         _formatCombo.SelectedItem = _formatName;
         _blockChanges = wasBlocked;
     }
@@ -816,7 +814,7 @@ public sealed class RecordEditorForm
 
     private void _ManualSetClicked(object sender, EventArgs e)
     {
-        IntPtr ptr = Core.BreakpointApi.GetEntry(_currentEntry);
+        IntPtr ptr = Core.BreakpointApi.GetDeviceInfo(_currentEntry);
         if (ptr == IntPtr.Zero)
         {
             if (_currentEntry != uint.MaxValue)
@@ -832,7 +830,7 @@ public sealed class RecordEditorForm
     #region Time segments
     private void _AddKeyClicked( object sender, EventArgs e )
     {
-        Core.PlaybackEngine.Pause();
+        Core.PlaybackEngine.Stop();
         _owner.SyncPlaybackTime();
 
         bool cancel = false;
@@ -873,7 +871,7 @@ public sealed class RecordEditorForm
             return;
         }
 
-        Core.PlaybackEngine.Pause();
+        Core.PlaybackEngine.Stop();
         _owner.SyncPlaybackTime();
 
         DialogResult answer = MessageBox.Show(ResourceStrings.LoadStringResource(1183637265), ResourceStrings.LoadStringResource(1183637347),
@@ -901,26 +899,13 @@ public sealed class RecordEditorForm
 
         _owner.SyncPlaybackTime();
 
-        string text = string.Empty;
-        if (_keyCombo.SelectedItem != null)
-            text = _keyCombo.SelectedItem.ToString();
-
-        uint key = uint.MaxValue;
-        if (text.Length >= 11)
-        {
-            float time = Core.ValueFormatter.ParseTime(text.Substring(0, 11));
-            for (uint count = Core.EntryLookup.GetKeyCount(_currentEntry), i = 0; i < count; i++)
-            {
-                if (time >= Core.EntryLookup.GetKeyTime(_currentEntry, i))
-                    key = i;
-            }
-        }
+        uint key = _keyCombo.SelectedIndex > 0 ? (uint)(_keyCombo.SelectedIndex - 1) : uint.MaxValue;
 
         if (_currentKey == key)
             return;
 
         _currentKey = key;
-        Core.PlaybackEngine.Pause();
+        Core.PlaybackEngine.Stop();
         _owner.ZoomFactor = Core.EntryLookup.GetKeyTime(_currentEntry, _currentKey);
         _UpdateVariableFromControls();
         _host.SelectDevice(_currentEntry);
@@ -931,7 +916,7 @@ public sealed class RecordEditorForm
         uint entry = _currentEntry;
         uint key = _currentKey;
 
-        Core.PlaybackEngine.Pause();
+        Core.PlaybackEngine.Stop();
         _owner.SetModified(true);
         Core.BusyState.SaveUndoState();
 
@@ -973,7 +958,7 @@ public sealed class RecordEditorForm
             return;
         }
 
-        Core.PlaybackEngine.Pause();
+        Core.PlaybackEngine.Stop();
         _CommitChanges();
         Core.BusyState.SaveUndoState();
 

@@ -567,23 +567,23 @@ public sealed class SettingsForm : Form {
 
 	public void LoadSettings(uint deviceIndex) {
 		this.deviceIndex = deviceIndex;
-		IntPtr settingsPtr = Core.BreakpointApi.deq(this.deviceIndex);
+		IntPtr settingsPtr = Core.BreakpointApi.GetElementParams(this.deviceIndex);
 		if (settingsPtr == ((IntPtr) 0)) {
-			Core.ErrorReporter.ckv();
+			Core.ErrorReporter.ReportLastError();
 			return;
 		}
 
 		this.settings = (Core.BreakpointApi.SettingsRecord) Marshal.PtrToStructure(settingsPtr, typeof(Core.BreakpointApi.SettingsRecord));
-		IntPtr infoPtr = Core.BreakpointApi.dem(this.deviceIndex);
+		IntPtr infoPtr = Core.BreakpointApi.GetDeviceInfo(this.deviceIndex);
 		if (infoPtr == ((IntPtr) 0)) {
-			Core.ErrorReporter.ckv();
+			Core.ErrorReporter.ReportLastError();
 			return;
 		}
 		this.deviceInfo = (Core.BreakpointApi.DeviceInfo) Marshal.PtrToStructure(infoPtr, typeof(Core.BreakpointApi.DeviceInfo));
 
 		this.updating = true;
 
-		UInt32 tableIndex = this.deviceInfo.cnq;
+		UInt32 tableIndex = this.deviceInfo.ChannelIndex;
 		ComboBox[] comboBoxes = new ComboBox[] {this.themeComboBox};
 		foreach (ComboBox comboBox in comboBoxes) {
 			comboBox.Items.Clear();
@@ -591,8 +591,8 @@ public sealed class SettingsForm : Form {
 		}
 		if (tableIndex != 0xff) {
 			for (UInt32 index = 0; index < 0x80; index++) {
-				String name = Core.FieldResolver.ckm(tableIndex, index, 1);
-				if (Core.ErrorReporter.dfg() < 0) break;
+				String name = Core.FieldResolver.GetFieldName(tableIndex, index, 1);
+				if (Core.ErrorReporter.GetLastErrorCode() < 0) break;
 				if (name != null && name.Length > 0) {
 					foreach (ComboBox box in comboBoxes) {
 						box.Items.Add(name);
@@ -604,7 +604,7 @@ public sealed class SettingsForm : Form {
 		if (this.settings.clq[0] == 0) {
 			this.themeComboBox.SelectedItem = ResourceStrings.LoadStringResource(1183627446);
 		} else {
-			this.themeComboBox.SelectedItem = Core.dl(this.settings.clq);
+			this.themeComboBox.SelectedItem = Core.CharsToString(this.settings.clq);
 		}
 
 		Decimal value;
@@ -616,7 +616,7 @@ public sealed class SettingsForm : Form {
 			value = (Decimal) (Double) this.settings.cls;
 		}
 		this.maxCutNumeric.Enabled = this.maxCutCheckBox.Checked;
-		Core.dl(this.maxCutNumeric, value);
+		Core.SetNumericValue(this.maxCutNumeric, value);
 
 		if (this.settings.clt <= -99999999.9f) {
 			this.minCutCheckBox.Checked = false;
@@ -626,7 +626,7 @@ public sealed class SettingsForm : Form {
 			value = (Decimal) (Double) this.settings.clt;
 		}
 		this.minCutNumeric.Enabled = this.minCutCheckBox.Checked;
-		Core.dl(this.minCutNumeric, value);
+		Core.SetNumericValue(this.minCutNumeric, value);
 
 		// Dominant blend
 		if ((this.settings.cmt & 128) > 0) {
@@ -673,11 +673,11 @@ public sealed class SettingsForm : Form {
 		this.wrongSideColorBox.BackColor = System.Drawing.Color.FromArgb((int) this.settings.cmb | unchecked((int) 0xff000000));
 
 		// Line width
-		Core.dl(this.lineWidthNumeric, (Decimal) this.settings.cmw);
+		Core.SetNumericValue(this.lineWidthNumeric, (Decimal) this.settings.cmw);
 
 		// Too wide colour and limit
 		this.tooWideColorBox.BackColor = System.Drawing.Color.FromArgb((int) this.settings.clz | unchecked((int) 0xff000000));
-		Core.dl(this.tooWideLimitNumeric, (Decimal) this.settings.cmx);
+		Core.SetNumericValue(this.tooWideLimitNumeric, (Decimal) this.settings.cmx);
 
 		// Overlay circle
 		if ((this.settings.cmg & 0xff000000) == 0xff000000) {
@@ -694,10 +694,10 @@ public sealed class SettingsForm : Form {
 			this.overlayCheckBox.Checked = false;
 		}
 
-		Core.dl(this.circleRadiusNumeric, (Decimal) (Single) this.settings.cmq);
+		Core.SetNumericValue(this.circleRadiusNumeric, (Decimal) (Single) this.settings.cmq);
 
 		// Beacon
-		this.beaconColorTextBox.Text = Core.dl(this.settings.clr);
+		this.beaconColorTextBox.Text = Core.CharsToString(this.settings.clr);
 		if ((this.settings.cmf & 0xff000000) == 0xff000000) {
 			this.beaconCheckBox.Checked = false;
 		} else {
@@ -705,7 +705,7 @@ public sealed class SettingsForm : Form {
 		}
 		this.beaconColorBox.BackColor = System.Drawing.Color.FromArgb((int) this.settings.cmf | unchecked((int) 0xff000000));
 
-		Core.dl(this.beaconStrengthNumeric, (Decimal) (Single) this.settings.cmp);
+		Core.SetNumericValue(this.beaconStrengthNumeric, (Decimal) (Single) this.settings.cmp);
 
 		this.updating = false;
 
@@ -714,7 +714,7 @@ public sealed class SettingsForm : Form {
 
 	public void SaveSettings() {
 		if (this.updating) return;
-		Core.BusyState.ckz();
+		Core.BusyState.SaveUndoState();
 		this.mainForm.SetModified(true);
 		if (this.racingLineCheckBox.Checked) {
 			this.settings.cly &= 0xffffff;
@@ -731,15 +731,15 @@ public sealed class SettingsForm : Form {
 		} else {
 			this.settings.cmg |= 0xff000000;
 		}
-		Core.dl(this.beaconColorTextBox.Text, ref this.settings.clr);
+		Core.StringToChars(this.beaconColorTextBox.Text, ref this.settings.clr);
 		if (this.beaconCheckBox.Checked) {
 			this.settings.cmf &= 0xffffff;
 		} else {
 			this.settings.cmf |= 0xff000000;
 		}
 		this.UpdateThemeLabel();
-		IntPtr buffer = Core.dl((Object) this.settings);
-		Core.BreakpointApi.cjs(this.deviceIndex, buffer);
+		IntPtr buffer = Core.StructToHGlobal((Object) this.settings);
+		Core.BreakpointApi.SetElementParams(this.deviceIndex, buffer);
 		Marshal.FreeHGlobal(buffer);
 		this.mainForm.RefreshView();
 	}
@@ -748,10 +748,10 @@ public sealed class SettingsForm : Form {
 		Boolean valid = false;
 		if (this.settings.clq[0] == 0) {
 			valid = false;
-		} else if (this.deviceInfo.cnq == 255) {
+		} else if (this.deviceInfo.ChannelIndex == 255) {
 			valid = false;
 		} else {
-			UInt32 index = Core.FieldResolver.ckm((UInt32) this.deviceInfo.cnq, Core.dl(this.settings.clq));
+			UInt32 index = Core.FieldResolver.FindFieldIndex((UInt32) this.deviceInfo.ChannelIndex, Core.CharsToString(this.settings.clq));
 			if (index == UInt32.MaxValue) {
 				valid = false;
 			} else {
@@ -777,7 +777,7 @@ public sealed class SettingsForm : Form {
 		if (selected == ResourceStrings.LoadStringResource(1183627451) || selected == ResourceStrings.LoadStringResource(1183627446)) {
 			this.settings.clq[0] = (Char) 0;
 		} else {
-			Core.dl(selected, ref this.settings.clq);
+			Core.StringToChars(selected, ref this.settings.clq);
 		}
 		this.SaveSettings();
 	}

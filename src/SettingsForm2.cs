@@ -850,7 +850,7 @@ this.PerformLayout();
 }
 private void UpdateAccessState() {
 bool restricted = false;
-if (Core.AccessChecker.GetAccessLevel() < 3u) {
+if (Core.AccessChecker.GetLicenseLevel() < 3u) {
 restricted = true;
 }
 System.Windows.Forms.Control[] controls;
@@ -889,24 +889,24 @@ list[30] = this.nameTextBox;
 list[31] = this.pulseIntervalNumeric;
 controls = list;
 foreach (System.Windows.Forms.Control control in controls) {
-control.Enabled = !restricted;
+control.Enabled = control.Enabled && !restricted;
 }
 }
 public void LoadSettings(uint index) {
 decimal value;
 this.recordIndex = index;
-System.IntPtr settingsPtr = Core.BreakpointApi.GetSettingsPtr(this.recordIndex);
+System.IntPtr settingsPtr = Core.BreakpointApi.GetElementParams(this.recordIndex);
 if (settingsPtr == (System.IntPtr)0) {
 Core.ErrorReporter.ReportLastError();
 } else {
 this.settings = (Core.BreakpointApi.SettingsRecord2)System.Runtime.InteropServices.Marshal.PtrToStructure(settingsPtr, typeof(Core.BreakpointApi.SettingsRecord2));
-System.IntPtr devicePtr = Core.BreakpointApi.GetDeviceInfoPtr(this.recordIndex);
+System.IntPtr devicePtr = Core.BreakpointApi.GetDeviceInfo(this.recordIndex);
 if (devicePtr == (System.IntPtr)0) {
 Core.ErrorReporter.ReportLastError();
 } else {
 this.deviceInfo = (Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(devicePtr, typeof(Core.BreakpointApi.DeviceInfo));
 this.loading = true;
-uint deviceId = this.deviceInfo.deviceId;
+uint deviceId = this.deviceInfo.ChannelIndex;
 System.Windows.Forms.ComboBox[] combos = new System.Windows.Forms.ComboBox[1];
 combos[0] = this.playerComboBox;
 foreach (System.Windows.Forms.ComboBox combo in combos) {
@@ -1072,7 +1072,7 @@ public void ApplyChanges() {
 if (this.loading) {
 return;
 }
-Core.BusyState.Snapshot();
+Core.BusyState.SaveUndoState();
 this.mainForm.SetModified(true);
 this.CommitSettings();
 }
@@ -1118,8 +1118,8 @@ this.settings.secondaryArcColor &= 16777215u;
 this.settings.secondaryArcColor |= 4278190080u;
 }
 this.UpdatePlayerLabel();
-System.IntPtr buffer = Core.StructToPtr(this.settings);
-Core.BreakpointApi.SetSettings(this.recordIndex, buffer);
+System.IntPtr buffer = Core.StructToHGlobal(this.settings);
+Core.BreakpointApi.SetElementParams(this.recordIndex, buffer);
 System.Runtime.InteropServices.Marshal.FreeHGlobal(buffer);
 this.mainForm.RefreshView();
 }
@@ -1131,10 +1131,10 @@ valid = false;
 } else {
 valid = true;
 }
-} else if (this.deviceInfo.deviceId == 255) {
+} else if (this.deviceInfo.ChannelIndex == 255) {
 valid = false;
 } else {
-uint fieldIndex = Core.FieldResolver.FindFieldIndex((uint)this.deviceInfo.deviceId, Core.CharsToString(this.settings.playerName));
+uint fieldIndex = Core.FieldResolver.FindFieldIndex((uint)this.deviceInfo.ChannelIndex, Core.CharsToString(this.settings.playerName));
 if (fieldIndex == uint.MaxValue) {
 valid = false;
 } else {
@@ -1150,13 +1150,13 @@ this.playerLabel.ForeColor = System.Drawing.Color.Red;
 private void SettingsForm2_Load(object sender, System.EventArgs e) {
 }
 private void changeVariablesButton_Click(object sender, System.EventArgs e) {
-if (Core.AccessChecker.GetAccessLevel() < 3u) {
+if (Core.AccessChecker.GetLicenseLevel() < 3u) {
 System.Windows.Forms.MessageBox.Show("This function is not available in Basic or Standard mode", this.mainForm.OutputPath, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
 return;
 }
 Core.PlaybackEngine.Stop();
 this.ApplyChanges();
-Core.BusyState.Snapshot();
+Core.BusyState.SaveUndoState();
 EditorDialog dialog = new EditorDialog(this.mainForm);
 dialog.LoadRecord(this.recordIndex);
 if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK) {
@@ -1394,11 +1394,11 @@ if (Core.ColorPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 this.secondZoomColorBox.BackColor = Core.ColorPicker.Color;
 this.secondZoomColorBox.Refresh();
 this.settings.secondZoomColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
-}
 this.loading = true;
 this.secondZoomCheckBox.Checked = true;
 this.loading = false;
 this.secondZoomCheckBox_CheckedChanged(sender, e);
+}
 }
 private void secondZoomNumeric_ValueChanged(object sender, System.EventArgs e) {
 if (this.loading) {

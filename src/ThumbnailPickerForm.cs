@@ -150,7 +150,7 @@ public sealed class ThumbnailPickerForm : Form
         bool updated = m_updating;
         m_updating = true;
 
-        int maxVal = detailCount / 15;
+        int maxVal = (detailCount - 1) / 15;
 
         if (maxVal == 0)
         {
@@ -194,14 +194,14 @@ public sealed class ThumbnailPickerForm : Form
                 {
                     pb[m_LargeImages].Enabled = true;
                     lb[m_LargeImages].Enabled = true;
-                    m_LargePreview[m_LargeImages] = Core.FileIo.Load(pb[m_LargeImages].Handle, (uint)pb[m_LargeImages].Width, (uint)pb[m_LargeImages].Height);
+                    m_LargePreview[m_LargeImages] = Core.Preview.Create(pb[m_LargeImages].Handle, (uint)pb[m_LargeImages].Width, (uint)pb[m_LargeImages].Height);
                     Core.FileIo.Close();
                     string module = Path.GetFileNameWithoutExtension(path);
                     module = module.Trim();
                     if (module.StartsWith("csd"))
                     {
                         string tagtype = "Camera Track";
-                        if (module.StartsWith("csdr"))
+                        if (module.StartsWith("csdr") && module.Length >= 12)
                         {
                             module = module.Substring(12);
                         }
@@ -215,7 +215,7 @@ public sealed class ThumbnailPickerForm : Form
                     else if (module.StartsWith("bgd"))
                     {
                         string tagtype = "Background Detail";
-                        if (module.StartsWith("bgdrx"))
+                        if (module.StartsWith("bgdrx") && module.Length >= 9)
                         {
                             module = module.Substring(9);
                         }
@@ -297,6 +297,7 @@ public sealed class ThumbnailPickerForm : Form
     private void HelpClicked(object sender, System.ComponentModel.CancelEventArgs e)
     {
         AppHelper.ShowMessage(ResourceStrings.LoadStringResource(1183599674));
+        e.Cancel = true;
     }
 
     private void buttonBrowseClick(object sender, EventArgs e)
@@ -339,14 +340,14 @@ public sealed class ThumbnailPickerForm : Form
         }
         else if (m_fileType == 0)
         {
-            result = Core.BusyState.Load(browseDialog.FileName);
+            result = Core.BusyState.Open(browseDialog.FileName);
             oldType = true;
         }
         Cursor.Current = Cursors.Default;
 
         if (result < 0) //Corrupt File
         {
-            Core.ErrorReporter.Report();
+            Core.ErrorReporter.ReportLastError();
             if (oldType == true)
             {
                 m_camera.SetCurrentFile(string.Empty);
@@ -356,7 +357,7 @@ public sealed class ThumbnailPickerForm : Form
         }
         else if (result > 0)
         {
-            Core.ErrorReporter.Report();
+            Core.ErrorReporter.ReportLastError();
         }
         if (oldType == true)
         {
@@ -369,7 +370,7 @@ public sealed class ThumbnailPickerForm : Form
                 m_camera.SetCurrentFile(browseDialog.FileName);
             }
 
-            Core.BusyState.Clear();
+            Core.BusyState.Finish();
             m_camera.ReloadNodes(255);
             m_camera.ReloadEntryList(uint.MaxValue);
             m_camera.SetModified(false);
@@ -477,7 +478,7 @@ public sealed class ThumbnailPickerForm : Form
         if (pos >= m_LargeImages) { return; }
         if (m_fileType == 1)
         {
-            Core.BreakpointApi.Set(m_textType, 1);
+            Core.BreakpointApi.SetEnabled(m_textType, 1);
         }
         if (m_camera.LoadTrack(m_RatriPath[pos], m_textType) < 0)
         {

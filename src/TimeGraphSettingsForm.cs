@@ -55,7 +55,7 @@ public sealed class TimeGraphSettingsForm : Form {
 
  public void LoadGraphParams (uint graphId) {
   this.graphId = graphId;
-  IntPtr paramsPtr = Core.BreakpointApi.GetTimeGraphParams(this.graphId);
+  IntPtr paramsPtr = Core.BreakpointApi.GetElementParams(this.graphId);
   if (paramsPtr == IntPtr.Zero) {
    Core.ErrorReporter.ReportLastError();
    return;
@@ -68,7 +68,7 @@ public sealed class TimeGraphSettingsForm : Form {
   }
   deviceInfo = (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(infoPtr, typeof(Core.BreakpointApi.DeviceInfo));
   isLoading = true;
-  uint sourceType = deviceInfo.SourceType;
+  uint sourceType = deviceInfo.ChannelIndex;
   ComboBox[] fieldBoxes = new ComboBox[] { cbField };
   foreach (ComboBox box in fieldBoxes) {
    box.Items.Clear();
@@ -77,7 +77,7 @@ public sealed class TimeGraphSettingsForm : Form {
   if (sourceType != 255u) {
    for (uint index = 0u; index < 128u; index++) {
     string fieldName = Core.FieldResolver.GetFieldName(sourceType, index, 1u);
-    if (Core.ErrorReporter.GetErrorState() < 0) {
+    if (Core.ErrorReporter.GetLastErrorCode() < 0) {
      break;
     }
     if (!string.IsNullOrEmpty(fieldName)) {
@@ -138,7 +138,7 @@ public sealed class TimeGraphSettingsForm : Form {
   if (isLoading) {
    return;
   }
-  Core.BusyState.Mark();
+  Core.BusyState.SaveUndoState();
   mainForm.SetModified(true);
   if (chkBackColor.Checked) {
    graphParams.BackColor &= 0x00FFFFFFu;
@@ -163,7 +163,7 @@ public sealed class TimeGraphSettingsForm : Form {
   }
   ValidateField();
   IntPtr paramsPtr = Core.StructToHGlobal(graphParams);
-  Core.BreakpointApi.SetTimeGraphParams(graphId, paramsPtr);
+  Core.BreakpointApi.SetElementParams(graphId, paramsPtr);
   Marshal.FreeHGlobal(paramsPtr);
   mainForm.RefreshView();
   hostForm.RefreshPanels();
@@ -173,10 +173,10 @@ public sealed class TimeGraphSettingsForm : Form {
   bool isValid;
   if (graphParams.Field[0] == 0) {
    isValid = false;
-  } else if (deviceInfo.SourceType == 255) {
+  } else if (deviceInfo.ChannelIndex == 255) {
    isValid = false;
   } else {
-   uint fieldIndex = Core.FieldResolver.FindFieldIndex(deviceInfo.SourceType, Core.CharsToString(graphParams.Field));
+   uint fieldIndex = Core.FieldResolver.FindFieldIndex(deviceInfo.ChannelIndex, Core.CharsToString(graphParams.Field));
    isValid = fieldIndex != uint.MaxValue;
   }
   if (isValid) {

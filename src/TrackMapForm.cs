@@ -574,7 +574,7 @@ public sealed class TrackMapForm : Form
   void CheckEnable()
   {
     bool disenabled = false;
-    if ((int)Core.AccessChecker.GetModeCode() < 3) {
+    if ((int)Core.AccessChecker.GetLicenseLevel() < 3) {
       disenabled = true;
     }
 
@@ -595,15 +595,15 @@ public sealed class TrackMapForm : Form
   public void LoadTrack(uint di)
   {
     dataIndex = di;
-    IntPtr p1 = Core.BreakpointApi.GetParam(dataIndex);
+    IntPtr p1 = Core.BreakpointApi.GetElementParams(dataIndex);
     if (p1 == IntPtr.Zero) {
-      Core.ErrorReporter.SimpleError();
+      Core.ErrorReporter.ReportLastError();
       return;
     }
     ps = (TrackMapParamStruct)Marshal.PtrToStructure(p1, typeof(TrackMapParamStruct));
-    IntPtr p2 = Core.BreakpointApi.GetInfo(dataIndex);
+    IntPtr p2 = Core.BreakpointApi.GetDeviceInfo(dataIndex);
     if (p2 == IntPtr.Zero) {
-      Core.ErrorReporter.SimpleError();
+      Core.ErrorReporter.ReportLastError();
       return;
     }
     ts = (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(p2, typeof(Core.BreakpointApi.DeviceInfo));
@@ -643,12 +643,12 @@ public sealed class TrackMapForm : Form
       checkBoxMapColor.Checked = true;
     }
     pictureBoxMapColor.BackColor = Color.FromArgb((int)ps.MapColor|unchecked((int)0xff000000));
-    Core.SetValue(numericUpDownMapLineSize, (decimal)ps.MapLineSize);
+    Core.SetNumericValue(numericUpDownMapLineSize, (decimal)ps.MapLineSize);
 
     comboBoxLap.Items.Clear();
     comboBoxLap.Items.Add("セクター"); // 0
     comboBoxLap.Items.Add("最速周回"); // 1
-    int max_laps = (int)Core.FieldResolver.Separate((uint)ts.trackMax, 0, 1, 7);
+    int max_laps = (int)Core.FieldResolver.ResolveValue((uint)ts.ChannelIndex, 0, 1, 7);
     for (int i = 1; i <= max_laps && i <= 255; i++) {
       comboBoxLap.Items.Add(Convert.ToString(i));
     }
@@ -682,7 +682,7 @@ public sealed class TrackMapForm : Form
     }
     pictureBoxStartColor.BackColor = Color.FromArgb((int)ps.StartColor|unchecked((int)0xff000000));
     
-    Core.SetValue(numericUpDownStartSize, (decimal)ps.StartSize);
+    Core.SetNumericValue(numericUpDownStartSize, (decimal)ps.StartSize);
 
     if (ps.StartLineAngle == 65535) {
       checkBoxStartAngle.Checked = false;
@@ -693,7 +693,7 @@ public sealed class TrackMapForm : Form
         checkBoxStart.Checked = true;
       } else {
         checkBoxStart.Checked = false;
-        Core.SetValue(numericUpDownStartLineAngle, (decimal)ps.StartLineAngle);
+        Core.SetNumericValue(numericUpDownStartLineAngle, (decimal)ps.StartLineAngle);
       }
     }
     
@@ -703,7 +703,7 @@ public sealed class TrackMapForm : Form
       checkBoxPosColor.Checked = true;
     }
     pictureBoxPosColor.BackColor = Color.FromArgb((int)ps.PosColor|unchecked((int)0xff000000));
-    Core.SetValue(numericUpDownPosSize, (decimal)ps.PosSize);
+    Core.SetNumericValue(numericUpDownPosSize, (decimal)ps.PosSize);
     
     if ((ps.Options & 0x02) > 0) {
       checkBoxPosGhostColor.Checked = true;
@@ -738,6 +738,7 @@ public sealed class TrackMapForm : Form
     }
 
     CheckEnable();
+    CheckBigPosHalf();
     
     inUpdate = false;
   }
@@ -748,7 +749,7 @@ public sealed class TrackMapForm : Form
       return;
     }
 
-    Core.BusyState.WaitStart();
+    Core.BusyState.SaveUndoState();
     mainForm.SetModified(true);
 
     if (checkBoxMapColor.Checked) {
@@ -799,8 +800,8 @@ public sealed class TrackMapForm : Form
       ps.ZoomArea = 0;
     }
     
-    IntPtr p1 = Core.SimpleMarshalObject(ps);
-    Core.BreakpointApi.SetParam(dataIndex, p1);
+    IntPtr p1 = Core.StructToHGlobal(ps);
+    Core.BreakpointApi.SetElementParams(dataIndex, p1);
     Marshal.FreeHGlobal(p1);
 
     mainForm.RefreshView();
@@ -866,11 +867,11 @@ public sealed class TrackMapForm : Form
     }
     
     inUpdate = true;
-    Core.SetValue(numericUpDownMapLineSize, numericUpDownMapLineSize.Value * adjust);
+    Core.SetNumericValue(numericUpDownMapLineSize, numericUpDownMapLineSize.Value * adjust);
     ps.MapLineSize = (byte)numericUpDownMapLineSize.Value;
-    Core.SetValue(numericUpDownStartSize, numericUpDownStartSize.Value * adjust);
+    Core.SetNumericValue(numericUpDownStartSize, numericUpDownStartSize.Value * adjust);
     ps.StartSize = (byte)numericUpDownStartSize.Value;
-    Core.SetValue(numericUpDownPosSize, numericUpDownPosSize.Value * adjust);
+    Core.SetNumericValue(numericUpDownPosSize, numericUpDownPosSize.Value * adjust);
     ps.PosSize = (byte)numericUpDownPosSize.Value;
     inUpdate = false;
 
@@ -895,7 +896,7 @@ public sealed class TrackMapForm : Form
   {
     bool lastUpdate = inUpdate;
     bool disenabled = false;
-    if ((int)Core.AccessChecker.GetModeCode() < 3) {
+    if ((int)Core.AccessChecker.GetLicenseLevel() < 3) {
       disenabled = true;
     }
 

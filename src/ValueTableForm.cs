@@ -125,7 +125,7 @@ public sealed class ValueTableForm : Form {
             if (!(ptr == IntPtr.Zero)) {
                 container = (Core.DeviceTable.ChannelInfo) Marshal.PtrToStructure(ptr, typeof(Core.DeviceTable.ChannelInfo));
                 if (container.Kind == 4) {
-                    str2 = Core.GetString(container.NameIndex);
+                    str2 = Core.CharsToString(container.Name);
                     comboBox.Items.Add(str2);
                     if (num == selectedChannel) {
                         currentMenuText = str2;
@@ -225,7 +225,7 @@ public sealed class ValueTableForm : Form {
             num2 = 0f;
         }
 
-        Core.PlaybackEngine.StopPlayback();
+        Core.PlaybackEngine.Stop();
         uiHost.ZoomFactor = num2;
         uiHost.RefreshView();
     }
