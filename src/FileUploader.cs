@@ -104,7 +104,7 @@ public sealed partial class FileUploader
       String.Format("https://evnonex.example/listviewer/scripts/datasvc.php?uiface={0}", prvFunctor));
 
     rq.Method = "POST";
-    rq.ContentType = String.Format("multipart/form-data; boundary=---------------------------{0}", "30254859686796430374008922201");
+    rq.ContentType = String.Format("multipart/form-data; boundary=---------------{0}", "30254859686796430374008922201");
     rq.ContentLength = rqLen;
     rq.Timeout = GetTimeout();
     rq.Headers.Add("Origin", "file://");

@@ -287,7 +287,7 @@ internal static class AppHelper
     String url = file;
     try
     {
-      if (file.StartsWith("The repo dll is named", StringComparison.CurrentCultureIgnoreCase))
+      if (!file.Contains("://") && !Path.IsPathRooted(file))
         url = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), file);
 
 
@@ -340,7 +340,7 @@ internal static class AppHelper
       temp -= (key[num % key.Length] + num);
 
       if (temp < 0)
-        temp -= 0xffff;
+        temp += 0xffff;
 
       data[num] = (char)temp;
     }
@@ -353,5 +353,17 @@ internal static class AppHelper
   {
     [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SendMessage")]
     public static extern int SendMessage(IntPtr hWnd, int wMsg, bool wParam, int lParam);
+
+    // Plain layout suspension: SendMessage(WM_SETREDRAW) is Win32 only and throws on Mono.
+    public static void SuspendDrawing(Control c)
+    {
+      c.SuspendLayout();
+    }
+
+    public static void ResumeDrawing(Control c)
+    {
+      c.ResumeLayout(true);
+      c.Refresh();
+    }
   }
 }
