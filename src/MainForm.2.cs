@@ -207,7 +207,7 @@ public sealed partial class MainForm : Form
             {
                 if (x > 0)
                 {
-                    Core.ErrorReporter.Report();
+                    Core.ErrorReporter.ReportLastError();
                 }
                 if (x == 92 || x == 93)
                 {
@@ -389,6 +389,7 @@ public sealed partial class MainForm : Form
             ar.ShowDialog();
             RemoveOwnedForm(ar);
             ar.Dispose();
+            if (ar.DialogResult != DialogResult.OK) { isLoading = true; return; }
         }
         AppHelper.UpdateSplashStatus(ResourceStrings.LoadStringResource(1183593529));
         CheckDailyReminder();
@@ -410,14 +411,14 @@ public sealed partial class MainForm : Form
                 Cursor.Current = Cursors.WaitCursor;
                 if (Core.ApplyStartupChoice(cvtType) != 0)
                 {
-                    Core.ErrorReporter.Report();
+                    Core.ErrorReporter.ReportLastError();
                 }
                 if (reasons == DialogResult.Yes)
                 {
                     int yeses = Core.RestoreSession();
                     if (yeses != 0)
                     {
-                        Core.ErrorReporter.Report();
+                        Core.ErrorReporter.ReportLastError();
                     }
                     if (yeses < 0)
                     {
@@ -492,7 +493,7 @@ public sealed partial class MainForm : Form
     public void ResizeCanvas(uint w, uint h)
     {
         bool wasPlaying = false;
-        if (Core.PlaybackEngine.State() > 0U) wasPlaying = true;
+        if (Core.PlaybackEngine.PlayingCount() > 0U) wasPlaying = true;
         // Update the dimensions of the video window if they've changed
         if (SelectionEnd != w || SelectionStart != h)
         {
@@ -523,7 +524,7 @@ public sealed partial class MainForm : Form
                 );
         if (result < 0)
         {
-            Core.ErrorReporter.Report();
+            Core.ErrorReporter.ReportLastError();
         }
         ApplyPlaybackState(false, wasPlaying);
     }
@@ -545,6 +546,7 @@ public sealed partial class MainForm : Form
             if (result == DialogResult.Yes)
             {
                 OnSaveClick(sender, (EventArgs)null);
+                if (IsModified2()) { e.Cancel = true; return; }
             }
             else if (result == DialogResult.Cancel)
             {
@@ -684,13 +686,13 @@ public sealed partial class MainForm : Form
             AppHelper.StoreRegistryString(ResourceStrings.LoadStringResource(1183588203), Path.GetDirectoryName(text));
             int fn_offset;
             int ext_offset;
-            fn_offset = FormatName.LastIndexOf('\\');
+            fn_offset = FormatName.LastIndexOfAny(new char[] { '\\', '/' });
             ext_offset = FormatName.LastIndexOf('.');
             if (fn_offset < 0 || fn_offset >= FormatName.Length)
                 fn_offset = 0;
             else
                 fn_offset++;
-            if (ext_offset < 0 || ext_offset >= FormatName.Length)
+            if (ext_offset < fn_offset || ext_offset >= FormatName.Length)
                 ext_offset = FormatName.Length;
             ext_offset = ext_offset - fn_offset;
             baseName = FormatName.Substring(fn_offset, ext_offset);
@@ -719,6 +721,7 @@ public sealed partial class MainForm : Form
             if (result == DialogResult.Yes)
             {
                 OnSaveClick(sender, (EventArgs)null);
+                if (IsModified2()) return;
             }
             else if (result == DialogResult.Cancel)
                 return;
@@ -735,14 +738,14 @@ public sealed partial class MainForm : Form
             !ChildForms.itemForm.IsDisposed &&
             ChildForms.itemForm.Visible)
         {
-            ChildForms.itemForm.ShowItem(uint.MaxValue);
+            ChildForms.itemForm.SelectDevice(uint.MaxValue);
             Select();
         }
         if (ChildForms.nodeForm != null &&
             !ChildForms.nodeForm.IsDisposed &&
             ChildForms.nodeForm.Visible)
         {
-            ChildForms.nodeForm.SelectNode(0xff);
+            ChildForms.nodeForm.SelectChannel(0xff);
         }
     }
 
@@ -767,6 +770,7 @@ public sealed partial class MainForm : Form
             if (result == DialogResult.Yes)
             {
                 OnSaveClick(sender, (EventArgs)null);
+                if (IsModified2()) return;
             }
             else if (result == DialogResult.Cancel)
                 return;
@@ -784,14 +788,14 @@ public sealed partial class MainForm : Form
         Cursor.Current = Cursors.Default;
         if (status < 0)
         {
-            Core.ErrorReporter.Report();
+            Core.ErrorReporter.ReportLastError();
             SetCurrentFile(string.Empty);
         }
         else
         {
             if (status > 0)
             {
-                Core.ErrorReporter.Report();
+                Core.ErrorReporter.ReportLastError();
             }
             if (status == 92 || status == 93)
             {
@@ -812,14 +816,14 @@ public sealed partial class MainForm : Form
             !ChildForms.itemForm.IsDisposed &&
             ChildForms.itemForm.Visible)
         {
-            ChildForms.itemForm.ShowItem(0xffffffff);
+            ChildForms.itemForm.SelectDevice(0xffffffff);
             Select();
         }
         if (ChildForms.nodeForm != null &&
             !ChildForms.nodeForm.IsDisposed &&
             ChildForms.nodeForm.Visible)
         {
-            ChildForms.nodeForm.SelectNode(0xff);
+            ChildForms.nodeForm.SelectChannel(0xff);
         }
     }
 
@@ -842,12 +846,12 @@ public sealed partial class MainForm : Form
         Cursor.Current = Cursors.Default;
         if (ans < 0)
         {
-            Core.ErrorReporter.Report();
+            Core.ErrorReporter.ReportLastError();
             return;
         }
         if (ans > 0)
         {
-            Core.ErrorReporter.Report();
+            Core.ErrorReporter.ReportLastError();
         }
         SetModified(false);
     }
@@ -958,7 +962,7 @@ public sealed partial class MainForm : Form
         AppHelper.StoreRegistryString(ResourceStrings.LoadStringResource(1183613872), Path.GetDirectoryName(exportDialog.FileName));
         if (Core.PlaybackEngine.Export(exportDialog.FileName) != 0)
         {
-            Core.ErrorReporter.Report();
+            Core.ErrorReporter.ReportLastError();
         }
     }
 
@@ -970,16 +974,16 @@ public sealed partial class MainForm : Form
     private void OnOptionsClick(object sender, EventArgs e)
     {
         bool wasPlaying = false;
-        if (Core.PlaybackEngine.State() > 0U) wasPlaying = true;
+        if (Core.PlaybackEngine.PlayingCount() > 0U) wasPlaying = true;
         Core.PlaybackEngine.Stop();
         playbackTimer.Enabled = false;
         if (ChildForms.optionsDialog == null ||
             ChildForms.optionsDialog.IsDisposed)
         {
-            ChildForms.optionsDialog = new OptionsDialog();
+            ChildForms.optionsDialog = new CaptureSettingsForm(this);
             this.AddOwnedForm(ChildForms.optionsDialog);
         }
-        ChildForms.optionsDialog.LoadSettings();
+        ChildForms.optionsDialog.LoadSettingsIntoControls();
         ChildForms.optionsDialog.ShowDialog();
         SetModified(true);
         playbackTimer.Enabled = true;
@@ -1056,11 +1060,11 @@ public sealed partial class MainForm : Form
             }
             if (files.Length == 1)
             {
-                Core.ErrorReporter.Report();
+                Core.ErrorReporter.ReportLastError();
             }
             else if (failures < codes.Length)
             {
-                codes[failures] = Core.ErrorReporter.LastCode();
+                codes[failures] = Core.ErrorReporter.GetLastErrorCode();
                 if (codes[failures] != 0)
                 {
                     messages[failures] = Core.ErrorReporter.LastMessage();
@@ -1073,7 +1077,7 @@ public sealed partial class MainForm : Form
             {
                 SetModified(true);
                 ReloadNodes(track);
-                switch (Core.DeviceTable.GetKind(track))
+                switch (Core.DeviceTable.GetChannelKind(track))
                 {
                     case 1:
                     case 3:
@@ -1135,13 +1139,13 @@ public sealed partial class MainForm : Form
             System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183590768), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
-        uint ichannel = Core.DeviceTable.Find(lanesList.SelectedItems[0].Text);
-        if (Core.DeviceTable.GetKind(ichannel) == 5 || Core.DeviceTable.GetKind(ichannel) == 6)
+        uint ichannel = Core.DeviceTable.FindChannel(lanesList.SelectedItems[0].Text);
+        if (Core.DeviceTable.GetChannelKind(ichannel) == 5 || Core.DeviceTable.GetChannelKind(ichannel) == 6)
         {
             System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183590582), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
-        if (Core.DeviceTable.GetKind(ichannel) == 7)
+        if (Core.DeviceTable.GetChannelKind(ichannel) == 7)
         {
             ShowNodeProperties(sender, e);
             return;
@@ -1155,7 +1159,7 @@ public sealed partial class MainForm : Form
         if (ichannel == 0xff) return;
         Cursor.Current = Cursors.WaitCursor;
         bool wasPlaying = false;
-        if (Core.PlaybackEngine.State() > 0U) wasPlaying = true;
+        if (Core.PlaybackEngine.PlayingCount() > 0U) wasPlaying = true;
         Core.PlaybackEngine.Stop();
         Core.BusyState.Finish();
         if (ChildForms.trackDialog == null ||
@@ -1183,11 +1187,11 @@ public sealed partial class MainForm : Form
         {
             if (itemsList.SelectedItems.Count > 0)
             {
-                ChildForms.itemForm.ShowItem(Core.BreakpointApi.Find(itemsList.SelectedItems[0].Text));
+                ChildForms.itemForm.SelectDevice(Core.BreakpointApi.IndexOf(itemsList.SelectedItems[0].Text));
             }
             else
             {
-                ChildForms.itemForm.ShowItem(uint.MaxValue);
+                ChildForms.itemForm.SelectDevice(uint.MaxValue);
             }
             // Select the application window so arrow-keys, etc. still work
             Select();
@@ -1196,7 +1200,7 @@ public sealed partial class MainForm : Form
             !ChildForms.nodeForm.IsDisposed &&
             ChildForms.nodeForm.Visible)
         {
-            ChildForms.nodeForm.RefreshNodes();
+            ChildForms.nodeForm.RefreshChannels();
         }
         Cursor.Current = Cursors.Default;
     }

@@ -21,7 +21,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			answer = MessageBox.Show(ResourceStrings.LoadStringResource(1183591416) + lanesList.SelectedItems[0].Text + ResourceStrings.LoadStringResource(1183591200), OutputPath, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 		if (answer != DialogResult.Yes)
 			return;
-		if (MainForm.ChildForms.Details != null && !MainForm.ChildForms.Details.IsDisposed && MainForm.ChildForms.Details.Visible)
+		if (MainForm.ChildForms.previewForm != null && !MainForm.ChildForms.previewForm.IsDisposed && MainForm.ChildForms.previewForm.Visible)
 		{
 			MessageBox.Show(ResourceStrings.LoadStringResource(1183591252), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
@@ -30,20 +30,20 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		if (Core.PlaybackEngine.PlayingCount() > 0U)
 			wasPlaying = true;
 		Core.PlaybackEngine.Stop();
-		Core.BusyState.Snapshot();
+		Core.BusyState.SaveUndoState();
 		uint index;
 		foreach (ListViewItem item in lanesList.SelectedItems)
 		{
-			index = Core.DeviceTable.IndexOf(item.Text);
+			index = Core.DeviceTable.FindChannel(item.Text);
 			if (index != 255U)
 			{
 				Core.DeviceTable.Remove(index, removeFlag);
-				if (MainForm.ChildForms.ChannelEditor != null && !MainForm.ChildForms.ChannelEditor.IsDisposed && index == MainForm.ChildForms.ChannelEditor.ChannelIndex)
-					MainForm.ChildForms.ChannelEditor.SelectChannel(255U);
+				if (MainForm.ChildForms.nodeForm != null && !MainForm.ChildForms.nodeForm.IsDisposed && index == MainForm.ChildForms.nodeForm.selectedChannel)
+					MainForm.ChildForms.nodeForm.SelectChannel(255U);
 			}
-			if (Core.ErrorReporter.LastError() != 0)
+			if (Core.ErrorReporter.GetLastErrorCode() != 0)
 			{
-				Core.ErrorReporter.Report();
+				Core.ErrorReporter.ReportLastError();
 				break;
 			}
 		}
@@ -77,23 +77,23 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		{
 			lanesList.Items.Clear();
 			first = 0;
-			last = (int)Core.DeviceTable.Count();
+			last = (int)Core.DeviceTable.GetChannelCount();
 		}
 		if (last <= 0)
 			return;
 		for (index = first; index < last; ++index)
 		{
-			pointer = Core.DeviceTable.GetEntryPointer((uint)index);
+			pointer = Core.DeviceTable.GetChannelInfo((uint)index);
 			if (pointer == IntPtr.Zero)
 			{
-				Core.ErrorReporter.Report();
+				Core.ErrorReporter.ReportLastError();
 				break;
 			}
 			info = (Core.DeviceTable.ChannelInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(pointer, typeof(Core.DeviceTable.ChannelInfo));
 			if (info.Parent == 255)
 			{
 				item = new ListViewItem();
-				item.Text = Core.DecodeName(info.Name);
+				item.Text = Core.CharsToString(info.Name);
 				if (index == (uint)selectIndex)
 				{
 					item.Selected = true;
@@ -109,17 +109,17 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 				{
 					for (childIndex = first; childIndex < last; ++childIndex)
 					{
-						pointer = Core.DeviceTable.GetEntryPointer((uint)childIndex);
+						pointer = Core.DeviceTable.GetChannelInfo((uint)childIndex);
 						if (pointer == IntPtr.Zero)
 						{
-							Core.ErrorReporter.Report();
+							Core.ErrorReporter.ReportLastError();
 							break;
 						}
 						info = (Core.DeviceTable.ChannelInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(pointer, typeof(Core.DeviceTable.ChannelInfo));
 						if (info.Parent == index)
 						{
 							item = new ListViewItem();
-							item.Text = Core.DecodeName(info.Name);
+							item.Text = Core.CharsToString(info.Name);
 							if (childIndex == (uint)selectIndex)
 							{
 								item.Selected = true;
@@ -149,9 +149,9 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			}
 		}
 		lanesList.Refresh();
-		if (MainForm.ChildForms.ChannelEditor != null && !MainForm.ChildForms.ChannelEditor.IsDisposed)
+		if (MainForm.ChildForms.nodeForm != null && !MainForm.ChildForms.nodeForm.IsDisposed)
 		{
-			MainForm.ChildForms.ChannelEditor.RefreshChannels();
+			MainForm.ChildForms.nodeForm.RefreshChannels();
 		}
 	}
 	private void HandleNodeKeyDown(object sender, KeyEventArgs e)
@@ -181,29 +181,29 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			e.CancelEdit = true;
 			return;
 		}
-		Core.BusyState.Snapshot();
-		int result = Core.DeviceTable.Rename(Core.DeviceTable.IndexOf(oldName), e.Label);
+		Core.BusyState.SaveUndoState();
+		int result = Core.DeviceTable.Rename(Core.DeviceTable.FindChannel(oldName), e.Label);
 		if (result != 0)
 		{
-			Core.ErrorReporter.Report();
+			Core.ErrorReporter.ReportLastError();
 			e.CancelEdit = true;
 		}
 		SetModified(true);
-		if (MainForm.ChildForms.EntryEditor != null && !MainForm.ChildForms.EntryEditor.IsDisposed && MainForm.ChildForms.EntryEditor.Visible)
+		if (MainForm.ChildForms.itemForm != null && !MainForm.ChildForms.itemForm.IsDisposed && MainForm.ChildForms.itemForm.Visible)
 		{
 			if (itemsList.SelectedItems.Count > 0)
 			{
-				MainForm.ChildForms.EntryEditor.ShowEntry(Core.BreakpointApi.IndexOf(itemsList.SelectedItems[0].Text));
+				MainForm.ChildForms.itemForm.SelectDevice(Core.BreakpointApi.IndexOf(itemsList.SelectedItems[0].Text));
 			}
 			else
 			{
-				MainForm.ChildForms.EntryEditor.ShowEntry(uint.MaxValue);
+				MainForm.ChildForms.itemForm.SelectDevice(uint.MaxValue);
 			}
 			this.Select();
 		}
-		if (MainForm.ChildForms.ChannelEditor != null && !MainForm.ChildForms.ChannelEditor.IsDisposed && MainForm.ChildForms.ChannelEditor.Visible)
+		if (MainForm.ChildForms.nodeForm != null && !MainForm.ChildForms.nodeForm.IsDisposed && MainForm.ChildForms.nodeForm.Visible)
 		{
-			MainForm.ChildForms.ChannelEditor.RefreshChannels();
+			MainForm.ChildForms.nodeForm.RefreshChannels();
 		}
 	}
 	private void BeginRenameNode(object sender, EventArgs e)
@@ -237,23 +237,23 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			MessageBox.Show(ResourceStrings.LoadStringResource(1183591113), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
-		uint index = Core.DeviceTable.IndexOf(lanesList.SelectedItems[0].Text);
+		uint index = Core.DeviceTable.FindChannel(lanesList.SelectedItems[0].Text);
 		if (index == 255U)
 		{
-			Core.ErrorReporter.Report();
+			Core.ErrorReporter.ReportLastError();
 			return;
 		}
-		if (Core.DeviceTable.GetKind(index) == 3U)
+		if (Core.DeviceTable.GetChannelKind(index) == 3U)
 		{
 			MessageBox.Show(ResourceStrings.LoadStringResource(1183590914), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
-		if (Core.DeviceTable.GetKind(index) == 5U || Core.DeviceTable.GetKind(index) == 6U)
+		if (Core.DeviceTable.GetChannelKind(index) == 5U || Core.DeviceTable.GetChannelKind(index) == 6U)
 		{
 			MessageBox.Show(ResourceStrings.LoadStringResource(1183590982), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
-		Core.BusyState.Snapshot();
+		Core.BusyState.SaveUndoState();
 		if (MainForm.ChildForms.Properties == null || MainForm.ChildForms.Properties.IsDisposed)
 		{
 			MainForm.ChildForms.Properties = new PropertiesForm();
@@ -270,7 +270,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 
 	private void ShowDetailsPanel(object sender, System.EventArgs e)
 	{
-		if (Core.DeviceTable.Count() < 1U)
+		if (Core.DeviceTable.GetChannelCount() < 1U)
 		{
 			MessageBox.Show(ResourceStrings.LoadStringResource(1183591851), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
@@ -278,23 +278,23 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		uint index;
 		if (lanesList.SelectedItems.Count > 0)
 		{
-			index = Core.DeviceTable.IndexOf(lanesList.SelectedItems[0].Text);
+			index = Core.DeviceTable.FindChannel(lanesList.SelectedItems[0].Text);
 		}
 		else
 		{
 			index = 255U;
 		}
-		Core.BusyState.Snapshot();
-		if (MainForm.ChildForms.Details == null || MainForm.ChildForms.Details.IsDisposed)
+		Core.BusyState.SaveUndoState();
+		if (MainForm.ChildForms.previewForm == null || MainForm.ChildForms.previewForm.IsDisposed)
 		{
-			MainForm.ChildForms.Details = new DetailsPanel(this);
-			this.AddOwnedForm(MainForm.ChildForms.Details);
+			MainForm.ChildForms.previewForm = new DetailsPanel(this);
+			this.AddOwnedForm(MainForm.ChildForms.previewForm);
 		}
-		MainForm.ChildForms.Details.LoadChannel(index);
-		MainForm.ChildForms.Details.Select();
-		MainForm.ChildForms.Details.Left = (this.Left + this.Width) - MainForm.ChildForms.Details.Width;
-		MainForm.ChildForms.Details.Top = (this.Top + this.Height) - MainForm.ChildForms.Details.Height;
-		MainForm.ChildForms.Details.Show();
+		MainForm.ChildForms.previewForm.LoadChannel(index);
+		MainForm.ChildForms.previewForm.Select();
+		MainForm.ChildForms.previewForm.Left = (this.Left + this.Width) - MainForm.ChildForms.previewForm.Width;
+		MainForm.ChildForms.previewForm.Top = (this.Top + this.Height) - MainForm.ChildForms.previewForm.Height;
+		MainForm.ChildForms.previewForm.Show();
 	}
 
 	private void ResetSelectedNodes(object sender, EventArgs e)
@@ -304,14 +304,14 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			MessageBox.Show(ResourceStrings.LoadStringResource(1183591910), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
-		Core.BusyState.Snapshot();
+		Core.BusyState.SaveUndoState();
 		uint result;
 		foreach (ListViewItem item in lanesList.SelectedItems)
 		{
-			result = Core.DeviceTable.Reset(Core.DeviceTable.IndexOf(item.Text));
+			result = Core.DeviceTable.Reset(Core.DeviceTable.FindChannel(item.Text));
 			if (result == 255U)
 			{
-				Core.ErrorReporter.Report();
+				Core.ErrorReporter.ReportLastError();
 				break;
 			}
 		}
@@ -332,21 +332,21 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			MessageBox.Show(ResourceStrings.LoadStringResource(1183591706), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
-		uint index = Core.DeviceTable.IndexOf(lanesList.SelectedItems[0].Text);
+		uint index = Core.DeviceTable.FindChannel(lanesList.SelectedItems[0].Text);
 		if (index == 255U)
 		{
-			Core.ErrorReporter.Report();
+			Core.ErrorReporter.ReportLastError();
 			return;
 		}
-		if (Core.DeviceTable.GetKind(index) != 4U)
+		if (Core.DeviceTable.GetChannelKind(index) != 4U)
 		{
 			MessageBox.Show(ResourceStrings.LoadStringResource(1183591781), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
-		Core.BusyState.Snapshot();
+		Core.BusyState.SaveUndoState();
 		if (ConvertNode(1U, index) < 0)
 		{
-			Core.ErrorReporter.Report();
+			Core.ErrorReporter.ReportLastError();
 			return;
 		}
 		SetModified(true);
@@ -361,18 +361,18 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			MessageBox.Show(ResourceStrings.LoadStringResource(1183591555), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
-		uint index = Core.DeviceTable.IndexOf(lanesList.SelectedItems[0].Text);
+		uint index = Core.DeviceTable.FindChannel(lanesList.SelectedItems[0].Text);
 		if (index == 255U)
 		{
-			Core.ErrorReporter.Report();
+			Core.ErrorReporter.ReportLastError();
 			return;
 		}
-		if (Core.DeviceTable.GetKind(index) != 4U)
+		if (Core.DeviceTable.GetChannelKind(index) != 4U)
 		{
 			MessageBox.Show(ResourceStrings.LoadStringResource(1183591781), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
-		Core.BusyState.Snapshot();
+		Core.BusyState.SaveUndoState();
 		MoveNode(index);
 		SetModified(true);
 	ReloadEntryList(4294967295U);
@@ -412,11 +412,11 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			e.CancelEdit = true;
 			return;
 		}
-		Core.BusyState.Snapshot();
-		int result = Core.BreakpointApi.Rename(Core.BreakpointApi.IndexOf(oldName), e.Label);
+		Core.BusyState.SaveUndoState();
+		int result = Core.BreakpointApi.SetEntryName(Core.BreakpointApi.IndexOf(oldName), e.Label);
 		if (result != 0)
 		{
-			Core.ErrorReporter.Report();
+			Core.ErrorReporter.ReportLastError();
 			e.CancelEdit = true;
 		}
 		SetModified(true);
@@ -435,21 +435,21 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		ReloadEntryList(4294967295U);
 		SetModified(true);
 		ApplyPlaybackState(false, wasPlaying);
-		if (MainForm.ChildForms.EntryEditor != null && !MainForm.ChildForms.EntryEditor.IsDisposed && MainForm.ChildForms.EntryEditor.Visible)
+		if (MainForm.ChildForms.itemForm != null && !MainForm.ChildForms.itemForm.IsDisposed && MainForm.ChildForms.itemForm.Visible)
 		{
 			if (itemsList.SelectedItems.Count > 0)
 			{
-				MainForm.ChildForms.EntryEditor.ShowEntry(Core.BreakpointApi.IndexOf(itemsList.SelectedItems[0].Text));
+				MainForm.ChildForms.itemForm.SelectDevice(Core.BreakpointApi.IndexOf(itemsList.SelectedItems[0].Text));
 			}
 			else
 			{
-				MainForm.ChildForms.EntryEditor.ShowEntry(uint.MaxValue);
+				MainForm.ChildForms.itemForm.SelectDevice(uint.MaxValue);
 			}
 			this.Select();
 		}
-		if (MainForm.ChildForms.ChannelEditor != null && !MainForm.ChildForms.ChannelEditor.IsDisposed && MainForm.ChildForms.ChannelEditor.Visible)
+		if (MainForm.ChildForms.nodeForm != null && !MainForm.ChildForms.nodeForm.IsDisposed && MainForm.ChildForms.nodeForm.Visible)
 		{
-			MainForm.ChildForms.ChannelEditor.RefreshChannels();
+			MainForm.ChildForms.nodeForm.RefreshChannels();
 		}
 		this.Cursor = Cursors.Default;
 	}
@@ -464,8 +464,8 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		{
 			item = lanesList.SelectedItems[position];
 			name = item.Text;
-			index = Core.DeviceTable.IndexOf(item.Text);
-			kind = Core.DeviceTable.GetKind(index);
+			index = Core.DeviceTable.FindChannel(item.Text);
+			kind = Core.DeviceTable.GetChannelKind(index);
 			if (kind == 1U || kind == 3U)
 			{
 				break;
@@ -490,7 +490,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		int result = Core.DeviceTable.Export(index, ZoomFactor, exportDialog.FileName);
 		if (result != 0)
 		{
-			Core.ErrorReporter.Report();
+			Core.ErrorReporter.ReportLastError();
 		}
 	}
 	private void ExportEntryData(object sender, EventArgs e)
@@ -530,7 +530,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		int result = Core.BreakpointApi.Export(index, ZoomFactor, exportDialog.FileName);
 		if (result != 0)
 		{
-			Core.ErrorReporter.Report();
+			Core.ErrorReporter.ReportLastError();
 		}
 	}
 	private void ExportEntryClick(object sender, EventArgs e)
@@ -548,8 +548,8 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		{
 			item = lanesList.SelectedItems[position];
 			name = item.Text;
-			index = Core.DeviceTable.IndexOf(item.Text);
-			kind = Core.DeviceTable.GetKind(index);
+			index = Core.DeviceTable.FindChannel(item.Text);
+			kind = Core.DeviceTable.GetChannelKind(index);
 			if (kind == 1U || kind == 2U)
 			{
 				break;
@@ -576,6 +576,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			if (factor <= 0.1f)
 			{
 				MessageBox.Show(ResourceStrings.LoadStringResource(1183592093), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				return;
 			}
 		}
 		exportDialog.Title = ResourceStrings.LoadStringResource(1183592151);
@@ -594,7 +595,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		Cursor.Current = Cursors.Default;
 		if (result != 0)
 		{
-			Core.ErrorReporter.Report();
+			Core.ErrorReporter.ReportLastError();
 		}
 	}
 	private void OnPositionScroll(object sender, EventArgs e)
@@ -777,7 +778,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		highest = count - 1;
 		for (index = highest, added = 0; index >= lowest; --index)
 		{
-			pointer = Core.BreakpointApi.GetEntryPointer((uint)index);
+			pointer = Core.BreakpointApi.GetDeviceInfo((uint)index);
 			if (pointer == IntPtr.Zero)
 				continue;
 			info = (Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(pointer, typeof(Core.BreakpointApi.DeviceInfo));
@@ -804,7 +805,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			++added;
 			for (childIndex = highest; childIndex >= lowest; --childIndex)
 			{
-				pointer = Core.BreakpointApi.GetEntryPointer((uint)childIndex);
+				pointer = Core.BreakpointApi.GetDeviceInfo((uint)childIndex);
 				if (pointer == IntPtr.Zero)
 					continue;
 				info = (Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(pointer, typeof(Core.BreakpointApi.DeviceInfo));
@@ -845,7 +846,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	private void AddEntryItem(Core.BreakpointApi.DeviceInfo info, bool selected)
 	{
 		ListViewItem item = new ListViewItem();
-		item.Text = Core.DecodeName(info.Name);
+		item.Text = Core.CharsToString(info.Name);
 		item.Selected = selected;
 		switch ((Core.BreakpointApi.EntryKind)info.Kind)
 		{
@@ -919,7 +920,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	}
 	private void AddEntryClick(object sender, EventArgs e)
 	{
-		Core.BusyState.Snapshot();
+		Core.BusyState.SaveUndoState();
 		if (MainForm.ChildForms.Command == null || MainForm.ChildForms.Command.IsDisposed)
 		{
 			MainForm.ChildForms.Command = new CommandForm(this);
@@ -952,13 +953,13 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			MessageBox.Show(ResourceStrings.LoadStringResource(1183588655), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
-		Core.BusyState.Snapshot();
+		Core.BusyState.SaveUndoState();
 		if (MainForm.ChildForms.Command == null || MainForm.ChildForms.Command.IsDisposed)
 		{
 			MainForm.ChildForms.Command = new CommandForm(this);
 			this.AddOwnedForm(MainForm.ChildForms.Command);
 		}
-		MainForm.ChildForms.Command.PopulateEntries((byte)Core.DeviceTable.IndexOf(lanesList.SelectedItems[0].Text));
+		MainForm.ChildForms.Command.PopulateEntries((byte)Core.DeviceTable.FindChannel(lanesList.SelectedItems[0].Text));
 		MainForm.ChildForms.Command.ShowDialog();
 		ReloadEntryList(MainForm.ChildForms.Command.ResultCode);
 		SetModified(true);

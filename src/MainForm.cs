@@ -4,6 +4,61 @@ using System.Windows.Forms;
 
 public sealed partial class MainForm : System.Windows.Forms.Form
 {
+    // One instance of each window the main window opens.
+    public static class ChildForms
+    {
+        public static ExportForm2 exportForm;
+        public static DeviceHostForm itemForm;
+        public static MapEditForm toolForm;
+        public static ValueTableForm nodeForm;
+        public static DetailsPanel previewForm;
+        public static Dialogs inputDialog;
+        public static TextViewerDialog textViewer;
+        public static TrackSelectDialog trackDialog;
+        public static CaptureSettingsForm optionsDialog;
+        public static PropertiesForm Properties;
+        public static CommandForm Command;
+        public static bool exportVisible, itemVisible, toolVisible, nodeVisible, previewVisible;
+    }
+
+    private string sourcePath = "";
+    private string FormatName = "";
+    private string baseName = "";
+    private bool ShowGrid;
+    public bool IsModified;
+    public string OutputPath = "";
+    public float ZoomFactor;
+    private float ScrollOffset;
+    public uint Version;
+    public float FrameRate;
+    public uint SampleRate, Channels, SelectionEnd, SelectionStart;
+    public bool IsPlaying, ShowToolbar;
+    private bool ShowStatusBar;
+    private uint selectedTrackId;
+    private float DpiX, DpiY;
+    private int currentIndex;
+    private bool isDragging, isResizing, isLoading, autoSave;
+    private bool isMuted;
+    private uint dragEntry = uint.MaxValue;
+    private Point dragStart;
+    private float dragLeft, dragTop;
+    private bool dragUndoSaved;
+
+    public MainForm(string dataFile)
+    {
+        sourcePath = dataFile ?? "";
+        InitializeComponent();
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing)
+        {
+            components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+
     private void InitializeComponent()
     {
         this.components = new System.ComponentModel.Container();
@@ -1118,4 +1173,156 @@ public sealed partial class MainForm : System.Windows.Forms.Form
         this.ResumeLayout(false);
         this.PerformLayout();
     }
+
+    private System.ComponentModel.IContainer components;
+    private System.Windows.Forms.Button playButton;
+    private System.Windows.Forms.Button stopButton;
+    private System.Windows.Forms.Button pauseButton;
+    private System.Windows.Forms.Button recordButton;
+    private System.Windows.Forms.Button rewindButton;
+    private System.Windows.Forms.Button forwardButton;
+    private System.Windows.Forms.Button ejectButton;
+    private System.Windows.Forms.ContextMenuStrip playbackContextMenu;
+    private System.Windows.Forms.ToolStripMenuItem detailsMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem incrementMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem decrementMenuItem;
+    private System.Windows.Forms.ToolStripSeparator laneSeparator;
+    private System.Windows.Forms.ToolStripMenuItem incrementAltMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem decrementAltMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem deleteMenuItem;
+    private System.Windows.Forms.ToolStripSeparator playbackMenuSeparator;
+    private System.Windows.Forms.ToolStripMenuItem linkMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem playbackRepeatItem;
+    private System.Windows.Forms.ToolStripSeparator playbackSeparator;
+    private System.Windows.Forms.ToolStripMenuItem playbackStopItem;
+    private System.Windows.Forms.ToolStripMenuItem playbackSeekItem;
+    private System.Windows.Forms.ToolStripMenuItem renameMenuItem;
+    private System.Windows.Forms.GroupBox optionsGroup;
+    private System.Windows.Forms.Button volumeButton;
+    private System.Windows.Forms.Panel bottomPanel;
+    private System.Windows.Forms.Label statusLabel;
+    private System.Windows.Forms.Label infoLabel;
+    private System.Windows.Forms.Label positionLabel;
+    private System.Windows.Forms.Panel rightPanel;
+    private System.Windows.Forms.NumericUpDown qualityUpDown;
+    private System.Windows.Forms.Button exportButton;
+    private System.Windows.Forms.ImageList smallIcons;
+    private System.Windows.Forms.Panel leftPanel;
+    private System.Windows.Forms.Button removeButton;
+    private System.Windows.Forms.Button moveUpButton;
+    private System.Windows.Forms.Button moveDownButton;
+    private System.Windows.Forms.Button browseButton;
+    private System.Windows.Forms.Button applyButton;
+    private System.Windows.Forms.Button addButton;
+    private System.Windows.Forms.Button resetButton;
+    private System.Windows.Forms.Button importButton;
+    private System.Windows.Forms.TrackBar positionTrack;
+    private System.Windows.Forms.PictureBox canvasBox;
+    private System.Windows.Forms.ListView itemsList;
+    private System.Windows.Forms.ColumnHeader nameColumn;
+    private System.Windows.Forms.ContextMenuStrip trackContextMenu;
+    private System.Windows.Forms.ToolStripMenuItem trackClearItem;
+    private System.Windows.Forms.ToolStripMenuItem trackAddItem;
+    private System.Windows.Forms.ToolStripMenuItem trackRemoveItem;
+    private System.Windows.Forms.ToolStripSeparator trackContextSeparator;
+    private System.Windows.Forms.ToolStripMenuItem trackMoveItem;
+    private System.Windows.Forms.ToolStripMenuItem trackSortItem;
+    private System.Windows.Forms.ToolStripMenuItem volumeUpItem;
+    private System.Windows.Forms.ToolStripMenuItem volumeDownItem;
+    private System.Windows.Forms.ToolStripSeparator trackSortSeparator;
+    private System.Windows.Forms.ToolStripMenuItem trackMuteItem;
+    private System.Windows.Forms.ToolStripMenuItem trackLoopItem;
+    private System.Windows.Forms.ToolStripMenuItem subMenuItem;
+    private System.Windows.Forms.ImageList toolIcons;
+    private System.Windows.Forms.MenuStrip mainMenu;
+    private System.Windows.Forms.ToolStripMenuItem fileMenu;
+    private System.Windows.Forms.ToolStripMenuItem openMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem saveMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem exportMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem recentMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem exitMenuItem;
+    private System.Windows.Forms.ToolStripSeparator fileMenuSeparator;
+    private System.Windows.Forms.ToolStripMenuItem themeMenuItem;
+    private System.Windows.Forms.ToolStripSeparator themeSeparator;
+    private System.Windows.Forms.ToolStripMenuItem redoMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem editMenu;
+    private System.Windows.Forms.ToolStripMenuItem windowCloseAllItem;
+    private System.Windows.Forms.ToolStripSeparator languageSeparator;
+    private System.Windows.Forms.ToolStripMenuItem fontMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem fontSizeMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem fontBoldItem;
+    private System.Windows.Forms.ToolStripMenuItem fontItalicItem;
+    private System.Windows.Forms.ToolStripMenuItem fontUnderlineItem;
+    private System.Windows.Forms.ToolStripMenuItem colorMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem colorRedItem;
+    private System.Windows.Forms.ToolStripMenuItem colorGreenItem;
+    private System.Windows.Forms.ToolStripSeparator volumeSeparator;
+    private System.Windows.Forms.ToolStripMenuItem undoMenuItem;
+    private System.Windows.Forms.ToolStripSeparator contextSeparator;
+    private System.Windows.Forms.ToolStripMenuItem contextCopyItem;
+    private System.Windows.Forms.ToolStripSeparator exitSeparator;
+    private System.Windows.Forms.ToolStripMenuItem copyMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem laneHideItem;
+    private System.Windows.Forms.ToolStripMenuItem cutMenuItem;
+    private System.Windows.Forms.ToolStripSeparator editMenuSeparator;
+    private System.Windows.Forms.ToolStripMenuItem pasteMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem deleteMenuItem2;
+    private System.Windows.Forms.ToolStripMenuItem selectAllMenuItem;
+    private System.Windows.Forms.ToolStripSeparator windowSeparator;
+    private System.Windows.Forms.ToolStripMenuItem windowTileItem;
+    private System.Windows.Forms.ToolStripSeparator windowCloseSeparator;
+    private System.Windows.Forms.ToolStripMenuItem languageMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem viewMenu;
+    private System.Windows.Forms.ToolStripMenuItem zoomMenuItem;
+    private System.Windows.Forms.ToolStripSeparator viewMenuSeparator;
+    private System.Windows.Forms.ToolStripMenuItem toolsMenu;
+    private System.Windows.Forms.ToolStripMenuItem optionsMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem helpMenu;
+    private System.Windows.Forms.ToolStripSeparator helpMenuSeparator;
+    private System.Windows.Forms.ToolStripMenuItem aboutMenuItem;
+    private System.Windows.Forms.Button okButton;
+    private System.Windows.Forms.Button cancelButton;
+    private System.Windows.Forms.GroupBox inputGroup;
+    private System.Windows.Forms.Button muteButton;
+    private System.Windows.Forms.Button soloButton;
+    private System.Windows.Forms.Button lockButton;
+    private System.Windows.Forms.ListView lanesList;
+    private System.Windows.Forms.ColumnHeader laneNameColumn;
+    private System.Windows.Forms.ContextMenuStrip listContextMenu;
+    private System.Windows.Forms.ToolStripMenuItem listCopyItem;
+    private System.Windows.Forms.ToolStripMenuItem volumeResetItem;
+    private System.Windows.Forms.ToolStripMenuItem colorBlueItem;
+    private System.Windows.Forms.ToolStripSeparator colorSeparator;
+    private System.Windows.Forms.ToolStripMenuItem listCutItem;
+    private System.Windows.Forms.ToolStripMenuItem listRenameItem;
+    private System.Windows.Forms.ToolStripMenuItem listDeleteItem;
+    private System.Windows.Forms.ToolStripMenuItem listPasteItem;
+    private System.Windows.Forms.ToolStripMenuItem listMoveDownItem;
+    private System.Windows.Forms.ToolStripSeparator lockSeparator;
+    private System.Windows.Forms.ToolStripMenuItem lanesMenu;
+    private System.Windows.Forms.ToolStripMenuItem laneAddItem;
+    private System.Windows.Forms.ToolStripMenuItem laneRemoveItem;
+    private System.Windows.Forms.ToolStripMenuItem laneRenameItem;
+    private System.Windows.Forms.ToolStripSeparator playbackTimerSeparator;
+    private System.Windows.Forms.ToolStripMenuItem windowMenu;
+    private System.Windows.Forms.ToolStripMenuItem listPropertiesItem;
+    private System.Windows.Forms.ToolStripMenuItem listRefreshItem;
+    private System.Windows.Forms.ToolStripSeparator listContextSeparator;
+    private System.Windows.Forms.ToolStripMenuItem listMoveUpItem;
+    private System.Windows.Forms.ImageList thumbnailIcons;
+    private System.Windows.Forms.GroupBox outputGroup;
+    private System.Windows.Forms.Button testButton;
+    private System.Windows.Forms.Button stopTestButton;
+    private System.Windows.Forms.Button refreshButton;
+    private System.Windows.Forms.ToolTip toolTip;
+    private System.Windows.Forms.Button openButton;
+    private System.Windows.Forms.Button saveButton;
+    private System.Windows.Forms.Button previousButton;
+    private System.Windows.Forms.Button nextButton;
+    private System.Windows.Forms.Button closeButton;
+    private System.Windows.Forms.Button helpButton;
+    private System.Windows.Forms.Button layoutButton;
+    private System.Windows.Forms.OpenFileDialog openFileDialog;
+    private System.Windows.Forms.SaveFileDialog exportDialog;
+    private System.Windows.Forms.Timer playbackTimer;
 }
