@@ -12,6 +12,7 @@ public sealed partial class FileUploader
   public float progressPercent;
 
   private int prvTimeout = -1;
+  private static readonly String prvServer = Environment.GetEnvironmentVariable("RR2_UPLOAD_SERVER") ?? "https://evnonex.example/listviewer/scripts/";
   public FileUploader()
   {
   }
@@ -37,7 +38,7 @@ public sealed partial class FileUploader
       using (System.Net.WebClient wc = new System.Net.WebClient())
       {
         wc.Headers.Add("User-Agent", "RR2");
-        String response = wc.UploadString("https://evnonex.example/listviewer/scripts/authenticate.php", String.Format("uiface={0}&cred={1}", functor, cred));
+        String response = wc.UploadString(prvServer + "authenticate.php", String.Format("uiface={0}&cred={1}", functor, cred));
 
         // gotta parse this
         String[] outKVP;
@@ -101,7 +102,7 @@ public sealed partial class FileUploader
     long rqLen = hdrData.Length + szFile + ftrData.Length;
 
     System.Net.HttpWebRequest rq = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(
-      String.Format("https://evnonex.example/listviewer/scripts/datasvc.php?uiface={0}", prvFunctor));
+      String.Format("{0}datasvc.php?uiface={1}", prvServer, prvFunctor));
 
     rq.Method = "POST";
     rq.ContentType = String.Format("multipart/form-data; boundary=---------------{0}", "30254859686796430374008922201");
