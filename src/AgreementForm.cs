@@ -41,7 +41,7 @@ public sealed partial class AgreementForm : Form
 
     private void AgreementForm_FormClosing(object sender, FormClosingEventArgs e)
     {
-        if (e.CloseReason == CloseReason.UserClosing)
+        if (e.CloseReason == CloseReason.UserClosing && DialogResult == DialogResult.None)
         {
             e.Cancel = true;
         }

@@ -420,7 +420,7 @@ public sealed class ThumbnailPickerForm : Form
         timerAnimation.Enabled = false;
         Application.DoEvents();
         ClearLargeImages();
-        if (e.CloseReason == CloseReason.UserClosing)
+        if (e.CloseReason == CloseReason.UserClosing && DialogResult == DialogResult.None)
         {
             buttonCancelClick(sender, null);
         }
