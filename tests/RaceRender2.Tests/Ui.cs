@@ -43,9 +43,10 @@ internal static class Ui
 
     public static int Pending => answers.Count;
 
-    // All the text a window shows, for assertions on message boxes.
+    // All the text a window shows (a message box's message included), for assertions.
     public static string TextOf(Control control) =>
-        control.Text + " " + string.Join(" ", control.Controls.Cast<Control>().Select(TextOf));
+        control.Text + " " + control.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(control) +
+        " " + string.Join(" ", control.Controls.Cast<Control>().Select(TextOf));
 
     public static void Click(Control parent, string text)
     {
