@@ -8,14 +8,6 @@ using Xunit;
 
 public class StringTableTests
 {
-    private static string SourceFolder()
-    {
-        DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "src", "RaceRender2.csproj")))
-            dir = dir.Parent;
-        return Path.Combine(dir.FullName, "src");
-    }
-
     private static string S(int id) => ResourceStrings.LoadStringResource(id);
 
     [Fact]
@@ -28,7 +20,7 @@ public class StringTableTests
             while ((line = reader.ReadLine()) != null)
                 table.Add(int.Parse(line.Substring(0, line.IndexOf('\t'))));
         }
-        List<int> used = Directory.GetFiles(SourceFolder(), "*.cs")
+        List<int> used = Directory.GetFiles(Path.Combine(Ui.Repo, "src"), "*.cs")
             .SelectMany(f => Regex.Matches(File.ReadAllText(f), @"LoadStringResource\(\s*(\d+)\s*\)").Cast<Match>())
             .Select(m => int.Parse(m.Groups[1].Value)).Distinct().ToList();
         Assert.NotEmpty(used);
@@ -38,7 +30,7 @@ public class StringTableTests
     [Fact]
     public void LogicStringsHaveTheFormTheirCallersNeed()
     {
-        string options = File.ReadAllText(Path.Combine(SourceFolder(), "CaptureSettingsForm.cs"));
+        string options = File.ReadAllText(Path.Combine(Path.Combine(Ui.Repo, "src"), "CaptureSettingsForm.cs"));
         foreach (int id in new[] { 1183593844, 1183593601, 1183593624, 1183593643, 1183593658, 1183593685, 1183593724, 1183593502 })
             Assert.Contains("WriteRegistryInt(\"" + S(id) + "\"", options);
 

@@ -43,6 +43,10 @@ internal static class Ui
 
     public static int Pending => answers.Count;
 
+    // The repository's folder (where this file was compiled), whatever the output folder.
+    public static readonly string Repo = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(ThisFile()), "..", ".."));
+    static string ThisFile([System.Runtime.CompilerServices.CallerFilePath] string file = "") => file;
+
     // All the text a window shows (a message box's message included), for assertions.
     public static string TextOf(Control control) =>
         control.Text + " " + control.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(control) +

@@ -8,14 +8,6 @@ using Xunit;
 
 public class UploadTests
 {
-    private static string RepoFolder()
-    {
-        DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "src", "RaceRender2.csproj")))
-            dir = dir.Parent;
-        return dir.FullName;
-    }
-
     // FileUploader reads RR2_UPLOAD_SERVER once, so the upload and the stopped server share one test.
     [Fact]
     public void UploadStoresTheFileAndAStoppedServerGivesNoToken()
@@ -32,7 +24,7 @@ public class UploadTests
         new Random(7).NextBytes(data);
         File.WriteAllBytes(file, data);
 
-        string script = Path.Combine(RepoFolder(), "stubs", "upload_server.py");
+        string script = Path.Combine(Ui.Repo, "stubs", "upload_server.py");
         Process server = Process.Start(new ProcessStartInfo("python3", $"\"{script}\" {port} \"{folder}\"") { UseShellExecute = false });
         try
         {
