@@ -197,6 +197,7 @@ public sealed partial class MainForm : Form
         ZoomFactor = 0.0f;
         OnNewClick(sender, e);
         ApplyPreferences();
+        if (isLoading) return;
         autoSave = true;
         playbackTimer.Enabled = true;
         if (sourcePath.Length > 0)
@@ -789,7 +790,7 @@ public sealed partial class MainForm : Form
         if (status < 0)
         {
             Core.ErrorReporter.ReportLastError();
-            SetCurrentFile(string.Empty);
+            return;
         }
         else
         {

@@ -294,7 +294,16 @@ internal static class AppHelper
       Process p = new Process();
       p.StartInfo.UseShellExecute = true;
       p.StartInfo.FileName = url;
+      if (Environment.OSVersion.Platform == PlatformID.Unix)
+      {
+        // Mono's shell execute never reaches xdg-open (mono/mono#19836): run it, and report when it cannot open the target
+        p.StartInfo.UseShellExecute = false;
+        p.StartInfo.FileName = "xdg-open";
+        p.StartInfo.Arguments = "\"" + url + "\"";
+      }
       p.Start();
+      if (!p.StartInfo.UseShellExecute && p.WaitForExit(3000) && p.ExitCode != 0)
+        throw new FileNotFoundException();
     }
     catch (Exception E)
     {

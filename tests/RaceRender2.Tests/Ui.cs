@@ -26,6 +26,7 @@ internal static class Ui
                 if (!form.Modal || !form.Visible || answered.Contains(form))
                     continue;
                 answered.Add(form);
+                form.VisibleChanged += Hidden;
                 Shown.Add(form.Text + ": " + TextOf(form));
                 if (answers.Count == 0)
                     throw new InvalidOperationException("Unexpected window: " + Shown.Last());
@@ -33,6 +34,14 @@ internal static class Ui
             }
         };
         timer.Start();
+    }
+
+    // A dialog shown again (file dialogs, reused dialogs) is a new window to answer.
+    static void Hidden(object sender, EventArgs e)
+    {
+        Form form = (Form)sender;
+        if (!form.Visible && answered.Remove(form))
+            form.VisibleChanged -= Hidden;
     }
 
     // The next modal window that opens is handed to this answer.
@@ -122,12 +131,16 @@ internal static class Ui
     {
         if (main.IsDisposed)
             return;
+        answers.Clear();    // answers a failed test left must not answer the closing question
         if ((bool)Call(main, "IsModified2"))
             Answer("No");
         main.Close();
         Pump();
         main.Dispose();
         answers.Clear();
+        // Mono leaves owned windows open when their owner closes (.NET closes them): the next main window makes its own.
+        foreach (System.Reflection.FieldInfo field in typeof(MainForm.ChildForms).GetFields())
+            (field.GetValue(null) as Form)?.Dispose();
     }
 
     public static string Temp(string name, string text)
@@ -142,4 +155,28 @@ internal static class Ui
     // A data log of 10 s: time, speed rising 10 per second, rpm.
     public static string DataLog(string name = "run.csv") =>
         Temp(name, "Time,Speed,RPM\n" + string.Join("\n", Enumerable.Range(0, 11).Select(i => i + "," + (i * 10) + "," + (1000 + i * 100))) + "\n");
+
+    // Answers the next file dialog (Mono shows it as a form): types the file name(s), clicks Save or Open.
+    public static void AnswerFile(params string[] paths) => Answer(form =>
+    {
+        Find(form, c => c is ComboBox && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList).Text =
+            paths.Length == 1 ? paths[0] : "\"" + string.Join("\" \"", paths) + "\"";
+        Click(form, Find(form, c => c.Text == "Save") != null ? "Save" : "Open");
+    });
+
+    // AppHelper.OpenPath runs xdg-open: a stand-in first on PATH lists each target in Opened() instead of opening it,
+    // and exits with RR2_OPEN_EXIT (xdg-open exits 2 when the target does not exist).
+    static readonly string openLog = Opener();
+    public static string[] Opened() => File.Exists(openLog) ? File.ReadAllLines(openLog) : new string[0];
+
+    static string Opener()
+    {
+        string bin = Path.Combine(Path.GetTempPath(), "rr2-tests", "bin"), script = Path.Combine(bin, "xdg-open");
+        Directory.CreateDirectory(bin);
+        File.Delete(Path.Combine(bin, "opened.txt"));
+        File.WriteAllText(script, "#!/bin/sh\necho \"$1\" >> \"$(dirname \"$0\")/opened.txt\"\nexit ${RR2_OPEN_EXIT:-0}\n");
+        System.Diagnostics.Process.Start("chmod", "+x \"" + script + "\"").WaitForExit();
+        Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+        return Path.Combine(bin, "opened.txt");
+    }
 }
