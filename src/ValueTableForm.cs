@@ -14,8 +14,8 @@ public sealed class ValueTableForm : Form {
     public uint selectedChannel = 0xff;
 
     public ValueTableForm(MainForm parent) {
-        InitializeComponent();
         uiHost = parent;
+        InitializeComponent();
     }
     protected override void Dispose(bool disposing) {
         if (disposing && (components != null)) {

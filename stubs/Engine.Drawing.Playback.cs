@@ -66,11 +66,16 @@ public static partial class Core
             target.Show();
         }
 
-        static void Tick(object sender, EventArgs e)
+        // Where playback ends: the project's end, never past 239.5 s while unregistered.
+        static float End()
         {
             float end = EngineDraw.Length(EngineProject.Current);
-            if (Mode != DefaultMode)
-                end = Math.Min(end, 239.5f);
+            return Mode != DefaultMode ? Math.Min(end, 239.5f) : end;
+        }
+
+        static void Tick(object sender, EventArgs e)
+        {
+            float end = End();
             position = GetPosition();
             if (position >= end)
             {
@@ -95,7 +100,7 @@ public static partial class Core
 
         public static float GetPosition()
         {
-            return PlayingCount() > 0 ? start + (float)clock.Elapsed.TotalSeconds : position;
+            return PlayingCount() > 0 ? Math.Max(start, Math.Min(End(), start + (float)clock.Elapsed.TotalSeconds)) : position;
         }
 
         public static void SetVolume(uint percent)
