@@ -6,16 +6,46 @@ using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 
-public class UploadTests
+// The upload server stand-in on one port for the whole run: FileUploader reads RR2_UPLOAD_SERVER once per process.
+internal static class UploadServer
 {
-    // FileUploader reads RR2_UPLOAD_SERVER once, so the upload and the stopped server share one test.
-    [Fact]
-    public void UploadStoresTheFileAndAStoppedServerGivesNoToken()
+    static readonly int port = FreePort();
+
+    static int FreePort()
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        int free = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
+        Environment.SetEnvironmentVariable("RR2_UPLOAD_SERVER", $"http://127.0.0.1:{free}/listviewer/scripts/");
+        return free;
+    }
+
+    // Starts the server storing into folder; the caller stops it with Stop.
+    public static Process Start(string folder)
+    {
+        string script = Path.Combine(Ui.Repo, "stubs", "upload_server.py");
+        Process server = Process.Start(new ProcessStartInfo("python3", $"\"{script}\" {port} \"{folder}\"") { UseShellExecute = false });
+        for (int tries = 0; ; tries++)
+        {
+            try { new TcpClient("127.0.0.1", port).Close(); return server; }
+            catch (SocketException) when (tries < 100 && !server.HasExited) { Thread.Sleep(100); }
+        }
+    }
+
+    public static void Stop(Process server)
+    {
+        if (!server.HasExited)
+            server.Kill();
+        server.WaitForExit();
+    }
+}
+
+public class UploadTests
+{
+    [Fact]
+    public void UploadStoresTheFileOnTheServer()
+    {
         string temp = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         string folder = Path.Combine(temp, "uploads");
         string file = Path.Combine(temp, "lap data.csv");
@@ -24,30 +54,15 @@ public class UploadTests
         new Random(7).NextBytes(data);
         File.WriteAllBytes(file, data);
 
-        string script = Path.Combine(Ui.Repo, "stubs", "upload_server.py");
-        Process server = Process.Start(new ProcessStartInfo("python3", $"\"{script}\" {port} \"{folder}\"") { UseShellExecute = false });
+        Process server = UploadServer.Start(folder);
         try
         {
-            for (int tries = 0; ; tries++)
-            {
-                try { new TcpClient("127.0.0.1", port).Close(); break; }
-                catch (SocketException) when (tries < 100 && !server.HasExited) { Thread.Sleep(100); }
-            }
-            Environment.SetEnvironmentVariable("RR2_UPLOAD_SERVER", $"http://127.0.0.1:{port}/listviewer/scripts/");
-
             FileUploader uploader = new FileUploader();
             Assert.True(uploader.RequestToken("racer", "secret"));
             Assert.True(uploader.Upload("racer", "secret", UploadCategory.Data, file, false, out string message), message);
             Assert.Equal(data, File.ReadAllBytes(Path.Combine(folder, "lap data.csv")));
         }
-        finally
-        {
-            if (!server.HasExited)
-                server.Kill();
-            server.WaitForExit();
-        }
-
-        Assert.False(new FileUploader().RequestToken("racer", "secret"));
+        finally { UploadServer.Stop(server); }
         Directory.Delete(temp, true);
     }
 }

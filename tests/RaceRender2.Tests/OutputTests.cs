@@ -1,0 +1,196 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+public class OutputTests
+{
+    // A new empty folder; Exports also makes it the export folder the file dialogs open in (Mono's file dialog can hang
+    // when Save is clicked while it still makes thumbnails of the pictures in its folder).
+    static string Folder(string name)
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "rr2-tests", name);
+        if (Directory.Exists(folder))
+            Directory.Delete(folder, true);
+        Directory.CreateDirectory(folder);
+        return folder;
+    }
+
+    static string Exports(string name)
+    {
+        string folder = Folder(name);
+        AppHelper.StoreRegistryString("ExportFolder", folder);
+        return folder;
+    }
+
+    // The project gets a 1 s data log and the object made for it, as "Add inputs" does.
+    static MainForm Project(MainForm main)
+    {
+        main.AddFile(Ui.Temp("short.csv", "Time,Speed\n0,0\n1,50\n"));
+        Ui.Call(main, "RefreshView");
+        return main;
+    }
+
+    // A click that opens another modal window runs after the answer returns, so that window is answered too.
+    static void Later(Control control, string button) => control.BeginInvoke((Action)(() => Ui.Click(control, button)));
+
+    static void Click(MainForm main, string control) => Ui.Get<object>(main, control).GetType().GetMethod("PerformClick").Invoke(Ui.Get<object>(main, control), null);
+
+    [Fact]
+    public void RenderVideoWritesTheProjectAsAviOrWarnsWithoutObjects()
+    {
+        MainForm main = Ui.Start();
+        try
+        {
+            Ui.Answer("OK");
+            Click(main, "copyMenuItem");
+            Assert.Contains("no objects", Ui.Shown.Last());
+
+            Project(main);
+            string avi = Path.Combine(Exports("render"), "run.avi");
+            Ui.Answer("No");
+            Ui.Answer(form =>
+            {
+                ((ComboBox)Ui.Find(form, c => c is ComboBox)).SelectedItem = "640 x 480";
+                Later(form, "Render...");
+            });
+            Ui.AnswerFile(avi);
+            Click(main, "openButton");
+            Assert.Equal(0, Ui.Pending);
+            byte[] data = File.ReadAllBytes(avi);
+            Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(data, 0, 4));
+            Assert.Equal(new[] { 30, 0, 1, 640 * 480 * 3, 640, 480 }, Enumerable.Range(0, 6).Select(i => BitConverter.ToInt32(data, 48 + 4 * i)));
+        }
+        finally { Ui.Close(main); }
+    }
+
+    [Fact]
+    public void RenderOrUploadRendersImagesOnYesAndUploadsOnNoUntilTheServerStops()
+    {
+        MainForm main = Project(Ui.Start());
+        string folder = Exports("upload"), stored = Path.Combine(folder, "stored");
+        Process server = UploadServer.Start(stored);
+        try
+        {
+            Ui.Answer("Yes");
+            Ui.Answer("No");
+            Ui.Answer(form => Later(form, "Render..."));
+            Ui.Answer(form =>
+            {
+                ((ComboBox)Ui.Find(form, c => c is ComboBox box && box.Items.Count == 2)).SelectedIndex = 1;
+                Ui.Find(form, c => c is ComboBox box && box.DropDownStyle != ComboBoxStyle.DropDownList).Text = Path.Combine(folder, "frame.png");
+                Ui.Click(form, "Save");
+            });
+            Click(main, "laneHideItem");
+            Assert.Equal(30, Directory.GetFiles(folder, "frame*.png").Length);
+
+            string file = Ui.Temp("lap.csv", "Time,Speed\n0,0\n");
+            Form upload = null;
+            void Upload(string account)
+            {
+                Ui.Answer("No");
+                Ui.Answer(form =>
+                {
+                    upload = form;
+                    Ui.Get<TextBox>(form, "accountBox").Text = account;
+                    Ui.Get<TextBox>(form, "passwordBox").Text = "secret";
+                    Ui.Get<TextBox>(form, "fileBox").Text = file;
+                    Ui.Click(form, "Upload");
+                });
+                Ui.Answer(box => { Ui.Click(box, "OK"); Later(upload, "Cancel"); });
+                Click(main, "laneHideItem");
+            }
+            Upload("racer");
+            Assert.Contains("Upload Complete", Ui.Shown.Last());
+            Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(stored, "lap.csv")));
+            string account = AppHelper.ReadRegistryString("UploadAccount", "");
+
+            UploadServer.Stop(server);
+            File.Delete(Path.Combine(stored, "lap.csv"));
+            Upload("other");
+            Assert.Contains("Sign-in failed", Ui.Shown.Last());
+            Assert.False(File.Exists(Path.Combine(stored, "lap.csv")));
+            Assert.Equal(account, AppHelper.ReadRegistryString("UploadAccount", ""));
+        }
+        finally
+        {
+            UploadServer.Stop(server);
+            Ui.Close(main);
+        }
+    }
+
+    [Fact]
+    public void SaveFrameWritesThePreviewInTheLastUsedFolder()
+    {
+        MainForm main = Project(Ui.Start());
+        try
+        {
+            Exports("frames-start");
+            string folder = Folder("frames");
+            Ui.AnswerFile(Path.Combine(folder, "first.csv"));
+            Ui.Call(main, "ProcessCmdKey", Message.Create(main.Handle, 0x100, (IntPtr)Keys.B, IntPtr.Zero), Keys.Control | Keys.B);
+            Ui.Answer(form =>
+            {
+                Assert.Equal(folder, ((FileDialog)Ui.Get<CommonDialog>(form, "owner")).InitialDirectory);
+                Ui.Find(form, c => c is ComboBox box && box.DropDownStyle != ComboBoxStyle.DropDownList).Text = "second.png";
+                Ui.Click(form, "Save");
+            });
+            Click(main, "importButton");
+            Assert.Equal(0, Ui.Pending);
+            Assert.Equal("Object,Value\r\n\"Digital value\",\"Speed 0\"\r\n", File.ReadAllText(Path.Combine(folder, "first.csv")));
+            using (Image frame = Image.FromFile(Path.Combine(folder, "second.png")))
+                Assert.Equal(new Size((int)main.SelectionEnd, (int)main.SelectionStart), frame.Size);
+        }
+        finally { Ui.Close(main); }
+    }
+
+    static object[] Settings(MainForm main) => new object[] {
+        main.SelectionEnd, main.SelectionStart, Ui.Get<PictureBox>(main, "canvasBox").Image.Size, main.Version, main.FrameRate,
+        main.SampleRate, main.Channels, main.IsPlaying, main.ShowToolbar };
+
+    [Fact]
+    public void OptionsApplyToThePreviewAreRememberedAndCancelChangesNothing()
+    {
+        MainForm main = Project(Ui.Start());
+        try
+        {
+            Ui.Answer(form =>
+            {
+                foreach (string radio in new[] { "radioButton_320_240_4_3", "radioButton_frameRate_15", "radioButton_sampleRate_44100", "radioButton_sampleFormat_16" })
+                    Ui.Get<RadioButton>(form, radio).Checked = true;
+                Ui.Get<HScrollBar>(form, "hScrollBar_quality").Value = 4;
+                Ui.Get<CheckBox>(form, "checkBox_saveWavSeparately").Checked = true;
+                Ui.Get<CheckBox>(form, "checkBox_saveXsfSeparately").Checked = false;
+                Ui.Click(form, "OK");
+            });
+            Click(main, "contextCopyItem");
+            object[] chosen = { 320u, 240u, new Size(320, 240), 4u, 15f, 44100u, 1u, true, false };
+            Assert.Equal(chosen, Settings(main));
+
+            Ui.Close(main);
+            main = Ui.Start();
+            Assert.Equal(chosen, Settings(main));
+            Ui.Answer(form =>
+            {
+                Ui.Get<RadioButton>(form, "radioButton_640_480_4_3").Checked = true;
+                Ui.Get<HScrollBar>(form, "hScrollBar_quality").Value = 1;
+                Ui.Click(form, "Cancel");
+            });
+            Click(main, "helpButton");
+            Assert.Equal(chosen, Settings(main));
+            Ui.Close(main);
+            main = Ui.Start();
+            Assert.Equal(chosen, Settings(main));
+        }
+        finally
+        {
+            foreach (var (name, value) in new[] { ("QualitySaveState", 1), ("FrameRateSavedState", 2997), ("VideoSystemWidth", 600), ("VideoSystemHeight", 400),
+                ("SampleFormatSavedState", 3), ("SampleRateSavedState", 22050), ("SaveWavSeparately", 0), ("SaveXsfSeparately", 1) })
+                AppHelper.WriteRegistryInt(name, value);
+            Ui.Close(main);
+        }
+    }
+}
