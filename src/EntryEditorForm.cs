@@ -321,7 +321,8 @@ public sealed class EntryEditorForm : Form
 
 	void EditText_Leave(object sender, EventArgs e)
 	{
-		SaveRecord();
+		if (EditText.Text != Core.CharsToString(lpLabel.szName))
+			SaveRecord();
 	}
 
 	void NumLabelFontSize_ValueChanged(object sender, EventArgs e)
@@ -419,6 +420,7 @@ public sealed class EntryEditorForm : Form
 				device.fLeft=100f-device.fWidth;
 			if (device.fTop+device.fHeight>100f)
 				device.fTop=100f-device.fHeight;
+			Core.BusyState.SaveUndoState();
 			Core.BreakpointApi.SetEntry(labelPtr, ref device);
 		}
 		SaveRecord();

@@ -62,6 +62,7 @@ public sealed class MacroForm : Form
         widthLabel.Text = "Width %";
         widthLabel.TextAlign = ContentAlignment.TopRight;
         widthBox.DecimalPlaces = 2;
+        widthBox.Minimum = 1;
         widthBox.Location = new Point(63, 32);
         widthBox.Size = new Size(60, 20);
         widthBox.TabIndex = 2;
@@ -71,6 +72,7 @@ public sealed class MacroForm : Form
         heightLabel.Text = "Height %";
         heightLabel.TextAlign = ContentAlignment.TopRight;
         heightBox.DecimalPlaces = 2;
+        heightBox.Minimum = 1;
         heightBox.Location = new Point(188, 32);
         heightBox.Size = new Size(60, 20);
         heightBox.TabIndex = 3;
@@ -128,10 +130,15 @@ public sealed class MacroForm : Form
         Core.BusyState.SaveUndoState();
         mainForm.SetModified(true);
         Core.BreakpointApi.DeviceInfo info = (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(Core.BreakpointApi.GetDeviceInfo(entryId), typeof(Core.BreakpointApi.DeviceInfo));
-        info.fLeft = (float)leftBox.Value;
-        info.fTop = (float)topBox.Value;
-        info.fWidth = (float)widthBox.Value;
-        info.fHeight = (float)heightBox.Value;
+        // only the box changed: the others may show a stored value clamped to their range
+        if (sender == leftBox)
+            info.fLeft = (float)leftBox.Value;
+        if (sender == topBox)
+            info.fTop = (float)topBox.Value;
+        if (sender == widthBox)
+            info.fWidth = (float)widthBox.Value;
+        if (sender == heightBox)
+            info.fHeight = (float)heightBox.Value;
         Core.BreakpointApi.SetEntry(entryId, ref info);
         mainForm.RefreshView();
     }

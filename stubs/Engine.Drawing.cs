@@ -199,14 +199,15 @@ public static partial class Core
             Text(g, text, family, r.nSize * k, style, Col(r.colColor), box, align, line);
         }
 
-        // What an EntryRecord object shows at t; null while its value is outside the show range.
+        // What an EntryRecord object shows at t (an attached field's value, lap lists aside); null while its value is
+        // outside the show range.
         static string EntryText(EngineSegment s, EngineSource src, BreakpointApi.EntryRecord r, float t)
         {
             string text = CharsToString(r.szName), value = "";
             double v = double.NaN;
             if (s.Info.Type == 13)
                 return text;
-            if (s.Info.Type == 34)
+            if (s.Info.Type == 34 || s.Info.Type != 76 && r.szAttachParamString[0] != 0)
             {
                 v = Value(src, Field(src, r.szAttachParamString), t);
                 value = Number(v);
