@@ -40,7 +40,7 @@ public sealed class WelcomeForm : System.Windows.Forms.Form
 
     private void btnOK_Click( object sender, System.EventArgs e )
     {
-        Hide();
+        DialogResult = DialogResult.OK;
     }
 
     private void chkShow_CheckedChanged( object sender, System.EventArgs e )

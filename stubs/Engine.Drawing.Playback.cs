@@ -37,9 +37,11 @@ public static partial class Core
             return 0;
         }
 
+        // The program asks for a frame after each change: the recovery copy then holds the change too.
         public static void Render(float time, float fps, uint quality)
         {
             Stop();
+            WriteRecoveryCopy();
             if (Mode != DefaultMode && time > 239.5f)
                 time = 239.5f;
             EngineProject.RenderTime = position = start = time;

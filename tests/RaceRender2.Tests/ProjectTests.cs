@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
@@ -11,9 +12,22 @@ public class ProjectTests
     internal static string Inputs(MainForm main) => string.Join(",", Ui.Get<ListView>(main, "lanesList").Items.Cast<ListViewItem>().Select(i => i.Text));
     internal static string Objects(MainForm main) => string.Join(",", Ui.Get<ListView>(main, "itemsList").Items.Cast<ListViewItem>().Select(i => i.Text));
 
-    static void Click(MainForm main, string item) => Ui.Get<ToolStripItem>(main, item).PerformClick();
+    // Clicks a button or a menu item of the main window.
+    internal static void Click(MainForm main, string control)
+    {
+        object c = Ui.Get<object>(main, control);
+        if (c is ToolStripItem)
+            ((ToolStripItem)c).PerformClick();
+        else
+            ((Button)c).PerformClick();
+    }
 
-    static string Project(string name)
+    // Presses a menu shortcut of the main window.
+    internal static void Press(MainForm main, Keys keys) => typeof(MainForm).GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+        .Select(f => f.GetValue(main)).OfType<ToolStripMenuItem>().Single(i => i.ShortcutKeys == keys).PerformClick();
+
+    // A path for a file the program writes (none there yet: a save dialog would ask to replace it).
+    internal static string Output(string name)
     {
         string path = Path.Combine(Path.GetTempPath(), "rr2-tests", name);
         File.Delete(path);
@@ -32,11 +46,11 @@ public class ProjectTests
             Assert.Contains("Save it first?", Ui.Shown.Last());
             Ui.Answer("Yes");
             Ui.Answer("Cancel");            // the Save As dialog: nothing saved, nothing closed
-            Ui.Get<Button>(main, "previousButton").PerformClick();    // toolbar New
+            Click(main, "previousButton");    // toolbar New
             Assert.Equal("run", Inputs(main));
             Assert.StartsWith("Untitled * - ", main.Text);
             Ui.Answer("No");
-            Ui.Get<Button>(main, "previousButton").PerformClick();
+            Click(main, "previousButton");
             Assert.Equal("", Inputs(main) + Objects(main));
             Assert.StartsWith("Untitled - ", main.Text);
         }
@@ -46,7 +60,7 @@ public class ProjectTests
     [Fact]
     public void OpenFromMenuToolbarAndCommandLineShowsTheNameAndABadFileChangesNothing()
     {
-        string path = Project("laps day.rr2"), bad = Ui.Temp("bad.rr2", "not a project");
+        string path = Output("laps day.rr2"), bad = Ui.Temp("bad.rr2", "not a project");
         MainForm main = Ui.Start();
         try
         {
@@ -60,7 +74,7 @@ public class ProjectTests
             Assert.StartsWith("laps day - RaceRender 2", main.Text);
             Ui.AnswerFile(bad);
             Ui.Answer("OK");
-            Ui.Get<Button>(main, "nextButton").PerformClick();    // toolbar Open
+            Click(main, "nextButton");    // toolbar Open
             Assert.Contains("not a RaceRender 2 project", Ui.Shown.Last());
             Assert.Equal("run", Inputs(main));
             Assert.StartsWith("laps day - ", main.Text);
@@ -83,7 +97,7 @@ public class ProjectTests
     [Fact]
     public void SaveAsAndSaveClearTheMarkAndOpeningGivesTheProjectBack()
     {
-        string path = Project("roundtrip.rr2");
+        string path = Output("roundtrip.rr2");
         MainForm main = Ui.Start();
         try
         {
@@ -113,5 +127,57 @@ public class ProjectTests
             Assert.Equal(saved, Block(0));
         }
         finally { Ui.Close(main); }
+    }
+
+    [Fact]
+    public void AfterAKillTheNextStartOffersToRestoreTheChangesAndCanStopAsking()
+    {
+        string recovery = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "RaceRender2", "Recovery");
+        if (Directory.Exists(recovery))
+            Directory.Delete(recovery, true);    // never declined on this machine
+        Ui.Settings();
+        string log = Ui.DataLog("crash.csv");
+        // The program started with a data log (an unsaved change), killed once its recovery copy holds it.
+        Action crash = () =>
+        {
+            using (Process program = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RaceRender2.exe") + "\" \"" + log + "\"") { UseShellExecute = false }))
+            {
+                string copy = Path.Combine(recovery, "session.rr2");
+                for (DateTime end = DateTime.Now.AddSeconds(90); DateTime.Now < end && !(File.Exists(copy) && File.ReadAllText(copy).Contains("crash")); )
+                    System.Threading.Thread.Sleep(200);
+                program.Kill();
+                program.WaitForExit();
+            }
+        };
+        MainForm main = null;
+        try
+        {
+            crash();
+            string asked = null;
+            Ui.Answer(f => { asked = f.GetType().Name; Ui.Click(f, "Yes"); });
+            main = Ui.Start();
+            Assert.Equal("DontAskAgainDialog", asked);
+            Assert.Equal("crash", Inputs(main));
+            Assert.Equal("Digital value", Objects(main));
+            Assert.StartsWith("Untitled * - ", main.Text);
+            Ui.Close(main);
+            crash();
+            Ui.Answer(f => { Ui.Get<CheckBox>(f, "dontAskCheckBox").Checked = true; Ui.Click(f, "No"); });
+            main = Ui.Start();
+            Assert.Equal("", Inputs(main) + Objects(main));
+            Ui.Close(main);
+            crash();
+            Ui.Answer("Yes");
+            main = Ui.Start();
+            Assert.Equal(1, Ui.Pending);    // not asked
+            Assert.Equal("", Inputs(main));
+        }
+        finally
+        {
+            if (main != null)
+                Ui.Close(main);
+            if (Directory.Exists(recovery))
+                Directory.Delete(recovery, true);
+        }
     }
 }

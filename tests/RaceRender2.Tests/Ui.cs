@@ -159,6 +159,19 @@ internal static class Ui
     // Answers the next file dialog (Mono shows it as a form): types the file name(s), clicks Save or Open.
     public static void AnswerFile(params string[] paths) => Answer(form =>
     {
+        // Mono makes thumbnails of the folder's pictures on a thread that waits for the window under a lock that closing
+        // the dialog waits for: stop it first, answering its calls.
+        object thumbnails = Get<object>(typeof(FileDialog).GetField("mwfFileView", BindingFlags.Instance | BindingFlags.NonPublic)
+            .GetValue(Get<object>(form, "owner")), "thumbCreator");
+        if (thumbnails != null)
+        {
+            object gate = Get<object>(thumbnails, "lockobject");
+            while (!System.Threading.Monitor.TryEnter(gate))
+                Application.DoEvents();
+            Set(thumbnails, "stopped", true);
+            System.Threading.Monitor.Exit(gate);
+            Pump();
+        }
         Find(form, c => c is ComboBox && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList).Text =
             paths.Length == 1 ? paths[0] : "\"" + string.Join("\" \"", paths) + "\"";
         Click(form, Find(form, c => c.Text == "Save") != null ? "Save" : "Open");

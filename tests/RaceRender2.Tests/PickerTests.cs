@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Xunit;
+using static ProjectTests;
+
+public class PickerTests
+{
+    static void Raise(Control control) => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+
+    // Runs after the current answer returns, inside the dialog: windows it opens are answered in turn.
+    static void Later(Form form, Action action) => form.BeginInvoke(action);
+
+    static string listed;
+    static int previews;
+
+    // The start-up picker: what it lists (captions, and pictures that show a preview); a click on a caption picks it.
+    static void Pick(string caption) => Ui.Answer(f =>
+    {
+        listed = string.Join(",", f.Controls.OfType<Label>().Where(l => l.Enabled && l.Text != "" && l.Name != "labelSelect").Select(l => l.Text));
+        previews = f.Controls.OfType<PictureBox>().Count(p => p.Enabled && p.Image != null);
+        Control label = Ui.Find(f, c => c is Label && c.Text == caption);
+        if (label != null)
+            Raise(label);
+        else
+            f.Close();
+    });
+
+    [Fact]
+    public void StartUpPickerListsTheSavedTemplatesAndLoadsThePickedOrBrowsedOne()
+    {
+        string folder = AppHelper.GetDataFolder("background"), project = Path.Combine(folder, "Track day.rcf"), objects = Path.Combine(folder, "Lap board.rbf");
+        File.Delete(project);
+        File.Delete(objects);
+        MainForm main = Ui.Start();
+        try
+        {
+            main.AddFile(Ui.DataLog());
+            Ui.AnswerFile(project);
+            Click(main, "exitMenuItem");    // Save As: a project template
+            Ui.Handle(main, "OnNewClick");
+            Ui.Answer(f => { Ui.Get<ListBox>(f, "kindList").SelectedItem = "Lap timer"; Ui.Click(f, "OK"); });
+            Click(main, "rewindButton");    // Add object: a lap timer on no input
+            Ui.AnswerFile(objects);
+            Click(main, "exitMenuItem");    // an object template
+            Ui.Close(main);
+
+            Ui.Settings();
+            AppHelper.WriteRegistryInt("ShowStartupPicker", 1);
+            Pick("Track day");
+            main = Ui.Show();
+            Assert.StartsWith("Camera Track", Ui.Shown.Last());
+            Assert.Equal(listed.Split(',').Length, previews);
+            Assert.Contains("Track day", listed.Split(','));
+            Assert.Equal("run", Inputs(main));
+            Assert.Equal("Digital value", Objects(main));
+
+            Ui.Answer("No");
+            Ui.Answer(f => Later(f, () => Ui.Click(f, "Tracks")));    // Browse...
+            Ui.AnswerFile(project);
+            Press(main, Keys.Control | Keys.N);
+            Assert.Equal("Camera Track", Ui.Shown[Ui.Shown.Count - 2].Split(':')[0]);
+            Assert.Equal("run", Inputs(main));
+
+            string readme = null;
+            Ui.Answer("No");
+            Ui.Answer(f => Later(f, () => { Ui.Click(f, "About RaceRender 2..."); Ui.Click(f, "Delete"); }));    // readme, then cancel
+            Ui.Answer(f => { readme = f.GetType().Name; Ui.Click(f, "OK"); });
+            Press(main, Keys.Control | Keys.N);
+            Assert.Equal("WelcomeForm", readme);
+            Assert.Equal("", Inputs(main) + Objects(main));
+
+            Pick("Lap board");
+            main.AddFile(InputTests.Laps());    // a lap timing input: object templates for it
+            Assert.StartsWith("Background Details", Ui.Shown.Last());
+            Assert.Equal("Lap board", listed);
+            Core.BreakpointApi.DeviceInfo timer = (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(
+                Core.BreakpointApi.GetDeviceInfo(Core.BreakpointApi.IndexOf("Lap timer")), typeof(Core.BreakpointApi.DeviceInfo));
+            Assert.Equal((byte)Core.DeviceTable.FindChannel("laps"), timer.ChannelIndex);
+        }
+        finally
+        {
+            Ui.Close(main);
+            AppHelper.WriteRegistryInt("ShowStartupPicker", 0);
+            File.Delete(project);
+            File.Delete(objects);
+        }
+    }
+}
