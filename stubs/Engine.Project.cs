@@ -3,7 +3,6 @@
 // length) and the recovery copy of the session.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 
 public static partial class Core
@@ -27,14 +26,20 @@ public static partial class Core
     static readonly string lastCopy = Path.Combine(recoveryFolder, "last-session.rr2");
     static readonly string neverOffer = Path.Combine(recoveryFolder, "never-offer");
 
+    static string recoveryText;    // what the copy holds: an unchanged project is not written again
+
     static void WriteRecoveryCopy()
     {
         if (!started)
             return;
+        string text = EngineProject.Current.ToXml().ToString();
+        if (text == recoveryText)
+            return;
         try
         {
             Directory.CreateDirectory(recoveryFolder);
-            EngineProject.Current.ToXml().Save(sessionCopy);
+            File.WriteAllText(sessionCopy, text);
+            recoveryText = text;
         }
         catch (Exception e)
         {
@@ -60,6 +65,7 @@ public static partial class Core
                 Fail(1, "The recovery copy of the last session could not be kept: " + e.Message, sessionCopy);
             }
             started = true;
+            recoveryText = null;
             return 1;
         }
         if (command != 8)
@@ -68,15 +74,8 @@ public static partial class Core
         PlaybackEngine.PendingOpenPath = null;
         if (path == null)
             return 0;
-        try
-        {
-            Process.Start(path);
-            return 0;
-        }
-        catch (Exception e)
-        {
-            return Fail(-1, "The rendered file could not be opened: " + e.Message, path);
-        }
+        AppHelper.OpenPath(path, AccessChecker.ProductTitle());
+        return 0;
     }
 
     public static bool HasPendingCommand => PlaybackEngine.PendingOpenPath != null;
