@@ -16,7 +16,6 @@ public static partial class Core
         public static void Attach(IntPtr window, uint width, uint height)
         {
             target = DrawTarget.Bind(target, window, (int)width, (int)height);
-            Redraw(1);
         }
 
         public static void SetView(float startTime, uint firstRow, float scale)

@@ -77,13 +77,9 @@ public static partial class Core
 
         static void Tick(object sender, EventArgs e)
         {
-            float end = End();
             position = GetPosition();
-            if (position >= end)
-            {
+            if (position >= End())
                 Stop();
-                position = Math.Max(start, end);
-            }
             Render();
         }
 
@@ -148,11 +144,6 @@ public static partial class Core
                 return Fail(-1, e.Message, path);
             }
             return 0;
-        }
-
-        static string Quote(string text)
-        {
-            return "\"" + text.Replace("\"", "\"\"") + "\"";
         }
 
         // Renders 0..project length at fps: an AVI of uncompressed 24-bit frames (no sound), or

@@ -390,10 +390,9 @@ public static partial class Core
                     (FontStyle)(q.LabelStyle & 15), Col(q.LabelColor), box, StringAlignment.Near, StringAlignment.Near);
         }
 
-        // Track map from the GPS fields: the whole log or one lap (SelectedLap; Options 1 the fastest), in the
-        // box or (ZoomArea) around the position, true to scale with Options 4; edge, line, driven part (low
-        // colour), start line (StartLineAngle, 360 and up across the track), position (Options 0x40 square),
-        // ghost one lap behind (Options 2 filled). Options 0x10/0x80 divide the sizes by 3/2.
+        // Track map from the GPS fields: the whole log, in the box or (ZoomArea) around the position, true to
+        // scale with Options 4; edge, line, driven part (low colour), start line (StartLineAngle, 360 and up
+        // across the track), position (Options 0x40 square). Options 0x10/0x80 divide the sizes by 3/2.
         static void TrackMap(Graphics g, EngineSegment s, EngineSource src, float t, RectangleF box, float k)
         {
             TrackMapForm.TrackMapParamStruct m = Read<TrackMapForm.TrackMapParamStruct>(s);
@@ -402,12 +401,10 @@ public static partial class Core
                 return;
             float u = k / ((m.Options & 0x10) != 0 ? 3 : (m.Options & 0x80) != 0 ? 2 : 1);
             double d = src.DataTime(t), px = src.Value(lon, d), py = src.Value(lat, d);
-            double[] b = Laps(src);
-            int lap = (m.Options & 1) != 0 ? Best(b, b.Length - 1) : m.SelectedLap < b.Length ? m.SelectedLap : 0, driven = 0;
+            int driven = 0;
             List<double[]> rows = new List<double[]>();
             for (int i = 0; i < src.Rows.Count; i += Math.Max(1, src.Rows.Count / 2000))
-                if (lap == 0 || src.Rows[i][0] >= b[lap - 1] && src.Rows[i][0] <= b[lap])
-                    rows.Add(src.Rows[i]);
+                rows.Add(src.Rows[i]);
             double x0 = m.MinX, x1 = m.MaxX, y0 = m.MinY, y1 = m.MaxY;
             if (!(x1 > x0 && y1 > y0))
             {
@@ -456,14 +453,6 @@ public static partial class Core
                     Line(g, m.StartColor, Math.Max(1, 2 * u), new PointF(track[0].X - dx, track[0].Y - dy), new PointF(track[0].X + dx, track[0].Y + dy));
                 }
             }
-            int n = 0;
-            while (n < b.Length && b[n] <= d)
-                n++;
-            if (On(m.GhostColor) && n >= 2)
-            {
-                double ghost = b[n - 2] + d - b[n - 1];
-                Dot(g, m.GhostColor, at(src.Value(lon, ghost), src.Value(lat, ghost)), Math.Max((byte)1, m.PosSize) * u, (m.Options & 2) != 0, false);
-            }
             if (On(m.PosColor))
                 Dot(g, m.PosColor, at(px, py), Math.Max((byte)1, m.PosSize) * u, true, (m.Options & 0x40) != 0);
             g.ResetClip();
@@ -476,7 +465,7 @@ public static partial class Core
         static void GForce(Graphics g, EngineSegment s, EngineSource src, float t, RectangleF box, float k)
         {
             GForceSettingsForm.GForceParamStruct q = Read<GForceSettingsForm.GForceParamStruct>(s);
-            int fx = q.FieldX[0] == 0 ? Find(src, "lateral") : Field(src, q.FieldX), fy = q.FieldY[0] == 0 ? Find(src, "longitudinal") : Field(src, q.FieldY);
+            int fx = Axis(src, q.FieldX, "lateral"), fy = Axis(src, q.FieldY, "longitudinal");
             float cx = box.X + box.Width / 2, cy = box.Y + box.Height / 2, rx = q.RangeX > 0 ? q.RangeX : 1, ry = q.RangeY > 0 ? q.RangeY : 1;
             Func<float, PointF> at = time => new PointF(
                 cx + (float)(Zero(Value(src, fx, time)) / rx * ((q.Options & 4) != 0 ? -1 : 1)) * box.Width / 2,
@@ -534,15 +523,14 @@ public static partial class Core
                 case 70: return Gps(src, "lat") < 0 ? "" : Value(src, Gps(src, "lat"), t).ToString("0.000000") + " " + Value(src, Gps(src, "lon"), t).ToString("0.000000");
                 case 74:
                     GForceSettingsForm.GForceParamStruct q = Read<GForceSettingsForm.GForceParamStruct>(s);
-                    return Number(Value(src, q.FieldX[0] == 0 ? Find(src, "lateral") : Field(src, q.FieldX), t)) + " "
-                        + Number(Value(src, q.FieldY[0] == 0 ? Find(src, "longitudinal") : Field(src, q.FieldY), t));
+                    return Number(Value(src, Axis(src, q.FieldX, "lateral"), t)) + " " + Number(Value(src, Axis(src, q.FieldY, "longitudinal"), t));
                 default: return "";
             }
         }
 
         static T Read<T>(EngineSegment s)
         {
-            return (T)s.ReadBlock();
+            return (T)FromBytes(s.Block, typeof(T));
         }
 
         static EngineSource Source(EngineProject p, EngineSegment s)
@@ -561,10 +549,16 @@ public static partial class Core
             return src == null ? -1 : src.Fields.FindIndex(n => n.ToLowerInvariant().Contains(word));
         }
 
+        // A g-force axis: the chosen field, or (none chosen) the first whose name has the word; -1 none.
+        static int Axis(EngineSource src, char[] field, string word)
+        {
+            return field[0] == 0 ? Find(src, word) : Field(src, field);
+        }
+
         // The latitude ("lat") or longitude ("lon") field; -1 none.
         static int Gps(EngineSource src, string prefix)
         {
-            return src == null ? -1 : src.Fields.FindIndex(n => (n = n.ToLowerInvariant()).StartsWith(prefix) && !n.StartsWith("lateral") && !n.StartsWith("longitudinal"));
+            return src == null ? -1 : src.Fields.FindIndex(n => DeviceTable.IsCoordinate(n, prefix));
         }
 
         static double Value(EngineSource src, int field, float t)
@@ -581,21 +575,11 @@ public static partial class Core
         static void Extent(EngineSource src, char[] name, ref double min, ref double max)
         {
             int field = Field(src, name);
-            double low = 0, high = 1;
-            if (field >= 0 && src.Rows.Count > 0)
-            {
-                low = double.MaxValue;
-                high = double.MinValue;
-                foreach (double[] row in src.Rows)
-                {
-                    low = Math.Min(low, row[field]);
-                    high = Math.Max(high, row[field]);
-                }
-            }
+            double[] range = field >= 0 && src.Rows.Count > 0 ? src.Range(field) : new double[] { 0, 1 };
             if (double.IsNaN(min))
-                min = low;
+                min = range[0];
             if (double.IsNaN(max))
-                max = high;
+                max = range[1];
         }
 
         static float Frac(double v, double min, double max)

@@ -29,35 +29,6 @@ public static partial class Core
             copy.Block = Block == null ? null : (byte[])Block.Clone();
             return copy;
         }
-
-        // The parameter block as its struct (BlockType(Info.Type)); null for Types without one.
-        public object ReadBlock()
-        {
-            Type type = BlockType(Info.Type);
-            return type == null || Block == null ? null : FromBytes(Block, type);
-        }
-
-        public void WriteBlock(object block)
-        {
-            Block = ToBytes(block);
-        }
-
-        // The struct of a Type's parameter block (DESIGN "Object kinds and types"); null: none.
-        public static Type BlockType(int type)
-        {
-            switch (type)
-            {
-                case 12: return typeof(ShapeDialog.ShapeParamStruct);
-                case 13: case 34: case 75: case 76: case 77: return typeof(BreakpointApi.EntryRecord);
-                case 14: return typeof(ImageParamDialog.EImageParamStruct);
-                case 30: return typeof(BreakpointApi.SettingsRecord2);
-                case 31: return typeof(BreakpointApi.SettingsRecord);
-                case 35: return typeof(TimeGraphSettingsForm.TimeGraphParamStruct);
-                case 70: return typeof(TrackMapForm.TrackMapParamStruct);
-                case 74: return typeof(GForceSettingsForm.GForceParamStruct);
-                default: return null;
-            }
-        }
     }
 
     internal sealed class EngineObject
@@ -118,11 +89,23 @@ public static partial class Core
                 return csv;
             StringBuilder text = new StringBuilder(string.Join(",", Fields)).Append('\n');
             foreach (double[] row in Rows)
-                text.Append(string.Join(",", row.Select(v => v.ToString("R", CultureInfo.InvariantCulture)))).Append('\n');
+                text.Append(Row(row)).Append('\n');
             return csv = text.ToString();
         }
 
         string csv;
+
+        // Lowest and highest value of a field that has rows (found once: the samples never change).
+        public double[] Range(int field)
+        {
+            if (ranges == null)
+                ranges = new double[Fields.Count][];
+            if (ranges[field] == null)
+                ranges[field] = new[] { Rows.Aggregate(double.MaxValue, (v, r) => Math.Min(v, r[field])), Rows.Aggregate(double.MinValue, (v, r) => Math.Max(v, r[field])) };
+            return ranges[field];
+        }
+
+        double[][] ranges;
 
         // A copy that shares the (unchanging) samples.
         public EngineSource Copy()
@@ -237,7 +220,6 @@ public static partial class Core
             {
                 EngineSource s = new EngineSource { Path = (string)e.Attribute("path") };
                 s.ReadCsv(e.Value);
-                s.Info.Name = new char[64];
                 StringToChars((string)e.Attribute("name"), ref s.Info.Name);
                 s.Info.Kind = (byte)(int)e.Attribute("kind");
                 s.Info.Parent = (byte)(int)e.Attribute("parent");
@@ -294,6 +276,18 @@ public static partial class Core
         };
         StringToChars(name, ref info.Name);
         return info;
+    }
+
+    // Values as a CSV line (without its end), each as it reads back exactly.
+    internal static string Row(IEnumerable<double> values)
+    {
+        return string.Join(",", values.Select(v => v.ToString("R", CultureInfo.InvariantCulture)));
+    }
+
+    // A CSV cell in quotes.
+    internal static string Quote(string text)
+    {
+        return "\"" + text.Replace("\"", "\"\"") + "\"";
     }
 
     internal static byte[] ToBytes(object structure)

@@ -44,7 +44,9 @@ public static partial class Core
             return o == null ? null : o.At(EngineProject.RenderTime);
         }
 
-        static string Name(EngineObject o) => CharsToString(o.Segments[0].Info.Name);
+        internal static string Name(EngineObject o) => CharsToString(o.Segments[0].Info.Name);
+
+        static bool Taken(string name, EngineObject except) => Objects.Any(o => o != except && Name(o) == name);
 
         static void SetName(EngineObject o, string name)
         {
@@ -251,7 +253,7 @@ public static partial class Core
             EngineObject o = Get(entry);
             if (o == null)
                 return errorCode;
-            if (string.IsNullOrEmpty(name) || name.Length > 63 || Objects.Any(other => other != o && Name(other) == name))
+            if (string.IsNullOrEmpty(name) || name.Length > 63 || Taken(name, o))
                 return Fail(-1, "The name \"" + name + "\" is empty, too long or taken by another object.", name);
             SetName(o, name);
             return 0;
@@ -266,7 +268,7 @@ public static partial class Core
                 Fail(-1, "An object of kind " + kind + " cannot be added to input " + source + ".", "");
                 return uint.MaxValue;
             }
-            EngineSegment s = new EngineSegment { Info = NewInfo((EntryKind)kind, types[kind], Unique(kindNames[kind], n => Objects.Any(o => Name(o) == n))) };
+            EngineSegment s = new EngineSegment { Info = NewInfo((EntryKind)kind, types[kind], Unique(kindNames[kind], n => Taken(n, null))) };
             s.Info.ChannelIndex = source;
             s.Info.fWidth = widths[kind];
             s.Info.fHeight = heights[kind];
@@ -384,8 +386,6 @@ public static partial class Core
             }
         }
 
-        static string Quote(string text) => "\"" + text.Replace("\"", "\"\"") + "\"";
-
         // Adds the objects and inputs of a project file on top, its top-level objects under parent (MaxValue:
         // top level); flags 1: names already in use get a number, else they fail the import.
         public static int Import(uint parent, string path, int flags)
@@ -399,8 +399,8 @@ public static partial class Core
                 return errorCode;
             if (p.Sources.Count + add.Sources.Count > 255)
                 return Fail(-1, "A project holds at most 255 inputs.", path);
-            Func<string, bool> sourceTaken = n => p.Sources.Any(s => CharsToString(s.Info.Name) == n);
-            Func<string, bool> objectTaken = n => p.Objects.Any(o => Name(o) == n);
+            Func<string, bool> sourceTaken = n => DeviceTable.Taken(n, null);
+            Func<string, bool> objectTaken = n => Taken(n, null);
             string clash = add.Sources.Select(s => CharsToString(s.Info.Name)).FirstOrDefault(sourceTaken)
                 ?? add.Objects.Select(Name).FirstOrDefault(objectTaken);
             if (clash != null && (flags & 1) == 0)
@@ -558,7 +558,7 @@ public static partial class Core
                 return null;
             if (key == uint.MaxValue || key < o.Segments.Count - 1)
                 return o.Segments[key == uint.MaxValue ? 0 : (int)key + 1];
-            Fail(-1, "Object \"" + CharsToString(o.Segments[0].Info.Name) + "\" has no key " + key + ".", "");
+            Fail(-1, "Object \"" + BreakpointApi.Name(o) + "\" has no key " + key + ".", "");
             return null;
         }
 
@@ -585,7 +585,7 @@ public static partial class Core
                 return uint.MaxValue;
             if (time <= o.Segments[0].Time || o.Segments.Any(s => s.Time == time))
             {
-                Fail(-1, "A key must lie after the object's start and apart from its other keys.", CharsToString(o.Segments[0].Info.Name));
+                Fail(-1, "A key must lie after the object's start and apart from its other keys.", BreakpointApi.Name(o));
                 return uint.MaxValue;
             }
             int index = o.Segments.Count(s => s.Time < time);
@@ -618,9 +618,6 @@ public static partial class Core
             float low = Math.Min(s.Time, time), high = Math.Max(s.Time, time);
             segments.RemoveAll(other => other != s && other != segments[0] && other.Time >= low && other.Time <= high);
             s.Time = time;
-            List<EngineSegment> sorted = segments.OrderBy(x => x.Time).ToList();
-            segments.Clear();
-            segments.AddRange(sorted);
             return 0;
         }
 

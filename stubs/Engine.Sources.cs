@@ -49,7 +49,7 @@ public static partial class Core
             return null;
         }
 
-        static bool Taken(string name, EngineSource except)
+        internal static bool Taken(string name, EngineSource except)
         {
             return Sources.Any(s => s != except && CharsToString(s.Info.Name) == name);
         }
@@ -238,7 +238,7 @@ public static partial class Core
                 if (!path.EndsWith(".png", StringComparison.OrdinalIgnoreCase))
                 {
                     File.WriteAllText(path, string.Join(",", s.Fields) + "\r\n"
-                        + string.Join(",", s.Fields.Select((f, i) => s.Value(i, t).ToString("R", CultureInfo.InvariantCulture))) + "\r\n");
+                        + Row(s.Fields.Select((f, i) => s.Value(i, t))) + "\r\n");
                     return 0;
                 }
                 using (Bitmap picture = new Bitmap(320, 32 + 20 * s.Fields.Count))
@@ -247,7 +247,7 @@ public static partial class Core
                 using (StringFormat right = new StringFormat { Alignment = StringAlignment.Far })
                 {
                     g.Clear(Color.Black);
-                    g.DrawString(GetName(source) + "  " + ValueFormatter.FormatTime(time), font, Brushes.Yellow, 8, 6);
+                    g.DrawString(CharsToString(s.Info.Name) + "  " + ValueFormatter.FormatTime(time), font, Brushes.Yellow, 8, 6);
                     for (int i = 0; i < s.Fields.Count; i++)
                     {
                         g.DrawString(s.Fields[i], font, Brushes.White, 8, 26 + 20 * i);
@@ -283,10 +283,11 @@ public static partial class Core
             }
             else
             {
+                double from = s.DataTime(time), to = s.DataTime(time + duration);
                 text.Append(string.Join(",", s.Fields)).Append("\r\n");
                 foreach (double[] row in s.Rows)
-                    if (row[0] >= s.DataTime(time) && row[0] <= s.DataTime(time + duration))
-                        text.Append(string.Join(",", row.Select(v => v.ToString("R", CultureInfo.InvariantCulture)))).Append("\r\n");
+                    if (row[0] >= from && row[0] <= to)
+                        text.Append(Row(row)).Append("\r\n");
             }
             try
             {
