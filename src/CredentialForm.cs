@@ -209,12 +209,10 @@ public sealed class CredentialForm : Form
         progressBar.Value = (int)uploader.progressPercent;
     }
 
+    // While uploading, closing cancels the upload instead (OnFormClosing).
     private void OnCancelClick(object sender, EventArgs e)
     {
-        if (worker.IsBusy)
-            uploader.Cancel();
-        else
-            Close();
+        Close();
     }
 
     private void OnFormClosing(object sender, FormClosingEventArgs e)

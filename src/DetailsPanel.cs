@@ -97,7 +97,7 @@ public sealed class DetailsPanel : Form
     private void OnSourceChanged(object sender, EventArgs e)
     {
         if (!updating)
-            LoadChannel(Core.DeviceTable.FindChannel(sourceCombo.SelectedItem.ToString()));
+            LoadChannel((uint)sourceCombo.SelectedIndex);
     }
 
     private void OnRefreshTick(object sender, EventArgs e)

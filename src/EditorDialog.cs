@@ -11,14 +11,12 @@ public sealed class EditorDialog : Form
     private ComboBox fieldBox;
     private Button okButton;
     private Button cancelButton;
-    private MainForm mainForm;
     private uint entry = uint.MaxValue;
     private Core.BreakpointApi.DeviceInfo info;
     private Core.BreakpointApi.SettingsRecord2 settings;
 
     public EditorDialog(MainForm mainForm)
     {
-        this.mainForm = mainForm;
         InitializeComponent();
     }
 
@@ -81,7 +79,7 @@ public sealed class EditorDialog : Form
     public void LoadRecord(uint entry)
     {
         this.entry = entry;
-        info = (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(Core.BreakpointApi.GetDeviceInfo(entry), typeof(Core.BreakpointApi.DeviceInfo));
+        info = MainForm.GetInfo(entry);
         settings = (Core.BreakpointApi.SettingsRecord2)Marshal.PtrToStructure(Core.BreakpointApi.GetElementParams(entry), typeof(Core.BreakpointApi.SettingsRecord2));
         sourceBox.Items.Clear();
         sourceBox.Items.Add(ResourceStrings.LoadStringResource(1183627446));
@@ -121,6 +119,5 @@ public sealed class EditorDialog : Form
         IntPtr block = Core.StructToHGlobal(settings);
         Core.BreakpointApi.SetElementParams(entry, block);
         Marshal.FreeHGlobal(block);
-        mainForm.RefreshView();
     }
 }

@@ -282,10 +282,6 @@ public sealed partial class SliderForm : Form {
 		finalResLabel.Text = entryType == 10 ? (int)(info.fWidth * env.SelectionEnd / 100) + " x " + (int)(info.fHeight * env.SelectionStart / 100) + " pixels" : "";
 	}
 
-	private static BreakpointApi.DeviceInfo ReadInfo(uint index) {
-		return (BreakpointApi.DeviceInfo)Marshal.PtrToStructure(BreakpointApi.GetDeviceInfo(index), typeof(BreakpointApi.DeviceInfo));
-	}
-
 	private static void ScaleBox(ref BreakpointApi.DeviceInfo info, float factor, float centerX, float centerY) {
 		info.fLeft = centerX + (info.fLeft - centerX) * factor;
 		info.fTop = centerY + (info.fTop - centerY) * factor;
@@ -299,7 +295,7 @@ public sealed partial class SliderForm : Form {
 		}
 		BusyState.SaveUndoState();
 		env.SetModified(true);
-		BreakpointApi.DeviceInfo info = ReadInfo(entry);
+		BreakpointApi.DeviceInfo info = MainForm.GetInfo(entry);
 		float centerX = info.fLeft + info.fWidth / 2;
 		float centerY = info.fTop + info.fHeight / 2;
 		if (entryType == 10) {
@@ -308,7 +304,7 @@ public sealed partial class SliderForm : Form {
 		} else {
 			float factor = (float)RenderArea_ScrollBar.Value / lastControlValue;
 			for (uint i = 0; i < BreakpointApi.Count(); i++) {
-				BreakpointApi.DeviceInfo child = ReadInfo(i);
+				BreakpointApi.DeviceInfo child = MainForm.GetInfo(i);
 				if (child.Parent == entry) {
 					ScaleBox(ref child, factor, centerX, centerY);
 					BreakpointApi.SetEntry(i, ref child);
@@ -369,7 +365,7 @@ public sealed partial class ImageViewerForm : Form {
 	private const float FrameStep = 1f / 30f;
 	private uint entry = uint.MaxValue;
 	private uint previewId = uint.MaxValue;
-	private float time;
+	private float time, length;
 
 	private void InitializeComponent() {
 		components = new System.ComponentModel.Container();
@@ -451,6 +447,7 @@ public sealed partial class ImageViewerForm : Form {
 		this.entry = entry;
 		Text = BreakpointApi.GetDataDesc(entry);
 		time = PlaybackEngine.GetPosition();
+		length = BusyState.GetTiming(0);
 		previewId = Preview.CreateForEntry(playPictureBox.Handle, (uint)playPictureBox.Width, (uint)playPictureBox.Height, entry);
 		if (previewId == uint.MaxValue) {
 			ErrorReporter.ReportLastError();
@@ -467,7 +464,7 @@ public sealed partial class ImageViewerForm : Form {
 
 	private void playTimer_Tick(object sender, System.EventArgs e) {
 		time += FrameStep;
-		if (time > BusyState.GetTiming(0)) {
+		if (time > length) {
 			time = 0;
 		}
 		ShowFrame();
@@ -489,7 +486,7 @@ public sealed partial class ImageViewerForm : Form {
 
 	private void fwdButton_Click(object sender, System.EventArgs e) {
 		playTimer.Stop();
-		time = Math.Min(BusyState.GetTiming(0), time + FrameStep);
+		time = Math.Min(length, time + FrameStep);
 		ShowFrame();
 	}
 

@@ -129,7 +129,7 @@ public sealed class MacroForm : Form
         }
         Core.BusyState.SaveUndoState();
         mainForm.SetModified(true);
-        Core.BreakpointApi.DeviceInfo info = (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(Core.BreakpointApi.GetDeviceInfo(entryId), typeof(Core.BreakpointApi.DeviceInfo));
+        Core.BreakpointApi.DeviceInfo info = MainForm.GetInfo(entryId);
         // only the box changed: the others may show a stored value clamped to their range
         if (sender == leftBox)
             info.fLeft = (float)leftBox.Value;

@@ -10,7 +10,7 @@ public sealed partial class MainForm : Form
 		return form != null && !form.IsDisposed && form.Visible;
 	}
 
-	private static Core.BreakpointApi.DeviceInfo GetInfo(uint entry)
+	internal static Core.BreakpointApi.DeviceInfo GetInfo(uint entry)
 	{
 		return (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(Core.BreakpointApi.GetDeviceInfo(entry), typeof(Core.BreakpointApi.DeviceInfo));
 	}

@@ -8,7 +8,6 @@ public sealed class ShapeDialog : Form
 {
     private bool initializing;
     private MainForm mainForm;
-    private DeviceHostForm hostForm;
     private ShapeParamStruct shapeParams;
     private uint shapeId = uint.MaxValue;
     private Label colorLabel;
@@ -20,7 +19,6 @@ public sealed class ShapeDialog : Form
     public ShapeDialog(MainForm mainForm, DeviceHostForm hostForm)
     {
         this.mainForm = mainForm;
-        this.hostForm = hostForm;
         InitializeComponent();
     }
 
