@@ -12,13 +12,6 @@ public class HelpTests
     static ToolStripMenuItem Item(MainForm main, string field) => Ui.Get<ToolStripMenuItem>(main, field);
     static string Version => Core.AccessChecker.VersionText();
 
-    // A key pressed in the main window: its menu shortcuts.
-    static void Press(MainForm main, Keys keys) =>
-        Ui.Call(main, "ProcessCmdKey", Message.Create(main.Handle, 0x100, (IntPtr)(keys & Keys.KeyCode), IntPtr.Zero), keys);
-
-    // Runs the clicks after the answer returns, so that the windows they open are answered in turn.
-    static Action<Form> Later(Action<Form> clicks) => f => f.BeginInvoke((Action)(() => clicks(f)));
-
     [Fact]
     public void AgreementAcceptedAtFirstStartIsRemembered()
     {
@@ -43,7 +36,7 @@ public class HelpTests
     {
         Ui.Settings(agreed: false);
         AppHelper.WriteRegistryInt("LastReminderDay", 0);   // the reminder would ask if start-up went on
-        Ui.Answer(Later(f => { Ui.Click(f, "I Do Not Agree"); Ui.Click(f, "I Do Not Agree"); }));
+        Ui.Answer(f => Ui.Later(f, () => { Ui.Click(f, "I Do Not Agree"); Ui.Click(f, "I Do Not Agree"); }));
         Ui.Answer("No");
         Ui.Answer("Yes");
         MainForm main = Ui.Show(Ui.DataLog());   // nor is the file given to the program opened
@@ -66,9 +59,12 @@ public class HelpTests
         MainForm main = Ui.Start();
         try
         {
+            Assert.True(main.Visible);
             Assert.Contains("RaceRender 2 - " + Version + " - Unregistered", main.Text);
             Assert.True(Item(main, "toolsMenu").Available);
             Assert.Equal("&Register...", Item(main, "toolsMenu").Text);
+            Assert.NotNull(Ui.Get<ListView>(main, "lanesList"));
+            Assert.NotNull(Ui.Get<PictureBox>(main, "canvasBox").Image);
         }
         finally { Ui.Close(main); }
     }
@@ -80,7 +76,7 @@ public class HelpTests
         try
         {
             int opened = Ui.Opened().Length, shown = Ui.Shown.Count;
-            Ui.Answer(Later(f =>
+            Ui.Answer(f => Ui.Later(f, () =>
             {
                 Ui.Click(f, "Drag Race Pro Registration");
                 Ui.Get<TextBox>(f, "txtKey").Text = "ABCD-EFGH-1234";
@@ -92,7 +88,7 @@ public class HelpTests
             }));
             Ui.Answer("OK");
             Ui.Answer("OK");
-            Press(main, Keys.Control | Keys.U);
+            Ui.Press(main, Keys.Control | Keys.U);
             Assert.Equal(new[] { Web + "key/update_drl.php" }, Ui.Opened().Skip(opened));
             Assert.Equal(2, Ui.Shown.Skip(shown).Count(s => s.Contains("registration key was refused")));
             Assert.Contains("Unregistered", main.Text);
@@ -129,10 +125,10 @@ public class HelpTests
         try
         {
             int opened = Ui.Opened().Length;
-            Press(main, Keys.F1);
-            Item(main, "optionsMenuItem").PerformClick();
+            Ui.Press(main, Keys.F1);
+            Ui.ClickField(main, "optionsMenuItem");
             Ui.Answer("OK");
-            Item(main, "helpMenu").PerformClick();
+            Ui.ClickField(main, "helpMenu");
             Assert.Contains("This is RaceRender 2 " + Version, Ui.Shown.Last());
             Assert.Equal(new[] { Web + "media/help/index.html", Web, Web }, Ui.Opened().Skip(opened));
         }
@@ -147,7 +143,7 @@ public class HelpTests
         try
         {
             Ui.Answer("OK");
-            Press(main, Keys.F1);
+            Ui.Press(main, Keys.F1);
             Assert.Contains("The file: " + Web + "media/help/index.html could not be found", Ui.Shown.Last());
         }
         finally
@@ -164,15 +160,20 @@ public class HelpTests
         try
         {
             int opened = Ui.Opened().Length;
-            Action<Form> help = f => Ui.Call(f, "OnHelpButtonClicked", new CancelEventArgs());
+            Action<Form> help = f =>
+            {
+                CancelEventArgs click = new CancelEventArgs();
+                Ui.Call(f, "OnHelpButtonClicked", click);
+                Assert.True(click.Cancel);
+            };
             Action<Form> helpAndClose = f => { help(f); f.DialogResult = DialogResult.Cancel; };
             Ui.Answer(helpAndClose);
-            Item(main, "saveMenuItem").PerformClick();              // New from template: the template picker
+            Ui.ClickField(main, "saveMenuItem");    // New from template: the template picker
             Ui.Answer(helpAndClose);
-            Ui.Get<Button>(main, "helpButton").PerformClick();      // Options
+            Ui.ClickField(main, "helpButton");      // Options
             Ui.Answer(helpAndClose);
-            Item(main, "toolsMenu").PerformClick();                 // Register
-            Ui.Get<Button>(main, "saveButton").PerformClick();      // the timeline window
+            Ui.ClickField(main, "toolsMenu");       // Register
+            Ui.ClickField(main, "saveButton");      // the timeline window
             help(MainForm.ChildForms.toolForm);
             main.AddFile(Ui.DataLog());
             Ui.Get<ListView>(main, "itemsList").Items[0].Selected = true;
@@ -192,7 +193,7 @@ public class HelpTests
         try
         {
             Ui.Answer("OK");
-            Item(main, "aboutMenuItem").PerformClick();
+            Ui.ClickField(main, "aboutMenuItem");
             Assert.StartsWith("About RaceRender 2:", Ui.Shown.Last());
             Assert.Contains("Version " + Version, Ui.Shown.Last());
             Assert.Contains("Unregistered", Ui.Shown.Last());

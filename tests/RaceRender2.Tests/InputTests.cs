@@ -21,9 +21,6 @@ public class InputTests
     static Core.DeviceTable.ChannelInfo Info(string input) => (Core.DeviceTable.ChannelInfo)Marshal.PtrToStructure(
         Core.DeviceTable.GetChannelInfo(Core.DeviceTable.FindChannel(input)), typeof(Core.DeviceTable.ChannelInfo));
 
-    static Core.BreakpointApi.DeviceInfo Entry(uint entry) => (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(
-        Core.BreakpointApi.GetDeviceInfo(entry), typeof(Core.BreakpointApi.DeviceInfo));
-
     // The picker that a lap timing input opens, closed with its cancel button.
     static void CancelPicker() => Ui.Answer(f => Ui.Click(f, "Delete Detail"));
 
@@ -39,15 +36,12 @@ public class InputTests
     static void Add(MainForm main, params string[] files)
     {
         Ui.AnswerFile(files);
-        Click(main, "playButton");
+        Ui.ClickField(main, "playButton");
     }
 
     // Files dropped on the main window.
     static void Drop(MainForm main, params string[] files) => typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
         .Invoke(main, new object[] { new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link) });
-
-    // Answers the next prompt (Dialogs) with this text.
-    static void Prompt(string text) => Ui.Answer(f => { Ui.Get<TextBox>(f, "textBox").Text = text; Ui.Click(f, "OK"); });
 
     [Fact]
     public void AddInputsFromMenuButtonDropAndCommandLine()
@@ -59,12 +53,12 @@ public class InputTests
             Assert.Equal("a", Inputs(main));
             Assert.Equal("Digital value", Objects(main));
             Ui.AnswerFile(b, c);
-            Click(main, "redoMenuItem");    // File > Add inputs (Ctrl+I), two files
+            Ui.ClickField(main, "redoMenuItem");    // File > Add inputs (Ctrl+I), two files
             Assert.Equal("a,b,c", Inputs(main));
             string report = null;
             Ui.AnswerFile(bad, Ui.DataLog("d.csv"));
             Ui.Answer(f => { report = f.GetType().Name + Ui.TextOf(f); Ui.Click(f, "OK"); });
-            Click(main, "playButton");    // the inputs' Add button, one bad file among good
+            Ui.ClickField(main, "playButton");    // the inputs' Add button, one bad file among good
             Assert.StartsWith("TextViewerDialog", report);
             Assert.Contains("Some files could not be imported", report);
             Assert.Contains(bad, report);
@@ -80,35 +74,30 @@ public class InputTests
     }
 
     [Fact]
-    public void InputsAreRenamedInPlaceMovedResetAndDeletedAfterConfirmation()
+    public void InputsAreRenamedInPlaceMovedAndDeletedAfterConfirmation()
     {
         MainForm main = Ui.Start();
         try
         {
             Add(main, Ui.DataLog("a.csv"), Ui.DataLog("b.csv"));
             Select(main, "a");
-            Click(main, "listPasteItem");    // Rename
+            Ui.ClickField(main, "listPasteItem");    // Rename
             TypeName(main, "front");
             Assert.Equal("front,b", Inputs(main));
             Assert.Equal(0U, Core.DeviceTable.FindChannel("front"));
-            Click(main, "muteButton");    // Down
+            Ui.ClickField(main, "muteButton");    // Down
             Assert.Equal("b,front", Inputs(main));
-            Assert.Equal(1U, Entry(Core.BreakpointApi.IndexOf("Digital value")).ChannelIndex);    // its object follows it
-            Click(main, "soloButton");    // Up
+            Assert.Equal(1U, Objects.Info(Core.BreakpointApi.IndexOf("Digital value")).ChannelIndex);    // its object follows it
+            Ui.ClickField(main, "soloButton");    // Up
             Assert.Equal("front,b", Inputs(main));
-            Ui.Answer(f => { Ui.Get<TextBox>(f, "startBox").Text = "3"; Ui.Click(f, "OK"); });
-            Click(main, "pauseButton");    // Properties
-            Assert.Equal(3f, Info("front").StartOffset);
-            Click(main, "listMoveDownItem");    // Reset
-            Assert.Equal(0f, Info("front").StartOffset);
             Ui.Answer("No");
-            Click(main, "okButton");    // Delete
+            Ui.ClickField(main, "okButton");    // Delete
             Assert.Contains("Remove the input \"front\"", Ui.Shown.Last());
             Assert.Equal("front,b", Inputs(main));
             Ui.Answer("Yes");
-            Click(main, "okButton");
+            Ui.ClickField(main, "okButton");
             Assert.Equal("b", Inputs(main));
-            Assert.Equal(255, Entry(Core.BreakpointApi.IndexOf("Digital value")).ChannelIndex);
+            Assert.Equal(255, Objects.Info(Core.BreakpointApi.IndexOf("Digital value")).ChannelIndex);
         }
         finally { Ui.Close(main); }
     }
@@ -123,22 +112,24 @@ public class InputTests
             Select(main, "a");
             string properties = null;
             Ui.Answer(f => { properties = Ui.TextOf(f); Ui.Get<TextBox>(f, "startBox").Text = "00:00:02.00"; Ui.Click(f, "OK"); });
-            Click(main, "pauseButton");
+            Ui.ClickField(main, "pauseButton");
             Assert.Contains("Type: Data log", properties);
             Assert.Contains("Fields: 3", properties);
             Assert.Equal(2f, Info("a").StartOffset);
-            Prompt("5");
+            Ui.Answer(PlaybackTests.Type("5"));
             Ui.Handle(main, "ApplyPositionInput");    // click on the time label: 5 s
-            Click(main, "recordButton");    // Details
+            Ui.ClickField(main, "recordButton");    // Details
             Ui.Pump(400);
             ListView fields = Ui.Get<ListView>(MainForm.ChildForms.previewForm, "fieldList");
             Assert.True(MainForm.ChildForms.previewForm.Visible);
             Assert.Equal("Speed 30", fields.Items[1].Text + " " + fields.Items[1].SubItems[1].Text);    // data time 5 - 2
             MainForm.ChildForms.previewForm.Close();
+            Ui.ClickField(main, "listMoveDownItem");    // Reset
+            Assert.Equal(0f, Info("a").StartOffset);
             Ui.Answer(f => { Ui.Click(f, "Start here"); Ui.Click(f, "OK"); });
-            Click(main, "stopButton");    // Sync: the input starts at 5 s
+            Ui.ClickField(main, "stopButton");    // Sync: the input starts at 5 s
             Assert.Equal(5f, Info("a").StartOffset);
-            Prompt("7");
+            Ui.Answer(PlaybackTests.Type("7"));
             Ui.Handle(main, "ApplyPositionInput");
             float dataOffset = Info("a").DataOffset, live = 0;
             Ui.Answer(f =>
@@ -148,7 +139,7 @@ public class InputTests
                 live = Info("a").StartOffset;
                 Ui.Click(f, "Cancel");
             });
-            Click(main, "listCutItem");    // Sync from the list's menu, cancelled
+            Ui.ClickField(main, "listCutItem");    // Sync from the list's menu, cancelled
             Assert.Equal(7f, live);    // applied while the dialog is open
             Assert.Equal(5f, Info("a").StartOffset);
             Assert.Equal(dataOffset, Info("a").DataOffset);
@@ -164,20 +155,20 @@ public class InputTests
         {
             Ui.AnswerFile(Ui.DataLog("a.csv"), Laps());
             CancelPicker();
-            Click(main, "playButton");
+            Ui.ClickField(main, "playButton");
             Select(main, "laps");
-            Click(main, "volumeResetItem");    // lap timer and lap list
+            Ui.ClickField(main, "volumeResetItem");    // lap timer and lap list
             Assert.Equal("Lap list,Lap timer,Digital value", Objects(main));
-            Click(main, "colorBlueItem");    // split timer
+            Ui.ClickField(main, "colorBlueItem");    // split timer
             Assert.Equal("Split timer,Lap list,Lap timer,Digital value", Objects(main));
-            Assert.Equal(1, Entry(Core.BreakpointApi.IndexOf("Split timer")).ChannelIndex);
+            Assert.Equal(1, Objects.Info(Core.BreakpointApi.IndexOf("Split timer")).ChannelIndex);
             Select(main, "a");
             Ui.Answer("OK");
-            Click(main, "colorBlueItem");
+            Ui.ClickField(main, "colorBlueItem");
             Assert.Contains("lap timing", Ui.Shown.Last());
             Ui.Answer(f => { Ui.Get<ListBox>(f, "kindList").SelectedItem = "Dial gauge"; Ui.Click(f, "OK"); });
-            Click(main, "listCopyItem");    // Add object to this input
-            Assert.Equal(0, Entry(Core.BreakpointApi.IndexOf("Dial gauge")).ChannelIndex);
+            Ui.ClickField(main, "listCopyItem");    // Add object to this input
+            Assert.Equal(0, Objects.Info(Core.BreakpointApi.IndexOf("Dial gauge")).ChannelIndex);
             Assert.Equal("Dial gauge", Ui.Get<ListView>(main, "itemsList").SelectedItems[0].Text);
             Assert.True(MainForm.ChildForms.itemForm.Visible);
         }
@@ -187,29 +178,29 @@ public class InputTests
     [Fact]
     public void FieldValuesAreExportedAtTheTimeAndOverATypedDuration()
     {
-        string now = Output("now.csv"), span = Output("span.csv"), rest = Output("rest.csv");
+        string now = Ui.Output("now.csv"), span = Ui.Output("span.csv"), rest = Ui.Output("rest.csv");
         MainForm main = Ui.Start();
         try
         {
             Add(main, Ui.DataLog("a.csv"));
             Select(main, "a");
-            Prompt("3");
+            Ui.Answer(PlaybackTests.Type("3"));
             Ui.Handle(main, "ApplyPositionInput");
             Ui.AnswerFile(now);
-            Click(main, "listPropertiesItem");    // Export values at this time
+            Ui.ClickField(main, "listPropertiesItem");    // Export values at this time
             Assert.Equal(new[] { "Time,Speed,RPM", "3,30,1300" }, File.ReadAllLines(now));
-            Prompt("0.05");
+            Ui.Answer(PlaybackTests.Type("0.05"));
             Ui.Answer("OK");
-            Click(main, "listRefreshItem");    // Export values over a duration: too short
+            Ui.ClickField(main, "listRefreshItem");    // Export values over a duration: too short
             Assert.Contains("too short", Ui.Shown.Last());
             Assert.False(File.Exists(span));
-            Prompt("2");
+            Ui.Answer(PlaybackTests.Type("2"));
             Ui.AnswerFile(span);
-            Click(main, "listRefreshItem");
+            Ui.ClickField(main, "listRefreshItem");
             Assert.Equal(new[] { "Time,Speed,RPM", "3,30,1300", "4,40,1400", "5,50,1500" }, File.ReadAllLines(span));
-            Prompt("");
+            Ui.Answer(PlaybackTests.Type(""));
             Ui.AnswerFile(rest);
-            Click(main, "listRefreshItem");    // empty: to the end
+            Ui.ClickField(main, "listRefreshItem");    // empty: to the end
             Assert.Equal(9, File.ReadAllLines(rest).Length);
         }
         finally { Ui.Close(main); }
@@ -235,7 +226,7 @@ public class InputTests
             uint[] marks = new uint[5];    // a rectangle on each input, side by side
             for (int i = 0; i < 5; i++)
             {
-                Core.BreakpointApi.DeviceInfo info = Entry(marks[i] = Core.BreakpointApi.Add(4, (byte)i));
+                Core.BreakpointApi.DeviceInfo info = Objects.Info(marks[i] = Core.BreakpointApi.Add(4, (byte)i));
                 info.fLeft = i * 20;
                 info.fTop = 0;
                 info.fWidth = info.fHeight = 10;
@@ -246,17 +237,17 @@ public class InputTests
             Func<int, bool> shown = i => Core.PlaybackEngine.HitTest((uint)((i * 20 + 5) * canvas.Width / 100), (uint)(5 * canvas.Height / 100)) == marks[i];
             for (int k = 0; k < 7; k++)
             {
-                Click(main, toggles[k]);
+                Ui.ClickField(main, toggles[k]);
                 Assert.False(Ui.Get<ToolStripMenuItem>(main, toggles[k]).Checked);
                 Assert.Equal(kinds.Select(kind => kind != k + 1), Enumerable.Range(0, 5).Select(shown));
-                Click(main, toggles[k]);
+                Ui.ClickField(main, toggles[k]);
                 Assert.True(Enumerable.Range(0, 5).All(shown));
             }
-            Click(main, "fontItalicItem");    // GPS logs hidden
+            Ui.ClickField(main, "fontItalicItem");    // GPS logs hidden
             Ui.Close(main);
             main = Ui.Start();
             Assert.Equal(toggles.Select(t => t != "fontItalicItem"), toggles.Select(t => Ui.Get<ToolStripMenuItem>(main, t).Checked));
-            Click(main, "fontItalicItem");
+            Ui.ClickField(main, "fontItalicItem");
         }
         finally
         {
@@ -276,7 +267,7 @@ public class InputTests
         change();
 
         Assert.NotEqual(before, State(main));
-        Press(main, Keys.Control | Keys.Z);
+        Ui.Press(main, Keys.Control | Keys.Z);
         Assert.Equal(before, State(main));
     }
 
@@ -287,26 +278,26 @@ public class InputTests
         try
         {
             string a = Ui.DataLog("a.csv"), laps = Laps();
-            Action add = () => { Ui.AnswerFile(a, laps); CancelPicker(); Click(main, "playButton"); };
+            Action add = () => { Ui.AnswerFile(a, laps); CancelPicker(); Ui.ClickField(main, "playButton"); };
             Undone(main, add);
             add();
             Select(main, "a");
-            Undone(main, () => { Click(main, "listPasteItem"); TypeName(main, "front"); });
+            Undone(main, () => { Ui.ClickField(main, "listPasteItem"); TypeName(main, "front"); });
             Select(main, "a");
-            Undone(main, () => Click(main, "muteButton"));
-            Prompt("2");
+            Undone(main, () => Ui.ClickField(main, "muteButton"));
+            Ui.Answer(PlaybackTests.Type("2"));
             Ui.Handle(main, "ApplyPositionInput");
-            Action properties = () => { Ui.Answer(f => { Ui.Get<TextBox>(f, "startBox").Text = "3"; Ui.Click(f, "OK"); }); Click(main, "pauseButton"); };
+            Action properties = () => { Ui.Answer(f => { Ui.Get<TextBox>(f, "startBox").Text = "3"; Ui.Click(f, "OK"); }); Ui.ClickField(main, "pauseButton"); };
             Undone(main, properties);
-            Undone(main, () => { Ui.Answer(f => { Ui.Click(f, "Start here"); Ui.Click(f, "OK"); }); Click(main, "stopButton"); });
+            Undone(main, () => { Ui.Answer(f => { Ui.Click(f, "Start here"); Ui.Click(f, "OK"); }); Ui.ClickField(main, "stopButton"); });
             properties();
-            Undone(main, () => Click(main, "listMoveDownItem"));
-            Undone(main, () => { Ui.Answer("Yes"); Click(main, "okButton"); });
+            Undone(main, () => Ui.ClickField(main, "listMoveDownItem"));
+            Undone(main, () => { Ui.Answer("Yes"); Ui.ClickField(main, "okButton"); });
             Select(main, "a");
-            Undone(main, () => { Ui.Answer(f => Ui.Click(f, "OK")); Click(main, "listCopyItem"); });
+            Undone(main, () => { Ui.Answer(f => Ui.Click(f, "OK")); Ui.ClickField(main, "listCopyItem"); });
             Select(main, "laps");
-            Undone(main, () => Click(main, "volumeResetItem"));
-            Undone(main, () => Click(main, "colorBlueItem"));
+            Undone(main, () => Ui.ClickField(main, "volumeResetItem"));
+            Undone(main, () => Ui.ClickField(main, "colorBlueItem"));
         }
         finally { Ui.Close(main); }
     }

@@ -59,8 +59,6 @@ internal static class Objects
         return Convert.ToBase64String(System.Security.Cryptography.MD5.Create().ComputeHash(bytes));
     }
 
-    public static void Click(MainForm main, string control) => Ui.Call(Ui.Get<object>(main, control), "PerformClick");
-
     // A panel of the properties window.
     public static T Panel<T>() where T : Form => MainForm.ChildForms.itemForm.MdiChildren.OfType<T>().Single();
 
@@ -86,8 +84,7 @@ internal static class Objects
     // Save As, then Open of the same file, through the File menu's dialogs.
     public static void SaveAndOpen(MainForm main, string name = "objects.rr2")
     {
-        string path = Path.Combine(Path.GetTempPath(), "rr2-tests", name);
-        File.Delete(path);
+        string path = Ui.Output(name);
         Ui.AnswerFile(path);
         Ui.Handle(main, "OnSaveAsClick");
         Assert.True(File.Exists(path));
@@ -148,7 +145,7 @@ public class ObjectTests
             };
             uint clip = Objects.Add(main, 1);
             string before = Objects.Frame(main);
-            Objects.Click(main, "trackAddItem");    // Rename: the name becomes editable in the list
+            Ui.ClickField(main, "trackAddItem");    // Rename: the name becomes editable in the list
             Assert.False(rename("Intro"));
             Assert.Equal("Intro", Api.GetDataDesc(clip));
             Assert.NotEqual(before, Objects.Frame(main));    // a clip without video shows its name
@@ -185,7 +182,7 @@ public class ObjectTests
             Assert.False(Ui.Get<Button>(main, "cancelButton").Enabled);
             Objects.Select(main, 1);
             Ui.Answer("Yes");
-            Objects.Click(main, "cancelButton");
+            Ui.ClickField(main, "cancelButton");
             Assert.Contains("Remove the object \"Group\" and everything in it?", Ui.Shown.Last());
             Assert.Equal(new[] { "Digital value" }, Objects.Names(main));
             Assert.NotEqual(before, Objects.Frame(main));
@@ -195,7 +192,7 @@ public class ObjectTests
             Assert.Equal(before, Objects.Frame(main));
             Objects.Select(main, 1);
             Ui.Answer("Yes");
-            Objects.Click(main, "trackLoopItem");    // list menu: Delete
+            Ui.ClickField(main, "trackLoopItem");    // list menu: Delete
             Objects.SaveAndOpen(main);
             Assert.Equal(new[] { "Digital value" }, Objects.Names(main));
         }
@@ -211,26 +208,26 @@ public class ObjectTests
             Objects.Select(main, 0);
             string shown = Objects.Frame(main);
             Api.EntryRecord record = Objects.Block<Api.EntryRecord>(0);
-            Objects.Click(main, "forwardButton");    // properties
+            Ui.ClickField(main, "forwardButton");    // properties
             Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumLabelFontSize").Value = 60;
             string big = Objects.Frame(main);
             Assert.NotEqual(shown, big);
 
-            Objects.Click(main, "ejectButton");    // Reset
+            Ui.ClickField(main, "ejectButton");    // Reset
             Assert.Equal(record.nSize, Objects.Block<Api.EntryRecord>(0).nSize);
             Assert.Equal(shown, Objects.Frame(main));
             Assert.Equal(28, Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumLabelFontSize").Value);
             Objects.Undo(main);
             Assert.Equal(big, Objects.Frame(main));
 
-            Objects.Click(main, "refreshButton");    // On/Off
+            Ui.ClickField(main, "refreshButton");    // On/Off
             Assert.Equal(0, Objects.Info(0).Enabled);
             Assert.False(Ui.Get<CheckBox>(Objects.Panel<RecordEditorForm>(), "_enableCheck").Checked);
             string off = Objects.Frame(main);
             Assert.NotEqual(big, off);
             Objects.Undo(main);
             Assert.Equal(big, Objects.Frame(main));
-            Objects.Click(main, "trackMuteItem");    // list menu: On/Off
+            Ui.ClickField(main, "trackMuteItem");    // list menu: On/Off
             Objects.SaveAndOpen(main);
             Assert.Equal(0, Objects.Info(0).Enabled);
             Assert.Equal(off, Objects.Frame(main));
@@ -246,20 +243,20 @@ public class ObjectTests
         {
             Objects.Add(main, 1);    // a video clip over the whole frame hides the value
             string hidden = Objects.Frame(main);
-            Objects.Click(main, "testButton");    // Down
+            Ui.ClickField(main, "testButton");    // Down
             Assert.Equal(new[] { "Digital value", "Video clip" }, Objects.Names(main));
             Assert.Equal("Video clip", Api.GetDataDesc(0));
             Assert.NotEqual(hidden, Objects.Frame(main));
-            Objects.Click(main, "stopTestButton");    // Up
+            Ui.ClickField(main, "stopTestButton");    // Up
             Assert.Equal(new[] { "Video clip", "Digital value" }, Objects.Names(main));
             Assert.Equal(hidden, Objects.Frame(main));
 
             Objects.Add(main, 4);
             Objects.Select(main, 0);
-            Objects.Click(main, "volumeUpItem");    // to the top
+            Ui.ClickField(main, "volumeUpItem");    // to the top
             Assert.Equal(new[] { "Digital value", "Rectangle", "Video clip" }, Objects.Names(main));
-            Objects.Click(main, "trackSortItem");    // Down (list menu)
-            Objects.Click(main, "volumeDownItem");    // to the bottom
+            Ui.ClickField(main, "trackSortItem");    // Down (list menu)
+            Ui.ClickField(main, "volumeDownItem");    // to the bottom
             Assert.Equal(new[] { "Rectangle", "Video clip", "Digital value" }, Objects.Names(main));
             Objects.Undo(main);
             Assert.Equal(new[] { "Rectangle", "Digital value", "Video clip" }, Objects.Names(main));
@@ -275,22 +272,20 @@ public class ObjectTests
         MainForm main = Objects.Start();
         try
         {
-            string csv = Path.Combine(Path.GetTempPath(), "rr2-tests", "value.csv"), png = Path.ChangeExtension(csv, ".png");
-            File.Delete(csv);
-            File.Delete(png);
+            string csv = Ui.Output("value.csv"), png = Ui.Output("value.png");
             main.ZoomFactor = 5;
             main.RefreshView();
             Objects.Select(main, 0);
             Ui.AnswerFile(csv);
-            Objects.Click(main, "subMenuItem");
+            Ui.ClickField(main, "subMenuItem");
             Assert.Equal("Object,Value\r\n\"Digital value\",\"Speed 50\"\r\n", File.ReadAllText(csv));
             Ui.AnswerFile(png);
-            Objects.Click(main, "renameMenuItem");    // canvas menu
+            Ui.ClickField(main, "renameMenuItem");    // canvas menu
             Assert.Equal((int)main.SelectionEnd, Image.FromFile(png).Width);
 
             Objects.Add(main, 2);    // a still image shows no data
             Ui.Answer("OK");
-            Objects.Click(main, "subMenuItem");
+            Ui.ClickField(main, "subMenuItem");
             Assert.Contains("Select an object that shows data first", Ui.Shown.Last());
         }
         finally { Ui.Close(main); }

@@ -3,8 +3,46 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+
+// The upload server stand-in on one port for the whole run: FileUploader reads RR2_UPLOAD_SERVER once per process.
+internal static class UploadServer
+{
+    static readonly int port = FreePort();
+
+    static int FreePort()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int free = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        Environment.SetEnvironmentVariable("RR2_UPLOAD_SERVER", $"http://127.0.0.1:{free}/listviewer/scripts/");
+        return free;
+    }
+
+    // Starts the server storing into folder; the caller stops it with Stop.
+    public static Process Start(string folder)
+    {
+        string script = Path.Combine(Ui.Repo, "stubs", "upload_server.py");
+        Process server = Process.Start(new ProcessStartInfo("python3", $"\"{script}\" {port} \"{folder}\"") { UseShellExecute = false });
+        for (int tries = 0; ; tries++)
+        {
+            try { new TcpClient("127.0.0.1", port).Close(); return server; }
+            catch (SocketException) when (tries < 100 && !server.HasExited) { Thread.Sleep(100); }
+        }
+    }
+
+    public static void Stop(Process server)
+    {
+        if (!server.HasExited)
+            server.Kill();
+        server.WaitForExit();
+    }
+}
 
 public class OutputTests
 {
@@ -34,11 +72,6 @@ public class OutputTests
         return main;
     }
 
-    // A click that opens another modal window runs after the answer returns, so that window is answered too.
-    static void Later(Control control, string button) => control.BeginInvoke((Action)(() => Ui.Click(control, button)));
-
-    static void Click(MainForm main, string control) => Ui.Get<object>(main, control).GetType().GetMethod("PerformClick").Invoke(Ui.Get<object>(main, control), null);
-
     [Fact]
     public void RenderVideoWritesTheProjectAsAviOrWarnsWithoutObjects()
     {
@@ -46,7 +79,7 @@ public class OutputTests
         try
         {
             Ui.Answer("OK");
-            Click(main, "copyMenuItem");
+            Ui.ClickField(main, "copyMenuItem");
             Assert.Contains("no objects", Ui.Shown.Last());
 
             Project(main);
@@ -55,10 +88,10 @@ public class OutputTests
             Ui.Answer(form =>
             {
                 ((ComboBox)Ui.Find(form, c => c is ComboBox)).SelectedItem = "640 x 480";
-                Later(form, "Render...");
+                Ui.Later(form, () => Ui.Click(form, "Render..."));
             });
             Ui.AnswerFile(avi);
-            Click(main, "openButton");
+            Ui.ClickField(main, "openButton");
             Assert.Equal(0, Ui.Pending);
             byte[] data = File.ReadAllBytes(avi);
             Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(data, 0, 4));
@@ -77,17 +110,21 @@ public class OutputTests
         {
             Ui.Answer("Yes");
             Ui.Answer("No");
-            Ui.Answer(form => Later(form, "Render..."));
+            Ui.Answer(form => Ui.Later(form, () => Ui.Click(form, "Render...")));
             Ui.Answer(form =>
             {
                 ((ComboBox)Ui.Find(form, c => c is ComboBox box && box.Items.Count == 2)).SelectedIndex = 1;
                 Ui.Find(form, c => c is ComboBox box && box.DropDownStyle != ComboBoxStyle.DropDownList).Text = Path.Combine(folder, "frame.png");
                 Ui.Click(form, "Save");
             });
-            Click(main, "laneHideItem");
+            Ui.ClickField(main, "laneHideItem");
             Assert.Equal(30, Directory.GetFiles(folder, "frame*.png").Length);
 
-            string file = Ui.Temp("lap.csv", "Time,Speed\n0,0\n");
+            // more than one 64 KiB chunk, and a space in the name
+            string file = Ui.Output("lap data.csv");
+            byte[] data = new byte[200000];
+            new Random(7).NextBytes(data);
+            File.WriteAllBytes(file, data);
             Form upload = null;
             void Upload(string account)
             {
@@ -100,19 +137,19 @@ public class OutputTests
                     Ui.Get<TextBox>(form, "fileBox").Text = file;
                     Ui.Click(form, "Upload");
                 });
-                Ui.Answer(box => { Ui.Click(box, "OK"); Later(upload, "Cancel"); });
-                Click(main, "laneHideItem");
+                Ui.Answer(box => { Ui.Click(box, "OK"); Ui.Later(upload, () => Ui.Click(upload, "Cancel")); });
+                Ui.ClickField(main, "laneHideItem");
             }
             Upload("racer");
             Assert.Contains("Upload Complete", Ui.Shown.Last());
-            Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(stored, "lap.csv")));
+            Assert.Equal(data, File.ReadAllBytes(Path.Combine(stored, "lap data.csv")));
             string account = AppHelper.ReadRegistryString("UploadAccount", "");
 
             UploadServer.Stop(server);
-            File.Delete(Path.Combine(stored, "lap.csv"));
+            File.Delete(Path.Combine(stored, "lap data.csv"));
             Upload("other");
             Assert.Contains("Sign-in failed", Ui.Shown.Last());
-            Assert.False(File.Exists(Path.Combine(stored, "lap.csv")));
+            Assert.False(File.Exists(Path.Combine(stored, "lap data.csv")));
             Assert.Equal(account, AppHelper.ReadRegistryString("UploadAccount", ""));
         }
         finally
@@ -131,14 +168,14 @@ public class OutputTests
             Exports("frames-start");
             string folder = Folder("frames");
             Ui.AnswerFile(Path.Combine(folder, "first.csv"));
-            Ui.Call(main, "ProcessCmdKey", Message.Create(main.Handle, 0x100, (IntPtr)Keys.B, IntPtr.Zero), Keys.Control | Keys.B);
+            Ui.Press(main, Keys.Control | Keys.B);
             Ui.Answer(form =>
             {
                 Assert.Equal(folder, ((FileDialog)Ui.Get<CommonDialog>(form, "owner")).InitialDirectory);
                 Ui.Find(form, c => c is ComboBox box && box.DropDownStyle != ComboBoxStyle.DropDownList).Text = "second.png";
                 Ui.Click(form, "Save");
             });
-            Click(main, "importButton");
+            Ui.ClickField(main, "importButton");
             Assert.Equal(0, Ui.Pending);
             Assert.Equal("Object,Value\r\n\"Digital value\",\"Speed 0\"\r\n", File.ReadAllText(Path.Combine(folder, "first.csv")));
             using (Image frame = Image.FromFile(Path.Combine(folder, "second.png")))
@@ -166,7 +203,7 @@ public class OutputTests
                 Ui.Get<CheckBox>(form, "checkBox_saveXsfSeparately").Checked = false;
                 Ui.Click(form, "OK");
             });
-            Click(main, "contextCopyItem");
+            Ui.ClickField(main, "contextCopyItem");
             object[] chosen = { 320u, 240u, new Size(320, 240), 4u, 15f, 44100u, 1u, true, false };
             Assert.Equal(chosen, Settings(main));
 
@@ -179,7 +216,7 @@ public class OutputTests
                 Ui.Get<HScrollBar>(form, "hScrollBar_quality").Value = 1;
                 Ui.Click(form, "Cancel");
             });
-            Click(main, "helpButton");
+            Ui.ClickField(main, "helpButton");
             Assert.Equal(chosen, Settings(main));
             Ui.Close(main);
             main = Ui.Start();

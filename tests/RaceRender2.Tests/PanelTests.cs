@@ -9,10 +9,6 @@ using Api = Core.BreakpointApi;
 
 public class PanelTests
 {
-    static T Panel<T>() where T : Form => Objects.Panel<T>();
-
-    static T Control<T>(Form panel, string field) => Ui.Get<T>(panel, field);
-
     // Every object's DeviceInfo and parameter block, as bytes.
     static string State()
     {
@@ -35,19 +31,19 @@ public class PanelTests
         // kind, and a change in its panel (the track map is the one the GPS log added)
         var cases = new (uint kind, Action change)[]
         {
-            (1, () => Control<HScrollBar>(Panel<SliderForm>(), "RenderArea_ScrollBar").Value = 50),
-            (3, () => Control<HScrollBar>(Panel<SliderForm>(), "RenderArea_ScrollBar").Value = 50),    // the group's children
-            (4, () => Control<NumericUpDown>(Panel<MacroForm>(), "leftBox").Value = 5),
-            (5, () => Control<CheckBox>(Panel<ShapeDialog>(), "chkFill").Checked = true),
-            (7, () => { Control<TextBox>(Panel<EntryEditorForm>(), "EditText").Text = "Hello"; Ui.Handle(Panel<EntryEditorForm>(), "EditText_Leave"); }),
-            (8, () => Control<NumericUpDown>(Panel<ImageParamDialog>(), "nudMinInput").Value = 80),
-            (9, () => Control<ComboBox>(Panel<SettingsForm2>(), "playerComboBox").SelectedItem = "Lateral G"),
-            (10, () => Control<NumericUpDown>(Panel<SettingsForm>(), "lineWidthNumeric").Value = 8),
-            (11, () => Control<NumericUpDown>(Panel<EntryEditorForm>(), "NumLabelFontSize").Value = 60),
-            (12, () => Control<NumericUpDown>(Panel<TimeGraphSettingsForm>(), "nudThickness").Value = 9),
-            (13, () => Control<CheckBox>(Panel<TrackMapForm>(), "checkBoxMapColor").Checked = false),
-            (14, () => Control<NumericUpDown>(Panel<GForceSettingsForm>(), "numericRangeY").Value = 4),
-            (15, () => Control<ComboBox>(Panel<EntryEditorForm>(), "ComboAttachTo").SelectedItem = "Speed"),
+            (1, () => Ui.Get<HScrollBar>(Objects.Panel<SliderForm>(), "RenderArea_ScrollBar").Value = 50),
+            (3, () => Ui.Get<HScrollBar>(Objects.Panel<SliderForm>(), "RenderArea_ScrollBar").Value = 50),    // the group's children
+            (4, () => Ui.Get<NumericUpDown>(Objects.Panel<MacroForm>(), "leftBox").Value = 5),
+            (5, () => Ui.Get<CheckBox>(Objects.Panel<ShapeDialog>(), "chkFill").Checked = true),
+            (7, () => { Ui.Get<TextBox>(Objects.Panel<EntryEditorForm>(), "EditText").Text = "Hello"; Ui.Handle(Objects.Panel<EntryEditorForm>(), "EditText_Leave"); }),
+            (8, () => Ui.Get<NumericUpDown>(Objects.Panel<ImageParamDialog>(), "nudMinInput").Value = 80),
+            (9, () => Ui.Get<ComboBox>(Objects.Panel<SettingsForm2>(), "playerComboBox").SelectedItem = "Lateral G"),
+            (10, () => Ui.Get<NumericUpDown>(Objects.Panel<SettingsForm>(), "lineWidthNumeric").Value = 8),
+            (11, () => Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumLabelFontSize").Value = 60),
+            (12, () => Ui.Get<NumericUpDown>(Objects.Panel<TimeGraphSettingsForm>(), "nudThickness").Value = 9),
+            (13, () => Ui.Get<CheckBox>(Objects.Panel<TrackMapForm>(), "checkBoxMapColor").Checked = false),
+            (14, () => Ui.Get<NumericUpDown>(Objects.Panel<GForceSettingsForm>(), "numericRangeY").Value = 4),
+            (15, () => Ui.Get<ComboBox>(Objects.Panel<EntryEditorForm>(), "ComboAttachTo").SelectedItem = "Speed"),
         };
         foreach (var c in cases)
         {
@@ -81,29 +77,29 @@ public class PanelTests
         try
         {
             Objects.Add(main, 7);    // the properties window opens on the new object
-            Assert.Equal("Text", Control<TextBox>(Panel<RecordEditorForm>(), "_nameEdit").Text);
+            Assert.Equal("Text", Ui.Get<TextBox>(Objects.Panel<RecordEditorForm>(), "_nameEdit").Text);
             Objects.Select(main, 0);
-            Assert.Equal("Digital value", Control<TextBox>(Panel<RecordEditorForm>(), "_nameEdit").Text);
-            Assert.Equal("Speed", Control<TextBox>(Panel<EntryEditorForm>(), "EditText").Text);
+            Assert.Equal("Digital value", Ui.Get<TextBox>(Objects.Panel<RecordEditorForm>(), "_nameEdit").Text);
+            Assert.Equal("Speed", Ui.Get<TextBox>(Objects.Panel<EntryEditorForm>(), "EditText").Text);
             string shown = Objects.Frame(main);
 
-            Control<TextBox>(Panel<RecordEditorForm>(), "_nameEdit").Text = "Speedo";
-            Ui.Handle(Panel<RecordEditorForm>(), "_LostFocusSetValue");
+            Ui.Get<TextBox>(Objects.Panel<RecordEditorForm>(), "_nameEdit").Text = "Speedo";
+            Ui.Handle(Objects.Panel<RecordEditorForm>(), "_LostFocusSetValue");
             Assert.Equal(new[] { "Text", "Speedo" }, Objects.Names(main));
-            Control<ComboBox>(Panel<RecordEditorForm>(), "_valueCombo").SelectedItem = "(none)";
+            Ui.Get<ComboBox>(Objects.Panel<RecordEditorForm>(), "_valueCombo").SelectedItem = "(none)";
             Assert.Equal(255, Objects.Info(0).ChannelIndex);
             string unbound = Objects.Frame(main);
             Assert.NotEqual(shown, unbound);
-            Control<CheckBox>(Panel<RecordEditorForm>(), "_enableCheck").Checked = false;
+            Ui.Get<CheckBox>(Objects.Panel<RecordEditorForm>(), "_enableCheck").Checked = false;
             Assert.Equal(0, Objects.Info(0).Enabled);
             Assert.NotEqual(unbound, Objects.Frame(main));
 
             Objects.Undo(main);
             Assert.Equal(unbound, Objects.Frame(main));
-            Assert.True(Control<CheckBox>(Panel<RecordEditorForm>(), "_enableCheck").Checked);
+            Assert.True(Ui.Get<CheckBox>(Objects.Panel<RecordEditorForm>(), "_enableCheck").Checked);
             Objects.Undo(main);
             Assert.Equal(shown, Objects.Frame(main));
-            Assert.Equal("run", Control<ComboBox>(Panel<RecordEditorForm>(), "_valueCombo").SelectedItem);
+            Assert.Equal("run", Ui.Get<ComboBox>(Objects.Panel<RecordEditorForm>(), "_valueCombo").SelectedItem);
             Objects.SaveAndOpen(main);
             Assert.Equal(new[] { "Text", "Speedo" }, Objects.Names(main));
             Assert.Equal(0, Objects.Info(0).ChannelIndex);
@@ -117,35 +113,34 @@ public class PanelTests
         MainForm main = Objects.Start();
         try
         {
-            string folder = AppHelper.GetDataFolder("Formats"), preset = Path.Combine(folder, "Big.rrf"), other = Path.Combine(Path.GetTempPath(), "rr2-tests", "Red.rrf");
+            string folder = AppHelper.GetDataFolder("Formats"), preset = Path.Combine(folder, "Big.rrf"), other = Ui.Output("Red.rrf");
             Directory.CreateDirectory(folder);
             File.Delete(preset);
-            File.Delete(other);
             Objects.Select(main, 0);
             Ui.Handle(main, "ShowDetails");
             string shown = Objects.Frame(main);
-            Control<NumericUpDown>(Panel<EntryEditorForm>(), "NumLabelFontSize").Value = 60;
+            Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumLabelFontSize").Value = 60;
             string big = Objects.Frame(main);
             Ui.AnswerFile(preset);
-            Ui.Handle(Panel<RecordEditorForm>(), "_SaveFormatClicked");
-            Assert.Contains("Big", Control<ComboBox>(Panel<RecordEditorForm>(), "_formatCombo").Items.Cast<string>());
+            Ui.Handle(Objects.Panel<RecordEditorForm>(), "_SaveFormatClicked");
+            Assert.Contains("Big", Ui.Get<ComboBox>(Objects.Panel<RecordEditorForm>(), "_formatCombo").Items.Cast<string>());
 
-            Objects.Click(main, "ejectButton");    // Reset
+            Ui.ClickField(main, "ejectButton");    // Reset
             Assert.Equal(shown, Objects.Frame(main));
-            Control<ComboBox>(Panel<RecordEditorForm>(), "_formatCombo").SelectedItem = "Big";
+            Ui.Get<ComboBox>(Objects.Panel<RecordEditorForm>(), "_formatCombo").SelectedItem = "Big";
             Assert.Equal(60, Objects.Block<Api.EntryRecord>(0).nSize);
-            Assert.Equal(60, Control<NumericUpDown>(Panel<EntryEditorForm>(), "NumLabelFontSize").Value);
+            Assert.Equal(60, Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumLabelFontSize").Value);
             Assert.Equal(big, Objects.Frame(main));
             Assert.Equal("Big", Core.CharsToString(Objects.Info(0).FormatName));
             Objects.Undo(main);
             Assert.Equal(shown, Objects.Frame(main));
 
-            Control<RadioButton>(Panel<EntryEditorForm>(), "RBAlignLeft").Checked = true;
+            Ui.Get<RadioButton>(Objects.Panel<EntryEditorForm>(), "RBAlignLeft").Checked = true;
             Ui.AnswerFile(other);
-            Ui.Handle(Panel<RecordEditorForm>(), "_SaveFormatClicked");
-            Objects.Click(main, "ejectButton");
+            Ui.Handle(Objects.Panel<RecordEditorForm>(), "_SaveFormatClicked");
+            Ui.ClickField(main, "ejectButton");
             Ui.AnswerFile(other);
-            Control<ComboBox>(Panel<RecordEditorForm>(), "_formatCombo").SelectedItem = "<Browse...>";
+            Ui.Get<ComboBox>(Objects.Panel<RecordEditorForm>(), "_formatCombo").SelectedItem = "<Browse...>";
             Assert.Equal(0, Objects.Block<Api.EntryRecord>(0).nOpType & 3);
         }
         finally { Ui.Close(main); }
@@ -161,32 +156,32 @@ public class PanelTests
             Ui.Handle(main, "ShowDetails");
             main.ZoomFactor = 1;
             string early = Objects.Frame(main);
-            Ui.Answer(form => { Ui.Get<TextBox>(form, "textBox").Text = "00:00:04.00"; Ui.Click(form, "OK"); });
-            Ui.Handle(Panel<RecordEditorForm>(), "_AddKeyClicked");
+            Ui.Answer(PlaybackTests.Type("00:00:04.00"));
+            Ui.Handle(Objects.Panel<RecordEditorForm>(), "_AddKeyClicked");
             Assert.Equal(1u, Core.EntryLookup.GetKeyCount(0));
             Assert.Equal(4f, Core.EntryLookup.GetKeyTime(0, 0));
-            ComboBox keys = Control<ComboBox>(Panel<RecordEditorForm>(), "_keyCombo");
+            ComboBox keys = Ui.Get<ComboBox>(Objects.Panel<RecordEditorForm>(), "_keyCombo");
             Assert.Equal(new[] { 2, 1 }, new[] { keys.Items.Count, keys.SelectedIndex });
-            Control<NumericUpDown>(Panel<EntryEditorForm>(), "NumLabelFontSize").Value = 60;    // from 4 s on
+            Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumLabelFontSize").Value = 60;    // from 4 s on
             keys.SelectedIndex = 0;    // the start: the time goes there and the panels show that part
             Assert.Equal(0f, main.ZoomFactor);
-            Assert.Equal(28, Control<NumericUpDown>(Panel<EntryEditorForm>(), "NumLabelFontSize").Value);
+            Assert.Equal(28, Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumLabelFontSize").Value);
             main.ZoomFactor = 1;
             Assert.Equal(early, Objects.Frame(main));
 
             Ui.Answer("OK");
-            Ui.Handle(Panel<RecordEditorForm>(), "_DeleteKeyClicked");
+            Ui.Handle(Objects.Panel<RecordEditorForm>(), "_DeleteKeyClicked");
             Assert.Contains("is not a key and cannot be removed", Ui.Shown.Last());
             keys.SelectedIndex = 1;
             Ui.Answer(form => { Ui.Get<TextBox>(form, "txtTime").Text = "00:00:03.00"; Ui.Click(form, "OK"); });
-            Ui.Handle(Panel<RecordEditorForm>(), "_KeyLabelClicked");    // the key's time and display options
+            Ui.Handle(Objects.Panel<RecordEditorForm>(), "_KeyLabelClicked");    // the key's time and display options
             Assert.Equal(3f, Core.EntryLookup.GetKeyTime(0, 0));
             main.ZoomFactor = 3.5f;
             string late = Objects.Frame(main);
             Ui.Answer("Yes");
-            Ui.Handle(Panel<RecordEditorForm>(), "_DeleteKeyClicked");
+            Ui.Handle(Objects.Panel<RecordEditorForm>(), "_DeleteKeyClicked");
             Assert.Equal(0u, Core.EntryLookup.GetKeyCount(0));
-            Assert.Single(Control<ComboBox>(Panel<RecordEditorForm>(), "_keyCombo").Items);
+            Assert.Single(Ui.Get<ComboBox>(Objects.Panel<RecordEditorForm>(), "_keyCombo").Items);
             Objects.Undo(main);
             Assert.Equal(1u, Core.EntryLookup.GetKeyCount(0));
             Objects.SaveAndOpen(main);
@@ -203,30 +198,30 @@ public class PanelTests
         MainForm main = Objects.Start(Objects.Gps());
         try
         {
-            Func<Form, string[], bool> disabled = (panel, names) => names.All(n => !Control<Control>(panel, n).Enabled);
+            Func<Form, string[], bool> disabled = (panel, names) => names.All(n => !Ui.Get<Control>(panel, n).Enabled);
             Objects.Select(main, 1);
             Ui.Handle(main, "ShowDetails");
-            Assert.True(disabled(Panel<TrackMapForm>(), new[] { "numericUpDownMapLineSize", "checkBoxMapLowColor", "checkBoxMapEdgeColor",
+            Assert.True(disabled(Objects.Panel<TrackMapForm>(), new[] { "numericUpDownMapLineSize", "checkBoxMapLowColor", "checkBoxMapEdgeColor",
                 "numericUpDownStartSize", "numericUpDownPosSize", "checkBoxGhostColor", "checkBoxStraighten", "checkBoxZoomArea", "hScrollBarZoomArea" }));
-            Assert.True(Control<CheckBox>(Panel<TrackMapForm>(), "checkBoxMapColor").Enabled);
+            Assert.True(Ui.Get<CheckBox>(Objects.Panel<TrackMapForm>(), "checkBoxMapColor").Enabled);
             string title = null;
             Ui.Answer(form => { title = form.Text; form.Close(); });
-            Ui.Handle(Panel<RecordEditorForm>(), "_ImageButtonClicked");    // a track map may be viewed alone
+            Ui.Handle(Objects.Panel<RecordEditorForm>(), "_ImageButtonClicked");    // a track map may be viewed alone
             Assert.Equal("Track map", title);
 
             Objects.Select(main, 0);
-            Assert.True(disabled(Panel<EntryEditorForm>(), new[] { "label8", "ComboOpType", "label1", "ObjectList", "ChkInWorld", "ChkOnFace", "ChkInMap", "ChkOnMain" }));
+            Assert.True(disabled(Objects.Panel<EntryEditorForm>(), new[] { "label8", "ComboOpType", "label1", "ObjectList", "ChkInWorld", "ChkOnFace", "ChkInMap", "ChkOnMain" }));
             Ui.Answer("OK");
-            Ui.Handle(Panel<RecordEditorForm>(), "_ImageButtonClicked");
+            Ui.Handle(Objects.Panel<RecordEditorForm>(), "_ImageButtonClicked");
             Assert.Contains("needs a registered edition", Ui.Shown.Last());
 
-            uint dial = Objects.Add(main, 9, true);
-            Assert.True(disabled(Panel<SettingsForm2>(), new[] { "zoomColorBox", "partComboBox", "toggleCheckBox", "headingNumeric", "arcNumeric",
+            Objects.Add(main, 9, true);
+            Assert.True(disabled(Objects.Panel<SettingsForm2>(), new[] { "zoomColorBox", "partComboBox", "toggleCheckBox", "headingNumeric", "arcNumeric",
                 "frameCheckBox", "flashCheckBox", "secondaryArcCheckBox", "pulseCheckBox", "nameCheckBox", "nameTextBox", "pulseIntervalNumeric" }));
-            Assert.True(Control<ComboBox>(Panel<SettingsForm2>(), "playerComboBox").Enabled);
+            Assert.True(Ui.Get<ComboBox>(Objects.Panel<SettingsForm2>(), "playerComboBox").Enabled);
             string state = State();
             Ui.Answer("OK");
-            Ui.Handle(Panel<SettingsForm2>(), "changeVariablesButton_Click");
+            Ui.Handle(Objects.Panel<SettingsForm2>(), "changeVariablesButton_Click");
             Assert.Contains("not available in Basic or Standard mode", Ui.Shown.Last());
             Assert.Equal(state, State());
         }
@@ -243,71 +238,71 @@ public class PanelTests
             Objects.Select(main, 0);
             Ui.Handle(main, "ShowDetails");
             // a field list's first item stores no field: (none), or (default) / (automatic) where the object has its own value
-            ComboBox attach = Control<ComboBox>(Panel<EntryEditorForm>(), "ComboAttachTo");
+            ComboBox attach = Ui.Get<ComboBox>(Objects.Panel<EntryEditorForm>(), "ComboAttachTo");
             Assert.Equal("Speed", attach.SelectedItem);
             attach.SelectedItem = "(none)";
             Assert.Equal("", Core.CharsToString(Objects.Block<Api.EntryRecord>(0).szAttachParamString));
-            Assert.Equal("(none)", Control<ComboBox>(Panel<EntryEditorForm>(), "ComboAttachTo").SelectedItem);
+            Assert.Equal("(none)", Ui.Get<ComboBox>(Objects.Panel<EntryEditorForm>(), "ComboAttachTo").SelectedItem);
             Objects.Undo(main);
             Objects.Add(main, 15, true);
-            Assert.Equal("(default)", Control<ComboBox>(Panel<EntryEditorForm>(), "ComboAttachTo").SelectedItem);
+            Assert.Equal("(default)", Ui.Get<ComboBox>(Objects.Panel<EntryEditorForm>(), "ComboAttachTo").SelectedItem);
             Objects.Add(main, 17, true);
-            Assert.Equal("(automatic)", Control<ComboBox>(Panel<EntryEditorForm>(), "ComboAttachTo").SelectedItem);
+            Assert.Equal("(automatic)", Ui.Get<ComboBox>(Objects.Panel<EntryEditorForm>(), "ComboAttachTo").SelectedItem);
             uint g = Objects.Add(main, 14, true);
-            Control<ComboBox>(Panel<GForceSettingsForm>(), "comboFieldX").SelectedItem = "Speed";
+            Ui.Get<ComboBox>(Objects.Panel<GForceSettingsForm>(), "comboFieldX").SelectedItem = "Speed";
             Assert.Equal("Speed", Core.CharsToString(Objects.Block<GForceSettingsForm.GForceParamStruct>(g).FieldX));
-            Control<ComboBox>(Panel<GForceSettingsForm>(), "comboFieldX").SelectedItem = "(none)";
+            Ui.Get<ComboBox>(Objects.Panel<GForceSettingsForm>(), "comboFieldX").SelectedItem = "(none)";
             Assert.Equal("", Core.CharsToString(Objects.Block<GForceSettingsForm.GForceParamStruct>(g).FieldX));
 
             // colours: the top byte switches a colour off and keeps it
-            Control<CheckBox>(Panel<GForceSettingsForm>(), "checkShadow").Checked = true;
+            Ui.Get<CheckBox>(Objects.Panel<GForceSettingsForm>(), "checkShadow").Checked = true;
             Assert.Equal(0u, Objects.Block<GForceSettingsForm.GForceParamStruct>(g).ShadowColor >> 24);
             Objects.Select(main, 1);
-            Control<CheckBox>(Panel<TrackMapForm>(), "checkBoxMapColor").Checked = false;
+            Ui.Get<CheckBox>(Objects.Panel<TrackMapForm>(), "checkBoxMapColor").Checked = false;
             Assert.Equal(0xFFFFFFFFu, Objects.Block<TrackMapForm.TrackMapParamStruct>(1).MapColor);
-            Control<CheckBox>(Panel<TrackMapForm>(), "checkBoxMapColor").Checked = true;
+            Ui.Get<CheckBox>(Objects.Panel<TrackMapForm>(), "checkBoxMapColor").Checked = true;
             Assert.Equal(0x00FFFFFFu, Objects.Block<TrackMapForm.TrackMapParamStruct>(1).MapColor);
 
             // limits: a box switches a limit on with its value; off stores the sentinel and greys the value
             Objects.Select(main, 0);
             string shown = Objects.Frame(main);
-            Control<CheckBox>(Panel<EntryEditorForm>(), "ChkAngleOutside").Checked = true;
-            Control<NumericUpDown>(Panel<EntryEditorForm>(), "NumAlpha").Value = 60;    // shown from 60 on: 50 is hidden
+            Ui.Get<CheckBox>(Objects.Panel<EntryEditorForm>(), "ChkAngleOutside").Checked = true;
+            Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumAlpha").Value = 60;    // shown from 60 on: 50 is hidden
             Assert.Equal(60, Objects.Block<Api.EntryRecord>(0).fMinHideRange);
             Assert.NotEqual(shown, Objects.Frame(main));
-            Control<CheckBox>(Panel<EntryEditorForm>(), "ChkAngleOutside").Checked = false;
+            Ui.Get<CheckBox>(Objects.Panel<EntryEditorForm>(), "ChkAngleOutside").Checked = false;
             Assert.True(Objects.Block<Api.EntryRecord>(0).fMinHideRange <= -999999999);
-            Assert.False(Control<NumericUpDown>(Panel<EntryEditorForm>(), "NumAlpha").Enabled);
+            Assert.False(Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumAlpha").Enabled);
             Assert.Equal(shown, Objects.Frame(main));
             Ui.Answer(form => { Core.ColorPicker.Color = Color.Red; Ui.Click(form, "OK"); });
-            Ui.Handle(Panel<EntryEditorForm>(), "EditColor_Click");
+            Ui.Handle(Objects.Panel<EntryEditorForm>(), "EditColor_Click");
             Assert.Equal(0xFFFF0000u, Objects.Block<Api.EntryRecord>(0).colColor);
             // without its background the box grows: two undo steps, the colour stays
             Api.DeviceInfo box = Objects.Info(0);
-            Control<CheckBox>(Panel<EntryEditorForm>(), "ChkShowItemBackground").Checked = false;
+            Ui.Get<CheckBox>(Objects.Panel<EntryEditorForm>(), "ChkShowItemBackground").Checked = false;
             Assert.Equal(box.fWidth + 1.5f, Objects.Info(0).fWidth);
             Objects.Undo(main);
             Objects.Undo(main);
             Assert.Equal(box.fWidth, Objects.Info(0).fWidth);
             Assert.Equal(0xFFFF0000u, Objects.Block<Api.EntryRecord>(0).colColor);
             uint dial = Objects.Add(main, 9, true), bar = Objects.Add(main, 10, true);
-            Control<CheckBox>(Panel<SettingsForm>(), "maxCutCheckBox").Checked = true;
+            Ui.Get<CheckBox>(Objects.Panel<SettingsForm>(), "maxCutCheckBox").Checked = true;
             Assert.Equal(0, Objects.Block<Api.SettingsRecord>(bar).cls);
-            Control<CheckBox>(Panel<SettingsForm>(), "maxCutCheckBox").Checked = false;
+            Ui.Get<CheckBox>(Objects.Panel<SettingsForm>(), "maxCutCheckBox").Checked = false;
             Assert.True(Objects.Block<Api.SettingsRecord>(bar).cls >= 99999999.9f);
             Objects.Select(main, dial);
-            Control<CheckBox>(Panel<SettingsForm2>(), "useYCheckBox").Checked = true;
+            Ui.Get<CheckBox>(Objects.Panel<SettingsForm2>(), "useYCheckBox").Checked = true;
             Assert.Equal(100, Objects.Block<Api.SettingsRecord2>(dial).y);
-            Control<CheckBox>(Panel<SettingsForm2>(), "useYCheckBox").Checked = false;
+            Ui.Get<CheckBox>(Objects.Panel<SettingsForm2>(), "useYCheckBox").Checked = false;
             Assert.True(Objects.Block<Api.SettingsRecord2>(dial).y <= -1e8f);
-            Assert.False(Control<NumericUpDown>(Panel<SettingsForm2>(), "yNumeric").Enabled);
+            Assert.False(Ui.Get<NumericUpDown>(Objects.Panel<SettingsForm2>(), "yNumeric").Enabled);
 
             // a value beyond a box's range shows clamped, and is kept when another box is changed
             uint clip = Objects.Add(main, 1);
-            Control<HScrollBar>(Panel<SliderForm>(), "RenderArea_ScrollBar").Value = 150;
+            Ui.Get<HScrollBar>(Objects.Panel<SliderForm>(), "RenderArea_ScrollBar").Value = 150;
             Assert.Equal(150, Objects.Info(clip).fWidth);
-            Assert.Equal(100, Control<NumericUpDown>(Panel<MacroForm>(), "widthBox").Value);
-            Control<NumericUpDown>(Panel<MacroForm>(), "leftBox").Value = 5;
+            Assert.Equal(100, Ui.Get<NumericUpDown>(Objects.Panel<MacroForm>(), "widthBox").Value);
+            Ui.Get<NumericUpDown>(Objects.Panel<MacroForm>(), "leftBox").Value = 5;
             Assert.Equal(new[] { 5f, 150f }, new[] { Objects.Info(clip).fLeft, Objects.Info(clip).fWidth });
         }
         finally { Ui.Close(main); }

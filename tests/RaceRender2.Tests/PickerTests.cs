@@ -1,19 +1,11 @@
-using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 using static ProjectTests;
 
 public class PickerTests
 {
-    static void Raise(Control control) => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
-
-    // Runs after the current answer returns, inside the dialog: windows it opens are answered in turn.
-    static void Later(Form form, Action action) => form.BeginInvoke(action);
-
     static string listed;
     static int previews;
 
@@ -24,7 +16,7 @@ public class PickerTests
         previews = f.Controls.OfType<PictureBox>().Count(p => p.Enabled && p.Image != null);
         Control label = Ui.Find(f, c => c is Label && c.Text == caption);
         if (label != null)
-            Raise(label);
+            PlaybackTests.Click(label);
         else
             f.Close();
     });
@@ -40,12 +32,12 @@ public class PickerTests
         {
             main.AddFile(Ui.DataLog());
             Ui.AnswerFile(project);
-            Click(main, "exitMenuItem");    // Save As: a project template
+            Ui.ClickField(main, "exitMenuItem");    // Save As: a project template
             Ui.Handle(main, "OnNewClick");
             Ui.Answer(f => { Ui.Get<ListBox>(f, "kindList").SelectedItem = "Lap timer"; Ui.Click(f, "OK"); });
-            Click(main, "rewindButton");    // Add object: a lap timer on no input
+            Ui.ClickField(main, "rewindButton");    // Add object: a lap timer on no input
             Ui.AnswerFile(objects);
-            Click(main, "exitMenuItem");    // an object template
+            Ui.ClickField(main, "exitMenuItem");    // an object template
             Ui.Close(main);
 
             Ui.Settings();
@@ -59,17 +51,17 @@ public class PickerTests
             Assert.Equal("Digital value", Objects(main));
 
             Ui.Answer("No");
-            Ui.Answer(f => Later(f, () => Ui.Click(f, "Tracks")));    // Browse...
+            Ui.Answer(f => Ui.Later(f, () => Ui.Click(f, "Tracks")));    // Browse...
             Ui.AnswerFile(project);
-            Press(main, Keys.Control | Keys.N);
+            Ui.Press(main, Keys.Control | Keys.N);
             Assert.Equal("Camera Track", Ui.Shown[Ui.Shown.Count - 2].Split(':')[0]);
             Assert.Equal("run", Inputs(main));
 
             string readme = null;
             Ui.Answer("No");
-            Ui.Answer(f => Later(f, () => { Ui.Click(f, "About RaceRender 2..."); Ui.Click(f, "Delete"); }));    // readme, then cancel
+            Ui.Answer(f => Ui.Later(f, () => { Ui.Click(f, "About RaceRender 2..."); Ui.Click(f, "Delete"); }));    // readme, then cancel
             Ui.Answer(f => { readme = f.GetType().Name; Ui.Click(f, "OK"); });
-            Press(main, Keys.Control | Keys.N);
+            Ui.Press(main, Keys.Control | Keys.N);
             Assert.Equal("WelcomeForm", readme);
             Assert.Equal("", Inputs(main) + Objects(main));
 
@@ -77,9 +69,7 @@ public class PickerTests
             main.AddFile(InputTests.Laps());    // a lap timing input: object templates for it
             Assert.StartsWith("Background Details", Ui.Shown.Last());
             Assert.Equal("Lap board", listed);
-            Core.BreakpointApi.DeviceInfo timer = (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(
-                Core.BreakpointApi.GetDeviceInfo(Core.BreakpointApi.IndexOf("Lap timer")), typeof(Core.BreakpointApi.DeviceInfo));
-            Assert.Equal((byte)Core.DeviceTable.FindChannel("laps"), timer.ChannelIndex);
+            Assert.Equal((byte)Core.DeviceTable.FindChannel("laps"), Objects.Info(Core.BreakpointApi.IndexOf("Lap timer")).ChannelIndex);
         }
         finally
         {

@@ -90,19 +90,19 @@ public class PlaybackTests
             Assert.Equal(paused, main.ZoomFactor);
             Assert.Contains("Speed " + (int)(paused * 10), Frame());
             play.PerformClick();
-            Ui.Get<Button>(main, "applyButton").PerformClick();
+            Ui.ClickField(main, "applyButton");
             Assert.Equal(0u, Core.PlaybackEngine.PlayingCount());
             Assert.Equal(Key(1183580353), play.ImageKey);
             Assert.Equal("00:00:00.00", time.Text);
             Assert.Equal(0, bar.Value);
-            Ui.Get<Button>(main, "moveDownButton").PerformClick();
+            Ui.ClickField(main, "moveDownButton");
             Assert.Equal("00:00:01.00", time.Text);
-            Ui.Get<Button>(main, "browseButton").PerformClick();
+            Ui.ClickField(main, "browseButton");
             Assert.Equal(1f + 1f / main.FrameRate, main.ZoomFactor, 3);
-            Ui.Get<Button>(main, "moveUpButton").PerformClick();
+            Ui.ClickField(main, "moveUpButton");
             Assert.Equal(1f, main.ZoomFactor, 3);
-            Ui.Get<Button>(main, "removeButton").PerformClick();
-            Ui.Get<Button>(main, "removeButton").PerformClick();
+            Ui.ClickField(main, "removeButton");
+            Ui.ClickField(main, "removeButton");
             Assert.Equal("00:00:00.00", time.Text);
         }
         finally { Ui.Close(main); }
@@ -186,10 +186,10 @@ public class PlaybackTests
             Prompt(() => Click(length), "5:00");
             Prompt(() => Click(time), "4:10");
             Assert.Equal("00:03:59.50", time.Text);
-            Ui.Get<Button>(main, "moveDownButton").PerformClick();
+            Ui.ClickField(main, "moveDownButton");
             Assert.Equal(239.5f, main.ZoomFactor);
             Prompt(() => Click(time), "3:59.2");
-            Ui.Get<Button>(main, "addButton").PerformClick();
+            Ui.ClickField(main, "addButton");
             Ui.Pump(800);
             Assert.Equal(0u, Core.PlaybackEngine.PlayingCount());
             Assert.Equal(239.5f, main.ZoomFactor);

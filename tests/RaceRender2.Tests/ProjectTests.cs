@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
@@ -12,28 +11,6 @@ public class ProjectTests
     internal static string Inputs(MainForm main) => string.Join(",", Ui.Get<ListView>(main, "lanesList").Items.Cast<ListViewItem>().Select(i => i.Text));
     internal static string Objects(MainForm main) => string.Join(",", Ui.Get<ListView>(main, "itemsList").Items.Cast<ListViewItem>().Select(i => i.Text));
 
-    // Clicks a button or a menu item of the main window.
-    internal static void Click(MainForm main, string control)
-    {
-        object c = Ui.Get<object>(main, control);
-        if (c is ToolStripItem)
-            ((ToolStripItem)c).PerformClick();
-        else
-            ((Button)c).PerformClick();
-    }
-
-    // Presses a menu shortcut of the main window.
-    internal static void Press(MainForm main, Keys keys) => typeof(MainForm).GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-        .Select(f => f.GetValue(main)).OfType<ToolStripMenuItem>().Single(i => i.ShortcutKeys == keys).PerformClick();
-
-    // A path for a file the program writes (none there yet: a save dialog would ask to replace it).
-    internal static string Output(string name)
-    {
-        string path = Path.Combine(Path.GetTempPath(), "rr2-tests", name);
-        File.Delete(path);
-        return path;
-    }
-
     [Fact]
     public void NewAsksToSaveAChangedProjectAndCancelKeepsIt()
     {
@@ -42,15 +19,15 @@ public class ProjectTests
         {
             main.AddFile(Ui.DataLog());
             Ui.Answer("Cancel");
-            Click(main, "openMenuItem");    // File > New
+            Ui.ClickField(main, "openMenuItem");    // File > New
             Assert.Contains("Save it first?", Ui.Shown.Last());
             Ui.Answer("Yes");
             Ui.Answer("Cancel");            // the Save As dialog: nothing saved, nothing closed
-            Click(main, "previousButton");    // toolbar New
+            Ui.ClickField(main, "previousButton");    // toolbar New
             Assert.Equal("run", Inputs(main));
             Assert.StartsWith("Untitled * - ", main.Text);
             Ui.Answer("No");
-            Click(main, "previousButton");
+            Ui.ClickField(main, "previousButton");
             Assert.Equal("", Inputs(main) + Objects(main));
             Assert.StartsWith("Untitled - ", main.Text);
         }
@@ -60,7 +37,7 @@ public class ProjectTests
     [Fact]
     public void OpenFromMenuToolbarAndCommandLineShowsTheNameAndABadFileChangesNothing()
     {
-        string path = Output("laps day.rr2"), bad = Ui.Temp("bad.rr2", "not a project");
+        string path = Ui.Output("laps day.rr2"), bad = Ui.Temp("bad.rr2", "not a project");
         MainForm main = Ui.Start();
         try
         {
@@ -69,12 +46,12 @@ public class ProjectTests
             Ui.Answer("No");
             Ui.Handle(main, "OnNewClick");
             Ui.AnswerFile(path);
-            Click(main, "exportMenuItem");    // File > Open (Ctrl+O)
+            Ui.ClickField(main, "exportMenuItem");    // File > Open (Ctrl+O)
             Assert.Equal("run", Inputs(main));
             Assert.StartsWith("laps day - RaceRender 2", main.Text);
             Ui.AnswerFile(bad);
             Ui.Answer("OK");
-            Click(main, "nextButton");    // toolbar Open
+            Ui.ClickField(main, "nextButton");    // toolbar Open
             Assert.Contains("not a RaceRender 2 project", Ui.Shown.Last());
             Assert.Equal("run", Inputs(main));
             Assert.StartsWith("laps day - ", main.Text);
@@ -97,29 +74,29 @@ public class ProjectTests
     [Fact]
     public void SaveAsAndSaveClearTheMarkAndOpeningGivesTheProjectBack()
     {
-        string path = Output("roundtrip.rr2");
+        string path = Ui.Output("roundtrip.rr2");
         MainForm main = Ui.Start();
         try
         {
             main.AddFile(Ui.DataLog());
             Core.EntryLookup.AddKey(0, 4f);
-            Core.BreakpointApi.EntryRecord record = (Core.BreakpointApi.EntryRecord)Marshal.PtrToStructure(Core.BreakpointApi.GetElementParams(0), typeof(Core.BreakpointApi.EntryRecord));
+            Core.BreakpointApi.EntryRecord record = global::Objects.Block<Core.BreakpointApi.EntryRecord>(0);
             record.nSize = 33;
             IntPtr block = Core.StructToHGlobal(record);
             Core.BreakpointApi.SetElementParams(0, block);
             Marshal.FreeHGlobal(block);
             byte[] saved = Block(0);
             Ui.AnswerFile(path);
-            Click(main, "exitMenuItem");    // File > Save As
+            Ui.ClickField(main, "exitMenuItem");    // File > Save As
             Assert.StartsWith("roundtrip - RaceRender 2", main.Text);
             main.SetModified(true);
             Assert.StartsWith("roundtrip * - ", main.Text);
-            Click(main, "recentMenuItem");    // File > Save (Ctrl+S): no dialog
+            Ui.ClickField(main, "recentMenuItem");    // File > Save (Ctrl+S): no dialog
             Assert.StartsWith("roundtrip - ", main.Text);
             Ui.Handle(main, "OnNewClick");
             Assert.Equal("", Inputs(main) + Objects(main));
             Ui.AnswerFile(path);
-            Click(main, "exportMenuItem");
+            Ui.ClickField(main, "exportMenuItem");
             Assert.Equal("run", Inputs(main));
             Assert.Equal("Digital value", Objects(main));
             Assert.Equal(4f, Core.EntryLookup.GetKeyTime(0, 0));

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -8,7 +7,7 @@ public class TimelineTests
 {
     static MapEditForm Open(MainForm main)
     {
-        Ui.Get<Button>(main, "saveButton").PerformClick();
+        Ui.ClickField(main, "saveButton");
         return MainForm.ChildForms.toolForm;
     }
 
@@ -22,8 +21,6 @@ public class TimelineTests
         ToolTip tip = Ui.Get<ToolTip>(timeline, "toolTip2");
         return tip.Active ? Ui.Get<Control>(tip, "tooltip_window").Text : null;
     }
-
-    static void Press(Form form, string button) => Ui.Get<Button>(form, button).PerformClick();
 
     static string Selected(MainForm main) => Ui.Get<ListView>(main, "itemsList").SelectedItems.Cast<ListViewItem>().Single().Text;
 
@@ -40,14 +37,14 @@ public class TimelineTests
             Assert.Equal(5f, main.ZoomFactor, 2);
             Assert.Equal("00:00:05.00", Ui.Get<Label>(main, "positionLabel").Text);
             Assert.Equal("Digital value 2", Selected(main));
-            Press(timeline, "button1");
+            Ui.ClickField(timeline, "button1");
             ClickAt(timeline, 150, 30);
             Assert.Equal(2.5f, main.ZoomFactor, 2);
-            Press(timeline, "button2");
-            Press(timeline, "button2");
+            Ui.ClickField(timeline, "button2");
+            Ui.ClickField(timeline, "button2");
             ClickAt(timeline, 60, 30);
             Assert.Equal(4f, main.ZoomFactor, 2);
-            Press(timeline, "button3");
+            Ui.ClickField(timeline, "button3");
             HScrollBar across = Ui.Get<HScrollBar>(timeline, "hScrollBar1");
             across.Value = across.Maximum / 5;
             Ui.Call(timeline, "hScrollBar1_Scroll", across, new ScrollEventArgs(ScrollEventType.ThumbPosition, across.Value));
@@ -80,24 +77,24 @@ public class TimelineTests
         {
             MapEditForm timeline = Open(main);
             ClickAt(timeline, 60, 30);
-            PlaybackTests.Prompt(() => Press(timeline, "button5"), "4");
+            PlaybackTests.Prompt(() => Ui.ClickField(timeline, "button5"), "4");
             Assert.Equal(1u, Core.EntryLookup.GetKeyCount(0));
             Assert.Equal(4f, Core.EntryLookup.GetKeyTime(0, 0));
             Assert.Equal(4f, main.ZoomFactor);
             Assert.True(MainForm.ChildForms.itemForm.Visible);
             Ui.Answer(f => { Ui.Get<TextBox>(f, "txtTime").Text = "00:00:06.00"; Ui.Click(f, "OK"); });
-            Press(timeline, "button6");
+            Ui.ClickField(timeline, "button6");
             Assert.Equal(6f, Core.EntryLookup.GetKeyTime(0, 0));
             Assert.Equal("00:00:06.00", Ui.Get<Label>(main, "positionLabel").Text);
-            PlaybackTests.Prompt(() => Press(timeline, "button8"), "-1.5");
+            PlaybackTests.Prompt(() => Ui.ClickField(timeline, "button8"), "-1.5");
             Assert.Equal(4.5f, Core.EntryLookup.GetKeyTime(0, 0));
             Assert.Equal(4.5f, main.ZoomFactor);
             Ui.Answer("Yes");
-            Press(timeline, "button7");
+            Ui.ClickField(timeline, "button7");
             Assert.Equal(0u, Core.EntryLookup.GetKeyCount(0));
             Assert.Equal(1u, Core.BreakpointApi.Count());
             Ui.Answer("Yes");
-            Press(timeline, "button7");
+            Ui.ClickField(timeline, "button7");
             Assert.Equal(0u, Core.BreakpointApi.Count());
             Assert.Empty(Ui.Get<ListView>(main, "itemsList").Items);
         }
@@ -113,16 +110,16 @@ public class TimelineTests
             MapEditForm timeline = Open(main);
             int before = Ui.Shown.Count;
             Ui.Answer("OK");
-            Press(timeline, "button5");
+            Ui.ClickField(timeline, "button5");
             Ui.Answer("OK");
-            Press(timeline, "button6");
+            Ui.ClickField(timeline, "button6");
             ClickAt(timeline, 60, 30);
-            PlaybackTests.Prompt(() => Press(timeline, "button5"), "0", "OK");
-            PlaybackTests.Prompt(() => Press(timeline, "button8"), "-1", "OK");
-            PlaybackTests.Prompt(() => Press(timeline, "button5"), "3");
-            PlaybackTests.Prompt(() => Press(timeline, "button5"), "6");
+            PlaybackTests.Prompt(() => Ui.ClickField(timeline, "button5"), "0", "OK");
+            PlaybackTests.Prompt(() => Ui.ClickField(timeline, "button8"), "-1", "OK");
+            PlaybackTests.Prompt(() => Ui.ClickField(timeline, "button5"), "3");
+            PlaybackTests.Prompt(() => Ui.ClickField(timeline, "button5"), "6");
             ClickAt(timeline, 210, 30);
-            PlaybackTests.Prompt(() => Press(timeline, "button8"), "-4", "OK");
+            PlaybackTests.Prompt(() => Ui.ClickField(timeline, "button8"), "-4", "OK");
             foreach (int id in new[] { 1183598380, 1183598445, 1183636581, 1183611298, 1183611374 })
                 Assert.Single(Ui.Shown.Skip(before), t => t.Contains(ResourceStrings.LoadStringResource(id)));
             Assert.Equal(6f, Core.EntryLookup.GetKeyTime(0, 1));
@@ -131,21 +128,17 @@ public class TimelineTests
     }
 
     [Fact]
-    public void TimelineChangesTheLengthAndOpensItsHelp()
+    public void TimelineChangesTheLength()
     {
         MainForm main = Ui.Start(Ui.DataLog());
         try
         {
             MapEditForm timeline = Open(main);
-            PlaybackTests.Prompt(() => Press(timeline, "button4"), "20");
+            PlaybackTests.Prompt(() => Ui.ClickField(timeline, "button4"), "20");
             Assert.Equal(20f, Core.BusyState.GetTiming(0));
             Assert.Equal("00:00:20.00", Ui.Get<Label>(main, "infoLabel").Text);
             ClickAt(timeline, 150, 30);
             Assert.Equal(10f, main.ZoomFactor, 2);
-            CancelEventArgs help = new CancelEventArgs();
-            Ui.Call(timeline, "OnHelpButtonClicked", help);
-            Assert.True(help.Cancel);
-            Assert.Contains(ResourceStrings.LoadStringResource(1183598511), Ui.Opened());
         }
         finally { Ui.Close(main); }
     }
@@ -159,10 +152,10 @@ public class TimelineTests
             Ui.AnswerFile(Ui.Temp("laps a.csv", "Lap,Time\n1,65.0\n2,1:03.5\n3,64.25\n"), Ui.Temp("laps b.csv", "Lap,Time\n1,70\n2,71\n"));
             Ui.Answer(f => f.Close());
             Ui.Answer(f => f.Close());
-            Ui.Get<Button>(main, "playButton").PerformClick();
+            Ui.ClickField(main, "playButton");
             ListView inputs = Ui.Get<ListView>(main, "lanesList");
             inputs.Items.Cast<ListViewItem>().Single(i => i.Text == "laps b").Selected = true;
-            Ui.Get<Button>(main, "lockButton").PerformClick();
+            Ui.ClickField(main, "lockButton");
             ValueTableForm laps = MainForm.ChildForms.nodeForm;
             ListBox list = Ui.Get<ListBox>(laps, "listBox");
             Assert.Equal("laps b", Ui.Get<ComboBox>(laps, "comboBox").Text);

@@ -94,6 +94,16 @@ internal static class Ui
     // Calls a handler as its control does: (sender, EventArgs.Empty).
     public static void Handle(object owner, string handler) => Call(owner, handler, null, EventArgs.Empty);
 
+    // Clicks a window's button or menu item, named by its field.
+    public static void ClickField(object owner, string field) => Call(Get<object>(owner, field), "PerformClick");
+
+    // A key pressed in the main window: its menu shortcuts.
+    public static void Press(MainForm main, Keys keys) =>
+        Call(main, "ProcessCmdKey", Message.Create(main.Handle, 0x100, (IntPtr)(keys & Keys.KeyCode), IntPtr.Zero), keys);
+
+    // Runs the action after the current answer returns, so that the windows it opens are answered in turn.
+    public static void Later(Control control, Action action) => control.BeginInvoke(action);
+
     public static void Pump(int milliseconds = 100)
     {
         DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
@@ -149,6 +159,14 @@ internal static class Ui
         Directory.CreateDirectory(folder);
         string path = Path.Combine(folder, name);
         File.WriteAllText(path, text);
+        return path;
+    }
+
+    // A path for a file the program writes (none there yet: a save dialog would ask to replace it).
+    public static string Output(string name)
+    {
+        string path = Path.Combine(Path.GetTempPath(), "rr2-tests", name);
+        File.Delete(path);
         return path;
     }
 
