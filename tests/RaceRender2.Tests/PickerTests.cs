@@ -41,7 +41,7 @@ public class PickerTests
             Ui.Close(main);
 
             Ui.Settings();
-            AppHelper.WriteRegistryInt("ShowStartupPicker", 1);
+            AppHelper.WriteRegistryInt("OnStartup", 1);
             Pick("Track day");
             main = Ui.Show();
             Assert.StartsWith("Camera Track", Ui.Shown.Last());
@@ -60,10 +60,18 @@ public class PickerTests
             string readme = null;
             Ui.Answer("No");
             Ui.Answer(f => Ui.Later(f, () => { Ui.Click(f, "About RaceRender 2..."); Ui.Click(f, "Delete"); }));    // readme, then cancel
-            Ui.Answer(f => { readme = f.GetType().Name; Ui.Click(f, "OK"); });
+            Ui.Answer(f => { readme = f.GetType().Name; Ui.Get<CheckBox>(f, "chkShow").Checked = false; Ui.Click(f, "OK"); });
             Ui.Press(main, Keys.Control | Keys.N);
             Assert.Equal("WelcomeForm", readme);
             Assert.Equal("", Inputs(main) + Objects(main));
+
+            Ui.Close(main);    // "Show this at start up again" unticked: no picker at the next start, Ctrl+N still opens it
+            int shown = Ui.Shown.Count;
+            main = Ui.Show();
+            Assert.Equal(shown, Ui.Shown.Count);
+            Ui.Answer(f => Ui.Click(f, "Delete"));
+            Ui.Press(main, Keys.Control | Keys.N);
+            Assert.StartsWith("Camera Track", Ui.Shown.Last());
 
             Pick("Lap board");
             main.AddFile(InputTests.Laps());    // a lap timing input: object templates for it
@@ -74,7 +82,7 @@ public class PickerTests
         finally
         {
             Ui.Close(main);
-            AppHelper.WriteRegistryInt("ShowStartupPicker", 0);
+            AppHelper.WriteRegistryInt("OnStartup", 0);
             File.Delete(project);
             File.Delete(objects);
         }

@@ -118,7 +118,7 @@ internal static class Ui
     {
         AppHelper.WriteRegistryInt("LicenseAccepted", agreed ? 20111106 : 0);
         AppHelper.WriteRegistryInt("LastReminderDay", int.Parse(DateTime.Today.ToString("yyyyMMdd")));
-        AppHelper.WriteRegistryInt("ShowStartupPicker", 0);
+        AppHelper.WriteRegistryInt("OnStartup", 0);
     }
 
     // The main window as Program.Main starts it (the licence agreement accepted, no reminder, no picker).
