@@ -146,7 +146,7 @@ public static partial class Core
             return 0;
         }
 
-        // Renders 0..project length at fps: an AVI of uncompressed 24-bit frames (no sound), or
+        // Renders 0..End() at fps (as playback, never past 239.5 s while unregistered): an AVI of uncompressed 24-bit frames (no sound), or
         // numbered PNG files beside path when imageSequence.
         public static int ExportVideo(string path, uint width, uint height, float fps, uint quality, uint sampleFormat, uint sampleRate, bool imageSequence, bool openWhenDone)
         {
@@ -155,7 +155,7 @@ public static partial class Core
             if (fps <= 0 || width == 0 || height == 0)
                 return Fail(-1, "The video size or frame rate is not valid.", path);
             EngineProject p = EngineProject.Current;
-            int w = (int)width, h = (int)height, frames = Math.Max(1, (int)Math.Ceiling(EngineDraw.Length(p) * fps));
+            int w = (int)width, h = (int)height, frames = Math.Max(1, (int)Math.Ceiling(End() * fps));
             int stride = (w * 3 + 3) & ~3, size = stride * h;
             if (!imageSequence && (long)frames * (size + 24) + 4096 > uint.MaxValue)
                 return Fail(-1, "The video is too long for an uncompressed AVI file; render an image sequence instead.", path);

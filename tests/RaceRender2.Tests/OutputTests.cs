@@ -101,9 +101,12 @@ public class OutputTests
     }
 
     [Fact]
-    public void RenderOrUploadRendersImagesOnYesAndUploadsOnNoUntilTheServerStops()
+    public void RenderOrUploadRendersImagesUpToTheEvaluationLimitOnYesAndUploadsOnNoUntilTheServerStops()
     {
-        MainForm main = Project(Ui.Start());
+        foreach (var (name, value) in new[] { ("FrameRateSavedState", 100), ("VideoSystemWidth", 160), ("VideoSystemHeight", 120) })
+            AppHelper.WriteRegistryInt(name, value);
+        MainForm main = Ui.Start();
+        main.AddFile(Ui.Temp("long.csv", "Time,Speed\n0,0\n300,50\n"));    // 300 s: unregistered, rendered to 239.5 s
         string folder = Exports("upload"), stored = Path.Combine(folder, "stored");
         Process server = UploadServer.Start(stored);
         try
@@ -118,7 +121,7 @@ public class OutputTests
                 Ui.Click(form, "Save");
             });
             Ui.ClickField(main, "laneHideItem");
-            Assert.Equal(30, Directory.GetFiles(folder, "frame*.png").Length);
+            Assert.Equal(240, Directory.GetFiles(folder, "frame*.png").Length);    // 1 fps
 
             // more than one 64 KiB chunk, and a space in the name
             string file = Ui.Output("lap data.csv");
@@ -154,6 +157,8 @@ public class OutputTests
         }
         finally
         {
+            foreach (var (name, value) in new[] { ("FrameRateSavedState", 2997), ("VideoSystemWidth", 600), ("VideoSystemHeight", 400) })
+                AppHelper.WriteRegistryInt(name, value);
             UploadServer.Stop(server);
             Ui.Close(main);
         }
