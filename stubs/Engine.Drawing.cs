@@ -140,7 +140,7 @@ public static partial class Core
                     Dial(g, s, src, t, box, k);
                     break;
                 case 31:
-                    Meter(g, s, src, t, box, k);
+                    Meter(g, s, src, t, p.Objects[i].Segments[0].Time, box, k);
                     break;
                 case 35:
                     Graph(g, s, src, t, box, k);
@@ -316,38 +316,40 @@ public static partial class Core
                 Text(g, Number(v), "", d.pulseDuration * k, FontStyle.Bold, Col(d.pulseColor), stat, StringAlignment.Center, StringAlignment.Far);
         }
 
-        // Bar meter: back (cly), bar (clz, thickness cmx) along the box (cmt 128 upright, 4 reversed),
-        // marker at its end (cmg, cmq), trim (cmb, cmw), label (clr in cmf, size cmp; cmt 64 adds the value,
-        // 32 the scale ends), cmt 1 smooth.
-        static void Meter(Graphics g, EngineSegment s, EngineSource src, float t, RectangleF box, float k)
+        // Bar meter: back (cly), bar (clz, cmx percent of the box's narrow side) along its long side from the low end
+        // (cmt 64 the other way, 128 from the middle of the range), marker line at the value cmq (cmg; cmt 4 flashes
+        // the bar while the value is past it), cmt 32 a line at the highest value since the object's start (from),
+        // trim (cmb, cmw), label (clr in cmf, size cmp), cmt 1 smooth.
+        static void Meter(Graphics g, EngineSegment s, EngineSource src, float t, float from, RectangleF box, float k)
         {
             BreakpointApi.SettingsRecord m = Read<BreakpointApi.SettingsRecord>(s);
-            double v = Value(src, Field(src, m.clq), t), min = m.cls < 99999999.9f ? m.cls : double.NaN, max = m.clt > -99999999.9f ? m.clt : double.NaN;
+            int field = Field(src, m.clq);
+            double v = Value(src, field, t), min = m.cls < 99999999.9f ? m.cls : double.NaN, max = m.clt > -99999999.9f ? m.clt : double.NaN, peak = v;
             Extent(src, m.clq, ref min, ref max);
-            bool upright = (m.cmt & 128) != 0, reverse = (m.cmt & 4) != 0;
-            float f = Frac(v, min, max), th = Math.Min(upright ? box.Width : box.Height, Math.Max((byte)1, m.cmx) * k);
-            float along = (upright ? box.Height : box.Width) * f, cx = box.X + box.Width / 2, cy = box.Y + box.Height / 2, l = (th + m.cmq * k) / 2;
-            RectangleF bar = upright ? new RectangleF(cx - th / 2, reverse ? box.Y : box.Bottom - along, th, along)
-                : new RectangleF(reverse ? box.Right - along : box.X, cy - th / 2, along, th);
+            bool upright = box.Height > box.Width, reverse = (m.cmt & 64) != 0;
+            float th = (upright ? box.Width : box.Height) * Math.Min(100, Math.Max(1, (int)m.cmx)) / 100f, c = upright ? box.X + box.Width / 2 : box.Y + box.Height / 2;
+            Func<double, float> at = x => upright == reverse ? (upright ? box.Y : box.X) + Frac(x, min, max) * (upright ? box.Height : box.Width)
+                : (upright ? box.Bottom : box.Right) - Frac(x, min, max) * (upright ? box.Height : box.Width);
+            Func<float, float, PointF> pt = (along, across) => upright ? new PointF(across, along) : new PointF(along, across);
             if ((m.cmt & 1) != 0)
                 g.SmoothingMode = SmoothingMode.AntiAlias;
             if (On(m.cly))
                 Fill(g, m.cly, box, false);
-            Fill(g, m.clz, bar, false);
-            if (On(m.cmg) && upright)
-                Line(g, m.cmg, 2 * k, new PointF(cx - l, reverse ? bar.Bottom : bar.Top), new PointF(cx + l, reverse ? bar.Bottom : bar.Top));
-            else if (On(m.cmg))
-                Line(g, m.cmg, 2 * k, new PointF(reverse ? bar.Left : bar.Right, cy - l), new PointF(reverse ? bar.Left : bar.Right, cy + l));
+            if ((m.cmt & 4) == 0 || !(v > m.cmq) || (int)(t * 4) % 2 == 0)
+                Line(g, m.clz, th, pt(at((m.cmt & 128) != 0 ? (min + max) / 2 : min), c), pt(at(v), c));
+            if ((m.cmt & 32) != 0 && field >= 0)
+            {
+                foreach (double[] r in src.Rows)
+                    if (r[0] >= src.DataTime(from) && r[0] <= src.DataTime(t))
+                        peak = Math.Max(peak, r[field]);
+                Line(g, m.clz, 2 * k, pt(at(peak), c - th / 2), pt(at(peak), c + th / 2));
+            }
+            if (On(m.cmg))
+                Line(g, m.cmg, 2 * k, pt(at(m.cmq), c - th / 2 - 3 * k), pt(at(m.cmq), c + th / 2 + 3 * k));
             if (On(m.cmb))
                 Border(g, m.cmb, Math.Max((byte)1, m.cmw) * k, box);
-            if (!On(m.cmf))
-                return;
-            Text(g, Label(m.clr, v, (m.cmt & 64) != 0), "", m.cmp * k, FontStyle.Regular, Col(m.cmf), box, StringAlignment.Near, StringAlignment.Near);
-            if ((m.cmt & 32) != 0)
-            {
-                Text(g, Number(min), "", m.cmp * k * 0.8f, FontStyle.Regular, Col(m.cmf), box, StringAlignment.Near, StringAlignment.Far);
-                Text(g, Number(max), "", m.cmp * k * 0.8f, FontStyle.Regular, Col(m.cmf), box, StringAlignment.Far, StringAlignment.Far);
-            }
+            if (On(m.cmf))
+                Text(g, CharsToString(m.clr), "", m.cmp * k, FontStyle.Regular, Col(m.cmf), box, StringAlignment.Near, StringAlignment.Near);
         }
 
         // Time graph: the field over the last TimeSpan seconds; back, value grid lines every AxisInterval,

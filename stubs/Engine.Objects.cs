@@ -116,9 +116,9 @@ public static partial class Core
                     bar.cmg = 0xFF000000;
                     bar.cmp = 14;
                     bar.cmq = 12;
-                    bar.cmt = 1 | 64;
+                    bar.cmt = 1;
                     bar.cmw = 1;
-                    bar.cmx = 20;
+                    bar.cmx = 50;
                     return ToBytes(bar);
                 case 35:
                     TimeGraphSettingsForm.TimeGraphParamStruct graph = (TimeGraphSettingsForm.TimeGraphParamStruct)Blank(typeof(TimeGraphSettingsForm.TimeGraphParamStruct));

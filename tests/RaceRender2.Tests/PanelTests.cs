@@ -70,6 +70,44 @@ public class PanelTests
         }
     }
 
+    // The bar meter's check boxes, by the preview's pixels along the bar (at 10, 30, 45 and 80% of its length, 1 the
+    // bar's colour): at 6 s the value is 40 of 0..100, and the highest so far is 80 (at 4 s; 100 comes at 10 s).
+    [Fact]
+    public void BarMeterOptionsDrawWhatTheirLabelsSay()
+    {
+        MainForm main = Objects.Start(Ui.Temp("peak.csv", "Time,Speed\n0,0\n4,80\n8,0\n10,100\n"));
+        try
+        {
+            uint bar = Objects.Add(main, 10, true);
+            Action<string, bool> tick = (option, on) => Ui.Get<CheckBox>(Objects.Panel<SettingsForm>(), option).Checked = on;
+            Func<float, string> drawn = time =>
+            {
+                main.ZoomFactor = time;
+                Objects.Frame(main);
+                Bitmap picture = (Bitmap)Ui.Get<PictureBox>(main, "canvasBox").Image;
+                Api.DeviceInfo box = Objects.Info(bar);
+                return string.Concat(new[] { 10, 30, 45, 80 }.Select(p => picture.GetPixel((int)((box.fLeft + box.fWidth * p / 100) * picture.Width / 100),
+                    (int)((box.fTop + box.fHeight / 2) * picture.Height / 100))).Select(c => c.G - c.R > 60 ? 1 : 0));
+            };
+            Assert.Equal("1100", drawn(6));
+            tick("sharpnessCheckBox", true);    // Reverse: from the other end
+            Assert.Equal("0001", drawn(6));
+            tick("sharpnessCheckBox", false);
+            tick("dominantBlendCheckBox", true);    // Centered: from the middle (50) to 40
+            Assert.Equal("0010", drawn(6));
+            tick("dominantBlendCheckBox", false);
+            tick("previsionCheckBox", true);    // Peak: a line at 80
+            Assert.Equal("1101", drawn(6));
+            tick("previsionCheckBox", false);
+            tick("overlayCheckBox", true);    // Blink: while past the marker (12), on and off every 0.25 s
+            Assert.Equal("1100", drawn(6));
+            Assert.Equal("0000", drawn(6.25f));
+            Ui.Get<NumericUpDown>(Objects.Panel<SettingsForm>(), "circleRadiusNumeric").Value = 50;
+            Assert.Equal("1100", drawn(6.25f));
+        }
+        finally { Ui.Close(main); }
+    }
+
     [Fact]
     public void RecordPanelFollowsTheListAndEditsNameInputAndEnable()
     {
