@@ -273,11 +273,11 @@ public static partial class Core
             g.ResetClip();
         }
 
-        // Dial gauge: face (frameColor), rim (secondFrameColor), flash at max (flashColor), zones from
-        // zoomFactor/secondZoomFactor up (zoomColor/secondZoomColor), scale arc (arcColor, from heading over
-        // arc; flags 1 anticlockwise, 4 filled to the value), ticks (secondaryArcColor), needle (maxFlashColor),
-        // hub (maxHoldColor), label (nameColor, pulseInterval) and value (pulseColor, pulseDuration) below the
-        // centre or right of it (flags 64).
+        // Dial gauge: face (frameColor; the rim secondFrameColor and the zones only with it), flash at max (flashColor),
+        // zones from zoomFactor/secondZoomFactor up (zoomColor/secondZoomColor), scale arc (arcColor, from heading over
+        // arc, a full turn when 360; flags 1 sweep: filled to the value), ticks (secondaryArcColor, not with flags 64),
+        // needle (maxFlashColor), hub (maxHoldColor), label (nameColor, size pulseInterval) and value (pulseColor, size
+        // pulseDuration; flags 4 pulses it) in the left or (flags 64) right half, flags 128 swapping the halves each second.
         static void Dial(Graphics g, EngineSegment s, EngineSource src, float t, RectangleF box, float k)
         {
             BreakpointApi.SettingsRecord2 d = Read<BreakpointApi.SettingsRecord2>(s);
@@ -286,33 +286,33 @@ public static partial class Core
             float size = Math.Min(box.Width, box.Height), f = Frac(v, min, max);
             RectangleF c = new RectangleF(box.X + (box.Width - size) / 2, box.Y + (box.Height - size) / 2, size, size);
             RectangleF a = RectangleF.Inflate(c, -size * 0.08f, -size * 0.08f);
-            float start = d.heading - 90, sweep = (d.arc > 0 && d.arc < 360 ? d.arc : 270) * ((d.flags & 1) != 0 ? -1 : 1);
+            float start = d.heading - 90, sweep = d.arc > 0 && d.arc < 360 ? d.arc : 360;
             if (On(d.frameColor))
                 Fill(g, d.frameColor, c, true);
             if (On(d.flashColor) && v >= max)
                 Fill(g, d.flashColor, c, true);
-            if (On(d.secondFrameColor))
+            if (On(d.frameColor) && On(d.secondFrameColor))
                 using (Pen pen = new Pen(Col(d.secondFrameColor), 2 * k))
                     g.DrawEllipse(pen, c);
-            if ((d.zoomFlags & 5) != 0)
+            if ((d.zoomFlags & 5) != 0 && On(d.frameColor))
             {
                 Arc(g, d.zoomColor, 6 * k, a, start + sweep * Frac(d.zoomFactor, min, max), sweep * (1 - Frac(d.zoomFactor, min, max)));
                 if (On(d.secondZoomColor))
                     Arc(g, d.secondZoomColor, 6 * k, a, start + sweep * Frac(d.secondZoomFactor, min, max), sweep * (1 - Frac(d.secondZoomFactor, min, max)));
             }
             Arc(g, d.arcColor, 2 * k, a, start, sweep);
-            if ((d.flags & 4) != 0)
+            if ((d.flags & 1) != 0)
                 Arc(g, d.arcColor, 6 * k, a, start, sweep * f);
-            if (On(d.secondaryArcColor))
+            if (On(d.secondaryArcColor) && (d.flags & 64) == 0)
                 for (int i = 0; i <= 10; i++)
                     Line(g, d.secondaryArcColor, 2 * k, Polar(c, start + sweep * i / 10, 0.72f), Polar(c, start + sweep * i / 10, 0.84f));
             Line(g, d.maxFlashColor, 3 * k, Polar(c, 0, 0), Polar(c, start + sweep * f, 0.8f));
             Fill(g, d.maxHoldColor, RectangleF.Inflate(new RectangleF(Polar(c, 0, 0), SizeF.Empty), size * 0.06f, size * 0.06f), true);
-            RectangleF stat = (d.flags & 64) != 0 ? new RectangleF(c.X + size / 2, c.Y + size / 4, size / 2, size / 2)
-                : new RectangleF(c.X, c.Y + size * 0.55f, size, size * 0.4f);
+            bool right = ((d.flags & 64) != 0) != ((d.flags & 128) != 0 && (int)t % 2 == 1);
+            RectangleF stat = new RectangleF(c.X + (right ? size / 2 : 0), c.Y + size / 4, size / 2, size / 2);
             if (On(d.nameColor))
                 Text(g, CharsToString(d.name), "", d.pulseInterval * k, FontStyle.Regular, Col(d.nameColor), stat, StringAlignment.Center, StringAlignment.Near);
-            if (On(d.pulseColor))
+            if (On(d.pulseColor) && ((d.flags & 4) == 0 || (int)(t * 4) % 2 == 0))
                 Text(g, Number(v), "", d.pulseDuration * k, FontStyle.Bold, Col(d.pulseColor), stat, StringAlignment.Center, StringAlignment.Far);
         }
 
@@ -392,9 +392,9 @@ public static partial class Core
                     (FontStyle)(q.LabelStyle & 15), Col(q.LabelColor), box, StringAlignment.Near, StringAlignment.Near);
         }
 
-        // Track map from the GPS fields: the whole log, in the box or (ZoomArea) around the position, true to
-        // scale with Options 4; edge, line, driven part (low colour), start line (StartLineAngle, 360 and up
-        // across the track), position (Options 0x40 square). Options 0x10/0x80 divide the sizes by 3/2.
+        // Track map from the GPS fields: the whole log, in the box or (ZoomArea, larger: wider) around the position,
+        // true to scale with Options 4; with the line (MapColor): shade (low colour, offset), edge, start line
+        // (StartLineAngle, 360 and up across the track); position. Options 0x10/0x80 divide the sizes by 3/2.
         static void TrackMap(Graphics g, EngineSegment s, EngineSource src, float t, RectangleF box, float k)
         {
             TrackMapForm.TrackMapParamStruct m = Read<TrackMapForm.TrackMapParamStruct>(s);
@@ -403,7 +403,6 @@ public static partial class Core
                 return;
             float u = k / ((m.Options & 0x10) != 0 ? 3 : (m.Options & 0x80) != 0 ? 2 : 1);
             double d = src.DataTime(t), px = src.Value(lon, d), py = src.Value(lat, d);
-            int driven = 0;
             List<double[]> rows = new List<double[]>();
             for (int i = 0; i < src.Rows.Count; i += Math.Max(1, src.Rows.Count / 2000))
                 rows.Add(src.Rows[i]);
@@ -420,7 +419,7 @@ public static partial class Core
             }
             if (m.ZoomArea > 0)
             {
-                double zx = (x1 - x0) * 10 / m.ZoomArea, zy = (y1 - y0) * 10 / m.ZoomArea;
+                double zx = (x1 - x0) * m.ZoomArea / 440, zy = (y1 - y0) * m.ZoomArea / 440;
                 x0 = px - zx; x1 = px + zx; y0 = py - zy; y1 = py + zy;
             }
             double sx = box.Width / Math.Max(x1 - x0, 1e-9), sy = box.Height / Math.Max(y1 - y0, 1e-9), cos = Math.Cos(py * Math.PI / 180);
@@ -432,21 +431,14 @@ public static partial class Core
             double ox = box.X + (box.Width - (x1 - x0) * sx) / 2, oy = box.Y + (box.Height - (y1 - y0) * sy) / 2;
             Func<double, double, PointF> at = (x, y) => new PointF((float)(ox + (x - x0) * sx), (float)(oy + (y1 - y) * sy));
             PointF[] track = rows.ConvertAll(r => at(r[lon], r[lat])).ToArray();
-            while (driven < rows.Count && rows[driven][0] <= d)
-                driven++;
             g.SetClip(box);
-            if (track.Length > 1)
+            if (track.Length > 1 && On(m.MapColor))
             {
+                if (On(m.MapLowColor))
+                    Lines(g, m.MapLowColor, (m.MapLineSize + 2) * u, Array.ConvertAll(track, p => new PointF(p.X + 3 * u, p.Y + 3 * u)));
                 if (On(m.MapEdgeColor))
                     Lines(g, m.MapEdgeColor, (m.MapLineSize + 2) * u, track);
-                if (On(m.MapColor))
-                    Lines(g, m.MapColor, Math.Max((byte)1, m.MapLineSize) * u, track);
-                if (On(m.MapLowColor) && driven > 1)
-                {
-                    PointF[] part = new PointF[driven];
-                    Array.Copy(track, part, driven);
-                    Lines(g, m.MapLowColor, Math.Max((byte)1, m.MapLineSize) * u, part);
-                }
+                Lines(g, m.MapColor, Math.Max((byte)1, m.MapLineSize) * u, track);
                 if (On(m.StartColor))
                 {
                     double angle = m.StartLineAngle < 360 ? (m.StartLineAngle - 90) * Math.PI / 180
@@ -456,7 +448,7 @@ public static partial class Core
                 }
             }
             if (On(m.PosColor))
-                Dot(g, m.PosColor, at(px, py), Math.Max((byte)1, m.PosSize) * u, true, (m.Options & 0x40) != 0);
+                Dot(g, m.PosColor, at(px, py), Math.Max((byte)1, m.PosSize) * u);
             g.ResetClip();
         }
 
@@ -502,9 +494,9 @@ public static partial class Core
             PointF dot = at(t);
             float r = (q.LineSize + 2) * k;
             if (On(q.ShadowColor))
-                Dot(g, q.ShadowColor, new PointF(dot.X + 3 * k, dot.Y + 3 * k), r, true, false);
+                Dot(g, q.ShadowColor, new PointF(dot.X + 3 * k, dot.Y + 3 * k), r);
             Line(g, q.LineColor, Math.Max((byte)1, q.LineSize) * k, new PointF(cx, cy), dot);
-            Dot(g, q.LineColor, dot, r, true, false);
+            Dot(g, q.LineColor, dot, r);
             if ((q.Options & 64) != 0)
                 Text(g, Number(Value(src, fx, t)) + ", " + Number(Value(src, fy, t)), "", 12 * k, FontStyle.Regular, Col(q.LineColor), box, StringAlignment.Center, StringAlignment.Far);
         }
@@ -665,14 +657,9 @@ public static partial class Core
                     g.FillRectangle(brush, r);
         }
 
-        static void Dot(Graphics g, uint color, PointF c, float radius, bool fill, bool square)
+        static void Dot(Graphics g, uint color, PointF c, float radius)
         {
-            RectangleF r = new RectangleF(c.X - radius, c.Y - radius, 2 * radius, 2 * radius);
-            if (fill)
-                Fill(g, color, r, !square);
-            else
-                using (Pen pen = new Pen(Col(color), Math.Max(1, radius / 3)))
-                    g.DrawEllipse(pen, r);
+            Fill(g, color, new RectangleF(c.X - radius, c.Y - radius, 2 * radius, 2 * radius), true);
         }
 
         static void Line(Graphics g, uint color, float width, PointF a, PointF b)
