@@ -175,7 +175,8 @@ public static partial class Core
         }
 
         // Text, digital value, lap timer, lap list, split timer: background (nOpType 0x80), highlight
-        // (nAngle), outline (nPitch), font (family, size, style bits dwShowFlags), colour, alignment.
+        // (nAngle), outline (nPitch), font (family, size), colour, alignment; dwShowFlags (3D*, Glyph, 2D Map*, Main list)
+        // name places that a video frame does not have and are not drawn.
         static void Entry(Graphics g, EngineSegment s, EngineSource src, float t, RectangleF box, float k)
         {
             BreakpointApi.EntryRecord r = Read<BreakpointApi.EntryRecord>(s);
@@ -191,12 +192,11 @@ public static partial class Core
             StringAlignment align = (StringAlignment)Math.Min(r.nOpType & 3, 2);
             StringAlignment line = s.Info.Type == 76 ? StringAlignment.Near : StringAlignment.Center;
             string family = CharsToString(r.szStyleName);
-            FontStyle style = (FontStyle)(r.dwShowFlags & 15);
             float o = (r.nPitch - 1) * k;
             if (o > 0)
                 foreach (PointF d in new[] { new PointF(-o, -o), new PointF(o, -o), new PointF(-o, o), new PointF(o, o) })
-                    Text(g, text, family, r.nSize * k, style, Color.Black, new RectangleF(box.X + d.X, box.Y + d.Y, box.Width, box.Height), align, line);
-            Text(g, text, family, r.nSize * k, style, Col(r.colColor), box, align, line);
+                    Text(g, text, family, r.nSize * k, FontStyle.Regular, Color.Black, new RectangleF(box.X + d.X, box.Y + d.Y, box.Width, box.Height), align, line);
+            Text(g, text, family, r.nSize * k, FontStyle.Regular, Col(r.colColor), box, align, line);
         }
 
         // What an EntryRecord object shows at t (an attached field's value, lap lists aside); null while its value is
@@ -248,7 +248,10 @@ public static partial class Core
         {
             ImageParamDialog.EImageParamStruct q = Read<ImageParamDialog.EImageParamStruct>(s);
             double v = Value(src, Field(src, q.Field), t);
-            float o = Frac(v, q.MinOutput, q.MaxOutput), part = 1, period = q.FlashInterval / 10f;
+            if (q.Mode != (byte)ImageParamDialog.InputMode.ImageLevel && q.Mode != (byte)ImageParamDialog.InputMode.ImagePercent)
+                q.OutputType = (byte)ImageParamDialog.OutputKind.None;    // the panel offers only "N/A" there
+            float part = 1, period = q.FlashInterval / 10f, o = Frac(q.MinOutput + (q.MaxOutput - q.MinOutput)
+                * Frac(v, q.Mode == (byte)ImageParamDialog.InputMode.ImagePercent ? 0 : q.MinInput, q.MaxInput), 0, 100);
             bool on = true;
             if (q.Mode == (byte)ImageParamDialog.InputMode.ImageLevel)
                 on = v >= q.MinInput && v <= q.MaxInput;
@@ -352,43 +355,35 @@ public static partial class Core
                 Text(g, CharsToString(m.clr), "", m.cmp * k, FontStyle.Regular, Col(m.cmf), box, StringAlignment.Near, StringAlignment.Near);
         }
 
-        // Time graph: the field over the last TimeSpan seconds; back, value grid lines every AxisInterval,
-        // line, trim, label; Options 1 smooth, 64 value in the label, 128 filled under the line.
+        // Time graph: the field over TimeSpan seconds up to now (Options 128: now in the middle), left to right (64: right
+        // to left); back, time marks every AxisInterval seconds, line, trim, label; Options 1 smooth.
         static void Graph(Graphics g, EngineSegment s, EngineSource src, float t, RectangleF box, float k)
         {
             TimeGraphSettingsForm.TimeGraphParamStruct q = Read<TimeGraphSettingsForm.TimeGraphParamStruct>(s);
             double min = q.Min < 9.9999999e7 ? q.Min : double.NaN, max = q.Max > -9.9999999e7 ? q.Max : double.NaN;
             Extent(src, q.Field, ref min, ref max);
             int field = Field(src, q.Field), n = Math.Max(2, (int)box.Width / 2);
-            float span = q.TimeSpan > 0 ? q.TimeSpan : 10;
+            float span = q.TimeSpan > 0 ? q.TimeSpan : 10, start = t - ((q.Options & 128) != 0 ? span / 2 : span);
+            Func<double, float> x = time => (float)((q.Options & 64) != 0 ? box.Right - (time - start) / span * box.Width : box.X + (time - start) / span * box.Width);
             if ((q.Options & 1) != 0)
                 g.SmoothingMode = SmoothingMode.AntiAlias;
             if (On(q.BackColor))
                 Fill(g, q.BackColor, box, false);
-            if (On(q.AxisColor) && q.AxisInterval > 0 && (max - min) / q.AxisInterval < 100)
-                for (double a = Math.Ceiling(min / q.AxisInterval) * q.AxisInterval; a <= max; a += q.AxisInterval)
-                {
-                    float y = box.Bottom - Frac(a, min, max) * box.Height;
-                    Line(g, q.AxisColor, Math.Max((byte)1, q.AxisSize) * k, new PointF(box.Left, y), new PointF(box.Right, y));
-                }
+            if (On(q.AxisColor) && q.AxisInterval > 0 && span / q.AxisInterval < 100)
+                for (double a = Math.Ceiling(start / q.AxisInterval) * q.AxisInterval; a <= start + span; a += q.AxisInterval)
+                    Line(g, q.AxisColor, Math.Max((byte)1, q.AxisSize) * k, new PointF(x(a), box.Top), new PointF(x(a), box.Bottom));
             if (field >= 0)
             {
-                PointF[] line = new PointF[n], area = new PointF[n + 2];
+                PointF[] line = new PointF[n];
                 for (int i = 0; i < n; i++)
-                    line[i] = new PointF(box.X + box.Width * i / (n - 1), box.Bottom - box.Height * Frac(Value(src, field, t - span + span * i / (n - 1)), min, max));
-                line.CopyTo(area, 0);
-                area[n] = new PointF(box.Right, box.Bottom);
-                area[n + 1] = new PointF(box.Left, box.Bottom);
-                if ((q.Options & 128) != 0)
-                    using (SolidBrush brush = new SolidBrush(Color.FromArgb(96, Col(q.LineColor))))
-                        g.FillPolygon(brush, area);
+                    line[i] = new PointF(x(start + span * i / (n - 1)), box.Bottom - box.Height * Frac(Value(src, field, start + span * i / (n - 1)), min, max));
                 using (Pen pen = new Pen(Col(q.LineColor), Math.Max((byte)1, q.Thickness) * k))
                     g.DrawLines(pen, line);
             }
             if (On(q.TrimColor))
                 Border(g, q.TrimColor, Math.Max((byte)1, q.TrimSize) * k, box);
             if (On(q.LabelColor))
-                Text(g, Label(q.Label, Value(src, field, t), (q.Options & 64) != 0), CharsToString(q.LabelFont), q.LabelSize * k,
+                Text(g, CharsToString(q.Label), CharsToString(q.LabelFont), q.LabelSize * k,
                     (FontStyle)(q.LabelStyle & 15), Col(q.LabelColor), box, StringAlignment.Near, StringAlignment.Near);
         }
 
@@ -605,11 +600,6 @@ public static partial class Core
         static string Number(double v)
         {
             return double.IsNaN(v) ? "" : v.ToString("0.##");
-        }
-
-        static string Label(char[] label, double v, bool withValue)
-        {
-            return withValue ? (CharsToString(label) + " " + Number(v)).Trim() : CharsToString(label);
         }
 
         static Image Picture(string path)

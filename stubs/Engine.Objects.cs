@@ -134,7 +134,7 @@ public static partial class Core
                     graph.AxisColor = 0xFF606060;
                     graph.AxisInterval = 10;
                     graph.LabelSize = 12;
-                    graph.Options = 1 | 64;
+                    graph.Options = 1;
                     graph.TrimSize = graph.AxisSize = 1;
                     graph.Thickness = 2;
                     return ToBytes(graph);
