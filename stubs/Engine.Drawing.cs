@@ -315,7 +315,7 @@ public static partial class Core
             RectangleF stat = new RectangleF(c.X + (right ? size / 2 : 0), c.Y + size / 4, size / 2, size / 2);
             if (On(d.nameColor))
                 Text(g, CharsToString(d.name), "", d.pulseInterval * k, FontStyle.Regular, Col(d.nameColor), stat, StringAlignment.Center, StringAlignment.Near);
-            if (On(d.pulseColor) && ((d.flags & 4) == 0 || (int)(t * 4) % 2 == 0))
+            if (On(d.pulseColor) && ((d.flags & 4) == 0 || Lit(t)))
                 Text(g, Number(v), "", d.pulseDuration * k, FontStyle.Bold, Col(d.pulseColor), stat, StringAlignment.Center, StringAlignment.Far);
         }
 
@@ -338,13 +338,14 @@ public static partial class Core
                 g.SmoothingMode = SmoothingMode.AntiAlias;
             if (On(m.cly))
                 Fill(g, m.cly, box, false);
-            if ((m.cmt & 4) == 0 || !(v > m.cmq) || (int)(t * 4) % 2 == 0)
+            if ((m.cmt & 4) == 0 || !(v > m.cmq) || Lit(t))
                 Line(g, m.clz, th, pt(at((m.cmt & 128) != 0 ? (min + max) / 2 : min), c), pt(at(v), c));
             if ((m.cmt & 32) != 0 && field >= 0)
             {
-                foreach (double[] r in src.Rows)
-                    if (r[0] >= src.DataTime(from) && r[0] <= src.DataTime(t))
-                        peak = Math.Max(peak, r[field]);
+                double d0 = src.DataTime(from), d = src.DataTime(t);
+                for (int i = 0; i < src.Rows.Count && src.Rows[i][0] <= d; i++)
+                    if (src.Rows[i][0] >= d0)
+                        peak = Math.Max(peak, src.Rows[i][field]);
                 Line(g, m.clz, 2 * k, pt(at(peak), c - th / 2), pt(at(peak), c + th / 2));
             }
             if (On(m.cmg))
@@ -595,6 +596,12 @@ public static partial class Core
         static string LapTime(double seconds)
         {
             return string.Format("{0}:{1:00.00}", (int)(seconds / 60), seconds % 60);
+        }
+
+        // Whether a flashing part shows at t: on and off every 0.25 s.
+        static bool Lit(float t)
+        {
+            return (int)(t * 4) % 2 == 0;
         }
 
         static string Number(double v)
