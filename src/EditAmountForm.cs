@@ -592,9 +592,9 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
 		{
 			ValueChanged = true;
 
-            if( ( uiMaxIndex != uint.MaxValue ) && ( fTimeEntered >= fMaxSetTime ) )
+            if( fTimeEntered >= fMaxSetTime )
 			{
-				if( uiOrgPackIndex == uint.MaxValue )
+				if( uiMaxIndex == uint.MaxValue )
 				{
                     MessageBox.Show( "Track Overlay should not go past the END of Log",
                         "Alert",

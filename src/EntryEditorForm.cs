@@ -68,7 +68,6 @@ public sealed class EntryEditorForm : Form
 			Core.ErrorReporter.ReportLastError();
 			return;
 		}
-		lpLabel=(Core.BreakpointApi.EntryRecord)System.Runtime.InteropServices.Marshal.PtrToStructure(labelMemPtr, typeof(Core.BreakpointApi.EntryRecord));
 
 		IntPtr devicePtr=Core.BreakpointApi.GetDeviceInfo(newLabelPtr);
 		if (devicePtr==IntPtr.Zero)
@@ -76,6 +75,7 @@ public sealed class EntryEditorForm : Form
 			Core.ErrorReporter.ReportLastError();
 			return;
 		}
+		lpLabel=(Core.BreakpointApi.EntryRecord)System.Runtime.InteropServices.Marshal.PtrToStructure(labelMemPtr, typeof(Core.BreakpointApi.EntryRecord));
 		lpDevice=(Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(devicePtr, typeof(Core.BreakpointApi.DeviceInfo));
 		labelPtr=newLabelPtr;
 		bInUpdateControls=true;
@@ -408,21 +408,19 @@ public sealed class EntryEditorForm : Form
 	{
 		if (bInUpdateControls)
 			return;
-		if (!ChkShowItemBackground.Checked)
-		{
-			IntPtr devicePtr=Core.BreakpointApi.GetDeviceInfo(labelPtr);
-			if (devicePtr==IntPtr.Zero)
-				return;
-			Core.BreakpointApi.DeviceInfo device=(Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(devicePtr, typeof(Core.BreakpointApi.DeviceInfo));
-			device.fWidth=device.fWidth+1.5f;
-			device.fHeight=device.fHeight+3.5f;
-			if (device.fLeft+device.fWidth>100f)
-				device.fLeft=100f-device.fWidth;
-			if (device.fTop+device.fHeight>100f)
-				device.fTop=100f-device.fHeight;
-			Core.BusyState.SaveUndoState();
-			Core.BreakpointApi.SetEntry(labelPtr, ref device);
-		}
+		float grow=ChkShowItemBackground.Checked ? -1f : 1f;	// checking it again gives back what unchecking added
+		IntPtr devicePtr=Core.BreakpointApi.GetDeviceInfo(labelPtr);
+		if (devicePtr==IntPtr.Zero)
+			return;
+		Core.BreakpointApi.DeviceInfo device=(Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(devicePtr, typeof(Core.BreakpointApi.DeviceInfo));
+		device.fWidth=device.fWidth+1.5f*grow;
+		device.fHeight=device.fHeight+3.5f*grow;
+		if (device.fLeft+device.fWidth>100f)
+			device.fLeft=100f-device.fWidth;
+		if (device.fTop+device.fHeight>100f)
+			device.fTop=100f-device.fHeight;
+		Core.BusyState.SaveUndoState();
+		Core.BreakpointApi.SetEntry(labelPtr, ref device);
 		SaveRecord();
 	}
 

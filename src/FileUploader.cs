@@ -38,7 +38,7 @@ public sealed partial class FileUploader
       using (System.Net.WebClient wc = new System.Net.WebClient())
       {
         wc.Headers.Add("User-Agent", "RR2");
-        String response = wc.UploadString(prvServer + "authenticate.php", String.Format("uiface={0}&cred={1}", functor, cred));
+        String response = wc.UploadString(prvServer + "authenticate.php", String.Format("uiface={0}&cred={1}", Uri.EscapeDataString(functor), Uri.EscapeDataString(cred)));
 
         // gotta parse this
         String[] outKVP;
@@ -102,7 +102,7 @@ public sealed partial class FileUploader
     long rqLen = hdrData.Length + szFile + ftrData.Length;
 
     System.Net.HttpWebRequest rq = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(
-      String.Format("{0}datasvc.php?uiface={1}", prvServer, prvFunctor));
+      String.Format("{0}datasvc.php?uiface={1}", prvServer, Uri.EscapeDataString(prvFunctor)));
 
     rq.Method = "POST";
     rq.ContentType = String.Format("multipart/form-data; boundary=---------------{0}", "30254859686796430374008922201");

@@ -472,8 +472,8 @@ public sealed partial class ImageParamDialog : Form
         {
             this.lblFlashTip.Text = "On/Off after interval";
         }
-        Application.DoEvents();
         Initializing = OriginalInit;
+        Application.DoEvents();
         return;
     }
     private void ValidateOutputChannel()

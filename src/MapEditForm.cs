@@ -726,6 +726,7 @@ public sealed class MapEditForm : Form
             m_Control.SelectEntry(m_CurrZone);
             Select();
         }
+        ExportForm.Dispose();
     }
 
     private void button8_Click(object sender, EventArgs e)

@@ -152,7 +152,7 @@ internal static class AppHelper
 
     if (Path == String.Empty)
     {
-      Path = ReadRegistryString(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\RaceRender2.exe", string.Empty);
+      Path = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\RaceRender2.exe", "Path", string.Empty) as string;
       if (!System.IO.Directory.Exists(Path))
       {
         Path = string.Empty;
@@ -161,7 +161,7 @@ internal static class AppHelper
 
     if (Path == String.Empty)
     {
-      Path = ReadRegistryString(@"SOFTWARE\RaceRender2", string.Empty);
+      Path = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\RaceRender2", "Path", string.Empty) as string;
       if (!System.IO.Directory.Exists(Path))
       {
         Path = string.Empty;
@@ -169,7 +169,7 @@ internal static class AppHelper
     }
     if (Path == String.Empty)
     {
-      Path = ReadRegistryString(@"SOFTWARE\Wow6432Node\RaceRender2", string.Empty);
+      Path = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Wow6432Node\RaceRender2", "Path", string.Empty) as string;
       if (!System.IO.Directory.Exists(Path))
       {
         Path = String.Empty;
@@ -194,7 +194,7 @@ internal static class AppHelper
         subKeyName = @"SOFTWARE\TelbeVel Software\DragRaceLite";
       }
 
-      RegistryKey rk = Registry.CurrentUser.OpenSubKey(subKeyName, false);
+      using RegistryKey rk = Registry.CurrentUser.OpenSubKey(subKeyName, false);
 
       if (rk.GetValueKind(xKey) == RegistryValueKind.DWord)
       {
@@ -241,7 +241,7 @@ internal static class AppHelper
         subKeyName = @"SOFTWARE\TelbeVel Software\DragRaceLite";
       }
 
-      RegistryKey rk = Registry.CurrentUser.OpenSubKey(subKeyName, false);
+      using RegistryKey rk = Registry.CurrentUser.OpenSubKey(subKeyName, false);
 
       if (rk.GetValueKind(xKey) == RegistryValueKind.String)
       {
@@ -291,7 +291,7 @@ internal static class AppHelper
         url = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), file);
 
 
-      Process p = new Process();
+      using Process p = new Process();
       p.StartInfo.UseShellExecute = true;
       p.StartInfo.FileName = url;
       if (Environment.OSVersion.Platform == PlatformID.Unix)

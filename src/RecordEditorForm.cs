@@ -941,6 +941,7 @@ public sealed class RecordEditorForm
             _currentEntry = uint.MaxValue;
             LoadRecord(reloadEntry);
         }
+        form.Dispose();
     }
     #endregion
 
@@ -965,6 +966,7 @@ public sealed class RecordEditorForm
         ImageViewerForm viewer = new ImageViewerForm();
         viewer.LoadEntry(_currentEntry);
         viewer.ShowDialog();
+        viewer.Dispose();
 
         _owner.SetModified(true);
         _UpdateVariableFromControls();

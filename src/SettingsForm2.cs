@@ -1512,7 +1512,7 @@ return;
 }
 this.settings.pulseInterval = (byte)this.pulseIntervalNumeric.Value;
 this.loading = true;
-this.nameCheckBox.Checked = true;
+this.pulseCheckBox.Checked = true;
 this.loading = false;
 this.ApplyChanges();
 }

@@ -54,18 +54,18 @@ public sealed class TimeGraphSettingsForm : Form {
  }
 
  public void LoadGraphParams (uint graphId) {
-  this.graphId = graphId;
-  IntPtr paramsPtr = Core.BreakpointApi.GetElementParams(this.graphId);
+  IntPtr paramsPtr = Core.BreakpointApi.GetElementParams(graphId);
   if (paramsPtr == IntPtr.Zero) {
    Core.ErrorReporter.ReportLastError();
    return;
   }
-  graphParams = (TimeGraphParamStruct)Marshal.PtrToStructure(paramsPtr, typeof(TimeGraphParamStruct));
-  IntPtr infoPtr = Core.BreakpointApi.GetDeviceInfo(this.graphId);
+  IntPtr infoPtr = Core.BreakpointApi.GetDeviceInfo(graphId);
   if (infoPtr == IntPtr.Zero) {
    Core.ErrorReporter.ReportLastError();
    return;
   }
+  this.graphId = graphId;
+  graphParams = (TimeGraphParamStruct)Marshal.PtrToStructure(paramsPtr, typeof(TimeGraphParamStruct));
   deviceInfo = (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(infoPtr, typeof(Core.BreakpointApi.DeviceInfo));
   isLoading = true;
   uint sourceType = deviceInfo.ChannelIndex;

@@ -852,6 +852,8 @@ public sealed class TrackMapForm : Form
     } else {
       magni2 = (float)1.0;
     }
+    inUpdate = true;
+    decimal mapLineSize = numericUpDownMapLineSize.Value, startSize = numericUpDownStartSize.Value, posSize = numericUpDownPosSize.Value;
     numericUpDownMapLineSize.Maximum = (decimal)(20.0f * magni2);
     numericUpDownStartSize.Maximum = (decimal)(20.0f * magni2);
     numericUpDownPosSize.Maximum = (decimal)(20.0f * magni2);
@@ -866,12 +868,11 @@ public sealed class TrackMapForm : Form
       ps.Options |= 0x80;
     }
     
-    inUpdate = true;
-    Core.SetNumericValue(numericUpDownMapLineSize, numericUpDownMapLineSize.Value * adjust);
+    Core.SetNumericValue(numericUpDownMapLineSize, mapLineSize * adjust);
     ps.MapLineSize = (byte)numericUpDownMapLineSize.Value;
-    Core.SetNumericValue(numericUpDownStartSize, numericUpDownStartSize.Value * adjust);
+    Core.SetNumericValue(numericUpDownStartSize, startSize * adjust);
     ps.StartSize = (byte)numericUpDownStartSize.Value;
-    Core.SetNumericValue(numericUpDownPosSize, numericUpDownPosSize.Value * adjust);
+    Core.SetNumericValue(numericUpDownPosSize, posSize * adjust);
     ps.PosSize = (byte)numericUpDownPosSize.Value;
     inUpdate = false;
 

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 // The upload server stand-in on one port for the whole run: FileUploader reads RR2_UPLOAD_SERVER once per process.
@@ -136,7 +137,7 @@ public class OutputTests
                 {
                     upload = form;
                     Ui.Get<TextBox>(form, "accountBox").Text = account;
-                    Ui.Get<TextBox>(form, "passwordBox").Text = "secret";
+                    Ui.Get<TextBox>(form, "passwordBox").Text = "&secret";    // sent as it is typed
                     Ui.Get<TextBox>(form, "fileBox").Text = file;
                     Ui.Click(form, "Upload");
                 });
@@ -170,10 +171,20 @@ public class OutputTests
         MainForm main = Project(Ui.Start());
         try
         {
-            Exports("frames-start");
+            // the last folder is gone: the dialog opens in the install folder that the system's key names
+            string install = Folder("install"), opened = null;
+            Directory.Delete(Exports("frames-start"));
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RaceRender2"))
+                key.SetValue("Path", install);
             string folder = Folder("frames");
-            Ui.AnswerFile(Path.Combine(folder, "first.csv"));
+            Ui.Answer(form =>
+            {
+                opened = ((FileDialog)Ui.Get<CommonDialog>(form, "owner")).InitialDirectory;
+                Ui.Find(form, c => c is ComboBox box && box.DropDownStyle != ComboBoxStyle.DropDownList).Text = Path.Combine(folder, "first.csv");
+                Ui.Click(form, "Save");
+            });
             Ui.Press(main, Keys.Control | Keys.B);
+            Assert.Equal(install, opened);
             Ui.Answer(form =>
             {
                 Assert.Equal(folder, ((FileDialog)Ui.Get<CommonDialog>(form, "owner")).InitialDirectory);
@@ -186,7 +197,11 @@ public class OutputTests
             using (Image frame = Image.FromFile(Path.Combine(folder, "second.png")))
                 Assert.Equal(new Size((int)main.SelectionEnd, (int)main.SelectionStart), frame.Size);
         }
-        finally { Ui.Close(main); }
+        finally
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\RaceRender2", false);
+            Ui.Close(main);
+        }
     }
 
     static object[] Settings(MainForm main) => new object[] {

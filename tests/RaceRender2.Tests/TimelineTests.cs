@@ -120,6 +120,12 @@ public class TimelineTests
             PlaybackTests.Prompt(() => Ui.ClickField(timeline, "button5"), "6");
             ClickAt(timeline, 210, 30);
             PlaybackTests.Prompt(() => Ui.ClickField(timeline, "button8"), "-4", "OK");
+            // the last key cannot pass the end of the log (10 s)
+            Form edit = null;
+            Ui.Answer(f => { edit = f; Ui.Get<TextBox>(f, "txtTime").Text = "00:00:12.00"; Ui.Later(f, () => Ui.Click(f, "OK")); });
+            Ui.Answer(box => { Ui.Click(box, "OK"); Ui.Later(edit, () => Ui.Click(edit, "Cancel")); });
+            Ui.ClickField(timeline, "button6");
+            Assert.Contains("should not go past the END of Log", Ui.Shown.Last());
             foreach (int id in new[] { 1183598380, 1183598445, 1183636581, 1183611298, 1183611374 })
                 Assert.Single(Ui.Shown.Skip(before), t => t.Contains(ResourceStrings.LoadStringResource(id)));
             Assert.Equal(6f, Core.EntryLookup.GetKeyTime(0, 1));
