@@ -173,7 +173,7 @@ public sealed class ActivationForm : Form
 
   private void dlgActivateDragRace2_HelpButtonClicked(object sender, CancelEventArgs e)
   {
-    AppHelper.ShowMessage("https://telbevelsoftware.example/media/help/verify.html");
+    AppHelper.OpenLink("https://telbevelsoftware.example/media/help/verify.html");
     e.Cancel = true;
   }
 
@@ -181,11 +181,11 @@ public sealed class ActivationForm : Form
   {
     if (Core.AccessChecker.getProductID() == Core.AccessChecker.LicenseStatus.PRODUCT_DRAGRACEPRO)
     {
-      AppHelper.ShowMessage("https://telbevelsoftware.example/key/update_drp.php");
+      AppHelper.OpenLink("https://telbevelsoftware.example/key/update_drp.php");
     }
     else
     {
-      AppHelper.ShowMessage("https://telbevelsoftware.example/key/update_drl.php");
+      AppHelper.OpenLink("https://telbevelsoftware.example/key/update_drl.php");
     }
   }
 

@@ -795,7 +795,7 @@ public void LoadSettingsIntoControls()
 	
 	
 	// overall quality	
-	switch ((Core.ImageBuffer)ikon.Version)
+	switch ((Core.ImageBuffer)ikon.PreviewQuality)
 	{
 		case Core.ImageBuffer.RENDER_QUALITY_AWFUL:
 			hScrollBar_quality.Value = 0;
@@ -866,124 +866,124 @@ public void LoadSettingsIntoControls()
 	// Video system
 	
 	// 4:3
-	if (ikon.SelectionEnd == 160 && ikon.SelectionStart == 120)
+	if (ikon.VideoWidth == 160 && ikon.VideoHeight == 120)
 	{
 		radioButton_160_120_4_3.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 240 && ikon.SelectionStart == 180)
+	else if (ikon.VideoWidth == 240 && ikon.VideoHeight == 180)
 	{
 		radioButton_240_180_4_3.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 320 && ikon.SelectionStart == 240)
+	else if (ikon.VideoWidth == 320 && ikon.VideoHeight == 240)
 	{
 		radioButton_320_240_4_3.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 512 && ikon.SelectionStart == 384)
+	else if (ikon.VideoWidth == 512 && ikon.VideoHeight == 384)
 	{
 		radioButton_512_384_4_3.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 640 && ikon.SelectionStart == 480)
+	else if (ikon.VideoWidth == 640 && ikon.VideoHeight == 480)
 	{
 		radioButton_640_480_4_3.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 768 && ikon.SelectionStart == 576)
+	else if (ikon.VideoWidth == 768 && ikon.VideoHeight == 576)
 	{
 		radioButton_768_576_4_3.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 852 && ikon.SelectionStart == 640)
+	else if (ikon.VideoWidth == 852 && ikon.VideoHeight == 640)
 	{
 		radioButton_852_640_4_3.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 1000 && ikon.SelectionStart == 720)
+	else if (ikon.VideoWidth == 1000 && ikon.VideoHeight == 720)
 	{
 		radioButton_1000_720_4_3.Checked = true;
 	}
 	
 	// 3:2
-	else if (ikon.SelectionEnd == 180 && ikon.SelectionStart == 120)
+	else if (ikon.VideoWidth == 180 && ikon.VideoHeight == 120)
 	{
 		radioButton_180_120_3_2.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 270 && ikon.SelectionStart == 180)
+	else if (ikon.VideoWidth == 270 && ikon.VideoHeight == 180)
 	{
 		radioButton_270_180_3_2.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 360 && ikon.SelectionStart == 240)
+	else if (ikon.VideoWidth == 360 && ikon.VideoHeight == 240)
 	{
 		radioButton_360_240_3_2.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 480 && ikon.SelectionStart == 320)
+	else if (ikon.VideoWidth == 480 && ikon.VideoHeight == 320)
 	{
 		radioButton_480_320_3_2.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 600 && ikon.SelectionStart == 400)
+	else if (ikon.VideoWidth == 600 && ikon.VideoHeight == 400)
 	{
 		radioButton_600_400_3_2.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 720 && ikon.SelectionStart == 480)
+	else if (ikon.VideoWidth == 720 && ikon.VideoHeight == 480)
 	{
 		radioButton_720_480_3_2.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 840 && ikon.SelectionStart == 560)
+	else if (ikon.VideoWidth == 840 && ikon.VideoHeight == 560)
 	{
 		radioButton_840_560_4_3.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 960 && ikon.SelectionStart == 640)
+	else if (ikon.VideoWidth == 960 && ikon.VideoHeight == 640)
 	{
 		radioButton_960_640_3_2.Checked = true;
 	}
 	
 	// 16:9
-	else if (ikon.SelectionEnd == 160 && ikon.SelectionStart == 90)
+	else if (ikon.VideoWidth == 160 && ikon.VideoHeight == 90)
 	{
 		radioButton_160_90_16_9.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 320 && ikon.SelectionStart == 180)
+	else if (ikon.VideoWidth == 320 && ikon.VideoHeight == 180)
 	{
 		radioButton_320_180_16_9.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 480 && ikon.SelectionStart == 270)
+	else if (ikon.VideoWidth == 480 && ikon.VideoHeight == 270)
 	{
 		radioButton_480_270_16_9.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 640 && ikon.SelectionStart == 360)
+	else if (ikon.VideoWidth == 640 && ikon.VideoHeight == 360)
 	{
 		radioButton_640_360_16_9.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 720 && ikon.SelectionStart == 404)
+	else if (ikon.VideoWidth == 720 && ikon.VideoHeight == 404)
 	{
 		radioButton_720_404_16_9.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 840 && ikon.SelectionStart == 472)
+	else if (ikon.VideoWidth == 840 && ikon.VideoHeight == 472)
 	{
 		radioButton_840_472_16_9.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 996 && ikon.SelectionStart == 560)
+	else if (ikon.VideoWidth == 996 && ikon.VideoHeight == 560)
 	{
 		radioButton_996_560_16_9.Checked = true;
 	}
 	
-	else if (ikon.SelectionEnd == 1136 && ikon.SelectionStart == 640)
+	else if (ikon.VideoWidth == 1136 && ikon.VideoHeight == 640)
 	{
 		radioButton_1136_640_16_9.Checked = true;
 	}
@@ -1023,7 +1023,7 @@ public void LoadSettingsIntoControls()
 	}
 	
 	// sample format
-	switch ((Core.AudioChannelMode)ikon.Channels)
+	switch ((Core.AudioChannelMode)ikon.SampleFormat)
 	{
 		case Core.AudioChannelMode.SAMPLE_FORMAT_8:
 			radioButton_sampleFormat_8.Checked = true;
@@ -1043,8 +1043,8 @@ public void LoadSettingsIntoControls()
 			break;
 	}
 	
-	checkBox_saveWavSeparately.Checked = ikon.IsPlaying;
-	checkBox_saveXsfSeparately.Checked = ikon.ShowToolbar;
+	checkBox_saveWavSeparately.Checked = ikon.SaveWavSeparately;
+	checkBox_saveXsfSeparately.Checked = ikon.SaveXsfSeparately;
 	hScrollBar_quality_ValueChanged(null, null);
 	
 	
@@ -1063,7 +1063,7 @@ public void LoadSettingsIntoControls()
 		
 		private void CaptureSettingsForm_HelpButtonClicked(object sender, CancelEventArgs e)
 		{
-			AppHelper.ShowMessage(ResourceStrings.LoadStringResource(1183603937));
+			AppHelper.OpenLink(ResourceStrings.LoadStringResource(1183603937));
 			e.Cancel = true;
 		}
 		
@@ -1429,13 +1429,13 @@ public void LoadSettingsIntoControls()
 			}
 			
 			ikon.FrameRate = temp_frameRate;
-			ikon.Version = temp_bufferQuality;
+			ikon.PreviewQuality = temp_bufferQuality;
 			
 			ikon.SampleRate = temp_sampleRate;
-			ikon.Channels = (uint)temp_sampleFormat;
+			ikon.SampleFormat = (uint)temp_sampleFormat;
 			
-			ikon.IsPlaying = save_wav_separately_local;
-			ikon.ShowToolbar = save_xsf_separately_local;
+			ikon.SaveWavSeparately = save_wav_separately_local;
+			ikon.SaveXsfSeparately = save_xsf_separately_local;
 		
 			Cursor.Current = Cursors.WaitCursor;
 

@@ -108,7 +108,7 @@ public sealed class DetailsPanel : Form
         if (ptr == IntPtr.Zero)
             return;
         Core.DeviceTable.ChannelInfo info = (Core.DeviceTable.ChannelInfo)Marshal.PtrToStructure(ptr, typeof(Core.DeviceTable.ChannelInfo));
-        float time = uiHost.ZoomFactor - info.StartOffset + info.DataOffset;
+        float time = uiHost.CurrentTime - info.StartOffset + info.DataOffset;
         for (int i = 0; i < fieldList.Items.Count; i++)
             fieldList.Items[i].SubItems[1].Text = Core.FieldResolver.ResolveValue(source, time, (uint)i, 0).ToString("0.###");
     }

@@ -570,7 +570,7 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
 
     private void OnHelpBtn( object sender, CancelEventArgs e )
     {
-        AppHelper.ShowMessage( ResourceStrings.LoadStringResource( 1183612224 ) );
+        AppHelper.OpenLink( ResourceStrings.LoadStringResource( 1183612224 ) );
         e.Cancel = true;
     }
 

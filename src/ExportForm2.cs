@@ -156,7 +156,7 @@ public sealed partial class ExportForm2 : Form {
 
 	// Sizes are "width x height": the project's own first, then common presets.
 	public void Prepare() {
-		resolutionComboBox.Items.Add(env.SelectionEnd + " x " + env.SelectionStart + " (project)");
+		resolutionComboBox.Items.Add(env.VideoWidth + " x " + env.VideoHeight + " (project)");
 		resolutionComboBox.Items.AddRange(new object[] { "640 x 480", "720 x 480", "1280 x 720", "1920 x 1080" });
 		resolutionComboBox.SelectedIndex = 0;
 		detailNumberControl.Value = (uint)ImageBuffer.RENDER_QUALITY_ULTRA;
@@ -173,7 +173,7 @@ public sealed partial class ExportForm2 : Form {
 		resXFinal = uint.Parse(size[0]);
 		resYFinal = uint.Parse(size[2]);
 		Cursor = Cursors.WaitCursor;
-		int result = Core.PlaybackEngine.ExportVideo(saveAreaScreenshotDialog.FileName, resXFinal, resYFinal, env.FrameRate, (uint)detailNumberControl.Value, env.Channels, env.SampleRate, showImgOpts && saveAreaScreenshotDialog.FilterIndex == 2, bloomCheckBox.Checked);
+		int result = Core.PlaybackEngine.ExportVideo(saveAreaScreenshotDialog.FileName, resXFinal, resYFinal, env.FrameRate, (uint)detailNumberControl.Value, env.SampleFormat, env.SampleRate, showImgOpts && saveAreaScreenshotDialog.FilterIndex == 2, bloomCheckBox.Checked);
 		Cursor = Cursors.Default;
 		if (result != 0) {
 			ErrorReporter.ReportLastError();

@@ -63,8 +63,8 @@ public sealed partial class MainForm : Form
 
 	public void SyncPlaybackTime()
 	{
-		ZoomFactor = Math.Max(0f, Math.Min(Core.PlaybackEngine.GetPosition(), ScrollOffset));
-		positionLabel.Text = Core.ValueFormatter.FormatTime(ZoomFactor);
+		CurrentTime = Math.Max(0f, Math.Min(Core.PlaybackEngine.GetPosition(), projectLength));
+		positionLabel.Text = Core.ValueFormatter.FormatTime(CurrentTime);
 		SyncPositionTrackBar();
 	}
 
@@ -121,9 +121,9 @@ public sealed partial class MainForm : Form
 
 	private void SetVolume(uint percent)
 	{
-		currentIndex++;
+		suppressEvents++;
 		qualityUpDown.Value = Math.Min(percent, 100U);
-		currentIndex--;
+		suppressEvents--;
 		Core.PlaybackEngine.SetVolume(isMuted ? 0U : percent);
 	}
 
@@ -133,7 +133,7 @@ public sealed partial class MainForm : Form
 		if (Core.AccessChecker.GetStatus() >= Core.AccessChecker.LicenseStatus.Registered || AppHelper.ReadRegistryInt("LastReminderDay", 0) == today)
 			return;
 		AppHelper.WriteRegistryInt("LastReminderDay", today);
-		if (MessageBox.Show("This copy of " + Core.AccessChecker.ProductTitle() + " is not registered. Register it now?", OutputPath, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+		if (MessageBox.Show("This copy of " + Core.AccessChecker.ProductTitle() + " is not registered. Register it now?", AppTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			ShowAboutDialog(null, null);
 	}
 
@@ -141,7 +141,7 @@ public sealed partial class MainForm : Form
 	{
 		if (itemsList.SelectedItems.Count < 1)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183598445), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183598445), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		Core.BusyState.SaveUndoState();
@@ -179,7 +179,7 @@ public sealed partial class MainForm : Form
 	{
 		if (itemsList.SelectedItems.Count < 1)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183598445), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183598445), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		string[] names = new string[itemsList.SelectedItems.Count];
@@ -315,7 +315,7 @@ public sealed partial class MainForm : Form
 	{
 		if (itemsList.SelectedItems.Count < 1)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183598445), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183598445), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		itemsList.SelectedItems[0].BeginEdit();
@@ -386,7 +386,7 @@ public sealed partial class MainForm : Form
 
 	private void OnItemChecked(object sender, ItemCheckedEventArgs e)
 	{
-		if (currentIndex > 0)
+		if (suppressEvents > 0)
 			return;
 		Core.BreakpointApi.SetEnabled(Core.BreakpointApi.IndexOf(e.Item.Text), e.Item.Checked ? 1 : 0);
 		SetModified(true);
@@ -395,7 +395,7 @@ public sealed partial class MainForm : Form
 
 	private void SelectLinkedEntry(object sender, EventArgs e)
 	{
-		if (currentIndex > 0)
+		if (suppressEvents > 0)
 			return;
 		if (IsShown(ChildForms.itemForm))
 			ChildForms.itemForm.SelectDevice(SelectedEntry());
@@ -514,15 +514,15 @@ public sealed partial class MainForm : Form
 			addButton.ImageKey = ResourceStrings.LoadStringResource(1183580353);
 			return;
 		}
-		if (ZoomFactor >= ScrollOffset)
-			ZoomFactor = 0f;
+		if (CurrentTime >= projectLength)
+			CurrentTime = 0f;
 		ApplyPlaybackState(false, true);
 	}
 
 	private void ResetPlayback(object sender, EventArgs e)
 	{
 		Core.PlaybackEngine.Stop();
-		ZoomFactor = 0f;
+		CurrentTime = 0f;
 		RefreshView();
 	}
 
@@ -535,7 +535,7 @@ public sealed partial class MainForm : Form
 
 	private void OnVolumeChanged(object sender, EventArgs e)
 	{
-		if (currentIndex > 0)
+		if (suppressEvents > 0)
 			return;
 		AppHelper.WriteRegistryInt(ResourceStrings.LoadStringResource(1183593816), (int)qualityUpDown.Value);
 		if (!isMuted)
@@ -547,16 +547,16 @@ public sealed partial class MainForm : Form
 	private void OnPollTick(object sender, EventArgs e)
 	{
 		bool playing = Core.PlaybackEngine.PlayingCount() > 0U;
-		if (!autoSave || isLoading || (!playing && addButton.ImageKey != ResourceStrings.LoadStringResource(1183580372)))
+		if (!startupDone || isClosing || (!playing && addButton.ImageKey != ResourceStrings.LoadStringResource(1183580372)))
 			return;
 		SyncPlaybackTime();
-		bool capped = Core.Mode != Core.DefaultMode && ZoomFactor >= 239.5f;
-		if (ShowStatusBar && !capped && ScrollOffset > 0f && ZoomFactor >= ScrollOffset)
+		bool capped = Core.Mode != Core.DefaultMode && CurrentTime >= 239.5f;
+		if (loopPlayback && !capped && projectLength > 0f && CurrentTime >= projectLength)
 		{
-			ZoomFactor = 0f;
+			CurrentTime = 0f;
 			ApplyPlaybackState(false, true);
 		}
-		else if (!playing || capped || ZoomFactor >= ScrollOffset)
+		else if (!playing || capped || CurrentTime >= projectLength)
 		{
 			Core.PlaybackEngine.Stop();
 			addButton.ImageKey = ResourceStrings.LoadStringResource(1183580353);
@@ -593,8 +593,8 @@ public sealed partial class MainForm : Form
 			dragUndoSaved = true;
 		}
 		Core.BreakpointApi.DeviceInfo info = GetInfo(dragEntry);
-		info.fLeft = dragLeft + (e.X - dragStart.X) * 100f / SelectionEnd;
-		info.fTop = dragTop + (e.Y - dragStart.Y) * 100f / SelectionStart;
+		info.fLeft = dragLeft + (e.X - dragStart.X) * 100f / VideoWidth;
+		info.fTop = dragTop + (e.Y - dragStart.Y) * 100f / VideoHeight;
 		Core.BreakpointApi.SetEntry(dragEntry, ref info);
 		RefreshView();
 	}
@@ -644,11 +644,11 @@ public sealed partial class MainForm : Form
 	private void SetPreviewMask(uint bit, bool shown)
 	{
 		if (shown)
-			selectedTrackId |= bit;
+			previewMask |= bit;
 		else
-			selectedTrackId &= ~bit;
-		Core.SetChannelMask(selectedTrackId);
-		AppHelper.WriteRegistryInt(ResourceStrings.LoadStringResource(1183593708), (int)selectedTrackId & int.MaxValue);
+			previewMask &= ~bit;
+		Core.SetChannelMask(previewMask);
+		AppHelper.WriteRegistryInt(ResourceStrings.LoadStringResource(1183593708), (int)previewMask & int.MaxValue);
 		RefreshView();
 	}
 
@@ -700,8 +700,8 @@ public sealed partial class MainForm : Form
 	// Check for updates
 	private void RunManualCheck(object sender, EventArgs e)
 	{
-		MessageBox.Show("This is " + Core.AccessChecker.ProductTitle() + " " + Core.AccessChecker.VersionText() + ".\nThe website shows the newest version.", OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Information);
-		AppHelper.OpenPath(ResourceStrings.LoadStringResource(1183590460), OutputPath);
+		MessageBox.Show("This is " + Core.AccessChecker.ProductTitle() + " " + Core.AccessChecker.VersionText() + ".\nThe website shows the newest version.", AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+		AppHelper.OpenPath(ResourceStrings.LoadStringResource(1183590460), AppTitle);
 	}
 
 	// Upload a file
@@ -743,7 +743,7 @@ public sealed partial class MainForm : Form
 	// Loop playback
 	private void OnLanguageClick(object sender, EventArgs e)
 	{
-		ShowStatusBar = languageMenuItem.Checked;
-		AppHelper.WriteRegistryInt(ResourceStrings.LoadStringResource(1183593512), ShowStatusBar ? 1 : 0);
+		loopPlayback = languageMenuItem.Checked;
+		AppHelper.WriteRegistryInt(ResourceStrings.LoadStringResource(1183593512), loopPlayback ? 1 : 0);
 	}
 }

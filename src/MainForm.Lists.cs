@@ -11,19 +11,19 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		uint removeFlag = 1U;
 		if (lanesList.SelectedItems.Count < 1)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183590488), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183590488), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 
 		if (lanesList.SelectedItems.Count > 1)
-			answer = MessageBox.Show(ResourceStrings.LoadStringResource(1183591326) + lanesList.SelectedItems.Count + ResourceStrings.LoadStringResource(1183591365), OutputPath, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+			answer = MessageBox.Show(ResourceStrings.LoadStringResource(1183591326) + lanesList.SelectedItems.Count + ResourceStrings.LoadStringResource(1183591365), AppTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 		else
-			answer = MessageBox.Show(ResourceStrings.LoadStringResource(1183591416) + lanesList.SelectedItems[0].Text + ResourceStrings.LoadStringResource(1183591200), OutputPath, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+			answer = MessageBox.Show(ResourceStrings.LoadStringResource(1183591416) + lanesList.SelectedItems[0].Text + ResourceStrings.LoadStringResource(1183591200), AppTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 		if (answer != DialogResult.Yes)
 			return;
 		if (MainForm.ChildForms.previewForm != null && !MainForm.ChildForms.previewForm.IsDisposed && MainForm.ChildForms.previewForm.Visible)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183591252), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183591252), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		bool wasPlaying = false;
@@ -168,7 +168,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		{
 			ReloadNodes(255U);
 		}
-		else if (IsModified && e.KeyCode == Keys.F9)
+		else if (DeveloperMode && e.KeyCode == Keys.F9)
 		{
 			MessageBox.Show(lanesList.Items.Count.ToString());
 		}
@@ -210,7 +210,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	{
 		if (lanesList.SelectedItems.Count < 1)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183591070), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183591070), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		lanesList.SelectedItems[0].BeginEdit();
@@ -234,7 +234,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	{
 		if (lanesList.SelectedItems.Count < 1)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183591113), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183591113), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		uint index = Core.DeviceTable.FindChannel(lanesList.SelectedItems[0].Text);
@@ -245,12 +245,12 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		}
 		if (Core.DeviceTable.GetChannelKind(index) == 3U)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183590914), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183590914), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		if (Core.DeviceTable.GetChannelKind(index) == 5U || Core.DeviceTable.GetChannelKind(index) == 6U)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183590982), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183590982), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		Core.BusyState.SaveUndoState();
@@ -272,7 +272,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	{
 		if (Core.DeviceTable.GetChannelCount() < 1U)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183591851), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183591851), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		uint index;
@@ -301,7 +301,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	{
 		if (lanesList.SelectedItems.Count < 1)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183591910), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183591910), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		Core.BusyState.SaveUndoState();
@@ -329,7 +329,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	{
 		if (lanesList.SelectedItems.Count < 1)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183591706), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183591706), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		uint index = Core.DeviceTable.FindChannel(lanesList.SelectedItems[0].Text);
@@ -340,7 +340,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		}
 		if (Core.DeviceTable.GetChannelKind(index) != 4U)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183591781), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183591781), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		Core.BusyState.SaveUndoState();
@@ -358,7 +358,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	{
 		if (lanesList.SelectedItems.Count < 1)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183591555), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183591555), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		uint index = Core.DeviceTable.FindChannel(lanesList.SelectedItems[0].Text);
@@ -369,7 +369,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		}
 		if (Core.DeviceTable.GetChannelKind(index) != 4U)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183591781), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183591781), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		Core.BusyState.SaveUndoState();
@@ -398,7 +398,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		{
 			ReloadEntryList(4294967295U);
 		}
-		else if (IsModified && e.KeyCode == Keys.F9)
+		else if (DeveloperMode && e.KeyCode == Keys.F9)
 		{
 			MessageBox.Show(itemsList.Items.Count.ToString());
 		}
@@ -473,7 +473,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		}
 		if (position >= lanesList.SelectedItems.Count)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183591638), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183591638), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		exportDialog.Title = ResourceStrings.LoadStringResource(1183591454);
@@ -487,7 +487,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			return;
 		}
 		AppHelper.StoreRegistryString(ResourceStrings.LoadStringResource(1183613872), System.IO.Path.GetDirectoryName(exportDialog.FileName));
-		int result = Core.DeviceTable.Export(index, ZoomFactor, exportDialog.FileName);
+		int result = Core.DeviceTable.Export(index, CurrentTime, exportDialog.FileName);
 		if (result != 0)
 		{
 			Core.ErrorReporter.ReportLastError();
@@ -513,7 +513,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		}
 		if (position >= itemsList.SelectedItems.Count)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183591473), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183591473), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		exportDialog.Title = ResourceStrings.LoadStringResource(1183591454);
@@ -527,7 +527,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			return;
 		}
 		AppHelper.StoreRegistryString(ResourceStrings.LoadStringResource(1183613872), System.IO.Path.GetDirectoryName(exportDialog.FileName));
-		int result = Core.BreakpointApi.Export(index, ZoomFactor, exportDialog.FileName);
+		int result = Core.BreakpointApi.Export(index, CurrentTime, exportDialog.FileName);
 		if (result != 0)
 		{
 			Core.ErrorReporter.ReportLastError();
@@ -557,7 +557,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		}
 		if (position >= lanesList.SelectedItems.Count)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183592327), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183592327), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		float factor;
@@ -575,7 +575,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			factor = Core.ValueFormatter.ParseTime(input);
 			if (factor <= 0.1f)
 			{
-				MessageBox.Show(ResourceStrings.LoadStringResource(1183592093), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				MessageBox.Show(ResourceStrings.LoadStringResource(1183592093), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
 		}
@@ -591,7 +591,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		}
 		AppHelper.StoreRegistryString(ResourceStrings.LoadStringResource(1183613872), System.IO.Path.GetDirectoryName(exportDialog.FileName));
 		Cursor.Current = Cursors.WaitCursor;
-		int result = Core.DeviceTable.Export(index, ZoomFactor, factor, exportDialog.FileName);
+		int result = Core.DeviceTable.Export(index, CurrentTime, factor, exportDialog.FileName);
 		Cursor.Current = Cursors.Default;
 		if (result != 0)
 		{
@@ -600,19 +600,19 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	}
 	private void OnPositionScroll(object sender, EventArgs e)
 	{
-		if (currentIndex > 0)
+		if (suppressEvents > 0)
 			return;
 		isDragging = true;
-		ZoomFactor = (float)positionTrack.Value / (float)positionTrack.Maximum * ScrollOffset;
-		if (ZoomFactor < 0f)
+		CurrentTime = (float)positionTrack.Value / (float)positionTrack.Maximum * projectLength;
+		if (CurrentTime < 0f)
 		{
-			ZoomFactor = 0f;
+			CurrentTime = 0f;
 		}
-		else if (ZoomFactor > ScrollOffset)
+		else if (CurrentTime > projectLength)
 		{
-			ZoomFactor = ScrollOffset;
+			CurrentTime = projectLength;
 		}
-		if (ShowToolbar)
+		if (SaveXsfSeparately)
 		{
 			RefreshPlayback(true);
 		}
@@ -637,14 +637,14 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		if (cancelled)
 			return;
 		playbackTimer.Enabled = false;
-		ZoomFactor = Core.ValueFormatter.ParseTime(input);
-		if (ZoomFactor < 0f)
+		CurrentTime = Core.ValueFormatter.ParseTime(input);
+		if (CurrentTime < 0f)
 		{
-			ZoomFactor = 0f;
+			CurrentTime = 0f;
 		}
-		else if (ZoomFactor > ScrollOffset)
+		else if (CurrentTime > projectLength)
 		{
-			ZoomFactor = ScrollOffset;
+			CurrentTime = projectLength;
 		}
 		RefreshView();
 		playbackTimer.Enabled = true;
@@ -656,22 +656,22 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		if (cancelled)
 			return;
 		playbackTimer.Enabled = false;
-		ScrollOffset = Core.ValueFormatter.ParseTime(input);
-		Core.BusyState.SetLength(ScrollOffset);
+		projectLength = Core.ValueFormatter.ParseTime(input);
+		Core.BusyState.SetLength(projectLength);
 		RefreshView();
 		playbackTimer.Enabled = true;
 	}
 	public void NudgePosition(float delta)
 	{
 		playbackTimer.Enabled = false;
-		ZoomFactor += delta;
-		if (ZoomFactor < 0f)
+		CurrentTime += delta;
+		if (CurrentTime < 0f)
 		{
-			ZoomFactor = 0f;
+			CurrentTime = 0f;
 		}
-		else if (ZoomFactor > ScrollOffset)
+		else if (CurrentTime > projectLength)
 		{
-			ZoomFactor = ScrollOffset;
+			CurrentTime = projectLength;
 		}
 		RefreshView();
 		playbackTimer.Enabled = true;
@@ -689,13 +689,13 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	}
 	public void ApplyPlaybackState(bool fullQuality, bool playing)
 	{
-		uint quality = Version;
+		uint quality = PreviewQuality;
 		if (fullQuality)
 			quality = 5U;
-		ScrollOffset = Core.BusyState.GetTiming(0U);
-		infoLabel.Text = Core.ValueFormatter.FormatTime(ScrollOffset);
-		if (Core.Mode != Core.DefaultMode && ZoomFactor > 239.5f)
-			ZoomFactor = 239.5f;
+		projectLength = Core.BusyState.GetTiming(0U);
+		infoLabel.Text = Core.ValueFormatter.FormatTime(projectLength);
+		if (Core.Mode != Core.DefaultMode && CurrentTime > 239.5f)
+			CurrentTime = 239.5f;
 		if (Core.BusyState.GetTiming(1U) > 0.01f)
 		{
 			infoLabel.ForeColor = System.Drawing.Color.Blue;
@@ -704,13 +704,13 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		{
 			infoLabel.ForeColor = System.Drawing.SystemColors.ControlText;
 		}
-		positionLabel.Text = Core.ValueFormatter.FormatTime(ZoomFactor);
+		positionLabel.Text = Core.ValueFormatter.FormatTime(CurrentTime);
 		SyncPositionTrackBar();
 		Core.PlaybackEngine.Stop();
 		if (playing)
-			Core.PlaybackEngine.Render(ZoomFactor, FrameRate, quality);
+			Core.PlaybackEngine.Render(CurrentTime, FrameRate, quality);
 		else
-			Core.PlaybackEngine.Render(ZoomFactor, 0f, quality);
+			Core.PlaybackEngine.Render(CurrentTime, 0f, quality);
 		UpdateControlStates();
 	}
 	private void StopPlayback()
@@ -721,11 +721,11 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	{
 		if (!isDragging)
 		{
-			currentIndex++;
+			suppressEvents++;
 			int value;
-			if (ScrollOffset > 0f)
+			if (projectLength > 0f)
 			{
-				value = (int)((ZoomFactor / ScrollOffset) * positionTrack.Maximum);
+				value = (int)((CurrentTime / projectLength) * positionTrack.Maximum);
 			}
 			else
 			{
@@ -740,7 +740,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 				value = positionTrack.Maximum;
 			}
 			positionTrack.Value = value;
-			currentIndex--;
+			suppressEvents--;
 		}
 	}
 	private void OnPanelPaint(object sender, PaintEventArgs e)
@@ -753,7 +753,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	}
 	public void ReloadEntryList(uint selectIndex)
 	{
-		currentIndex++;
+		suppressEvents++;
 		IntPtr pointer;
 		Core.BreakpointApi.DeviceInfo info;
 		int index, childIndex, lowest, count, highest, added;
@@ -772,7 +772,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		count = (int)Core.BreakpointApi.Count();
 		if (count <= 0)
 		{
-			currentIndex--;
+			suppressEvents--;
 			return;
 		}
 		highest = count - 1;
@@ -788,7 +788,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 				{
 					continue;
 				}
-				if ((IsModified))
+				if ((DeveloperMode))
 				{
 					System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183588793) + (index) + ResourceStrings.LoadStringResource(1183636653) + info.Parent);
 				}
@@ -824,7 +824,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 				}
 			}
 		}
-		if ((IsModified) && itemsList.Items.Count < added)
+		if ((DeveloperMode) && itemsList.Items.Count < added)
 		{
 			System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183588832) + (itemsList.Items.Count) + ResourceStrings.LoadStringResource(1183588621) + (added) + ResourceStrings.LoadStringResource(1183588646) + (Core.BreakpointApi.Count()) + ResourceStrings.LoadStringResource(1183614339));
 		}
@@ -841,7 +841,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			}
 		}
 		itemsList.Refresh();
-		currentIndex--;
+		suppressEvents--;
 	}
 	private void AddEntryItem(Core.BreakpointApi.DeviceInfo info, bool selected)
 	{
@@ -950,7 +950,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	{
 		if (lanesList.SelectedItems.Count < 1)
 		{
-			MessageBox.Show(ResourceStrings.LoadStringResource(1183588655), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(ResourceStrings.LoadStringResource(1183588655), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
 		Core.BusyState.SaveUndoState();

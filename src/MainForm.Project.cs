@@ -10,16 +10,16 @@ public sealed partial class MainForm : Form
     // Flags the open project as changed and refreshes the title bar.
     public void SetModified(bool modified)
     {
-        if (ShowGrid != modified)
+        if (projectModified != modified)
         {
-            ShowGrid = modified;
+            projectModified = modified;
             RefreshTitle();
         }
     }
 
     public bool IsModified2()
     {
-        return ShowGrid;
+        return projectModified;
     }
 
     // Hides this window and every visible owned window, remembering which were shown.
@@ -151,10 +151,10 @@ public sealed partial class MainForm : Form
     // the file given on the command line, if there is one.
     private void OnFormLoad(object sender, EventArgs e)
     {
-        IsModified = false;
-        currentIndex = 0;
+        DeveloperMode = false;
+        suppressEvents = 0;
         isDragging = false;
-        OutputPath = this.ProductName;
+        AppTitle = this.ProductName;
         int license = -999999999;
         string l_message = string.Empty;
         AppHelper.UpdateSplashStatus(ResourceStrings.LoadStringResource(1183593029));
@@ -165,7 +165,7 @@ public sealed partial class MainForm : Form
         } 
         catch (Exception error)
         {
-            isLoading = true;
+            isClosing = true;
             MessageBox.Show(ResourceStrings.LoadStringResource(1183593047) + error.Message + ResourceStrings.LoadStringResource(1183593874), ResourceStrings.LoadStringResource(1183593934), MessageBoxButtons.OK, MessageBoxIcon.Error);
             AppHelper.CloseSplash();
             Application.Exit();
@@ -173,7 +173,7 @@ public sealed partial class MainForm : Form
         }
         if (license <= 0)
         {
-            isLoading = true;
+            isClosing = true;
             string three = ResourceStrings.LoadStringResource(1183593939)+license+ResourceStrings.LoadStringResource(1183587700)+l_message+ResourceStrings.LoadStringResource(1183593874);
             MessageBox.Show(three, ResourceStrings.LoadStringResource(1183593934), MessageBoxButtons.OK, MessageBoxIcon.Error);
             AppHelper.CloseSplash();
@@ -182,9 +182,9 @@ public sealed partial class MainForm : Form
         }
         if (license == 2)
         {
-            IsModified = true;
+            DeveloperMode = true;
         }
-        isLoading = false;
+        isClosing = false;
         AppHelper.UpdateSplashStatus(ResourceStrings.LoadStringResource(1183593759));
 
         // Get dpi information from the graphics context of this form
@@ -194,11 +194,11 @@ public sealed partial class MainForm : Form
         g.Dispose();
         RefreshTitle();
         SetModified(false);
-        ZoomFactor = 0.0f;
+        CurrentTime = 0.0f;
         OnNewClick(sender, e);
         ApplyPreferences();
-        if (isLoading) return;
-        autoSave = true;
+        if (isClosing) return;
+        startupDone = true;
         playbackTimer.Enabled = true;
         if (sourcePath.Length > 0)
         {
@@ -236,7 +236,7 @@ public sealed partial class MainForm : Form
     // and inserts its values into the interface
     private void ApplyPreferences()
     {
-        currentIndex++;
+        suppressEvents++;
         AppHelper.UpdateSplashStatus(ResourceStrings.LoadStringResource(1183593813));
         if (Core.RestrictedMode != 0)
         {
@@ -247,14 +247,14 @@ public sealed partial class MainForm : Form
         }
         uint paranoidRendererLevel = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183583150), 0);
         uint JPGencoderQualityLevel = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593816), 100);
-        Version = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593844), 1);
+        PreviewQuality = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593844), 1);
         FrameRate = (float)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593601), 2997) / 100.0f;
         uint client_w = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593624), 600);
         uint client_h = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593643), 400);
-        Channels = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593658), 3);
+        SampleFormat = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593658), 3);
         SampleRate = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593685), 22050);
-        selectedTrackId = (uint)(AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593708), int.MaxValue) | int.MinValue);
-        if ((selectedTrackId & 1) > 0)
+        previewMask = (uint)(AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593708), int.MaxValue) | int.MinValue);
+        if ((previewMask & 1) > 0)
         {
             fontSizeMenuItem.Checked = true;
         }
@@ -262,7 +262,7 @@ public sealed partial class MainForm : Form
         {
             fontSizeMenuItem.Checked = false;
         }
-        if ((selectedTrackId & 2) > 0)
+        if ((previewMask & 2) > 0)
         {
             fontBoldItem.Checked = true;
         }
@@ -270,7 +270,7 @@ public sealed partial class MainForm : Form
         {
             fontBoldItem.Checked = false;
         }
-        if ((selectedTrackId & 4) > 0)
+        if ((previewMask & 4) > 0)
         {
             fontItalicItem.Checked = true;
         }
@@ -278,7 +278,7 @@ public sealed partial class MainForm : Form
         {
             fontItalicItem.Checked = false;
         }
-        if ((selectedTrackId & 8) > 0)
+        if ((previewMask & 8) > 0)
         {
             fontUnderlineItem.Checked = true;
         }
@@ -286,7 +286,7 @@ public sealed partial class MainForm : Form
         {
             fontUnderlineItem.Checked = false;
         }
-        if ((selectedTrackId & 16) > 0)
+        if ((previewMask & 16) > 0)
         {
             colorMenuItem.Checked = true;
         }
@@ -294,7 +294,7 @@ public sealed partial class MainForm : Form
         {
             colorMenuItem.Checked = false;
         }
-        if ((selectedTrackId & 32) > 0)
+        if ((previewMask & 32) > 0)
         {
             colorRedItem.Checked = true;
         }
@@ -302,7 +302,7 @@ public sealed partial class MainForm : Form
         {
             colorRedItem.Checked = false;
         }
-        if ((selectedTrackId & 64) > 0)
+        if ((previewMask & 64) > 0)
         {
             colorGreenItem.Checked = true;
         }
@@ -310,40 +310,40 @@ public sealed partial class MainForm : Form
         {
             colorGreenItem.Checked = false;
         }
-        Core.SetChannelMask(selectedTrackId);
-        AppHelper.WriteRegistryInt(ResourceStrings.LoadStringResource(1183593708), (int)selectedTrackId & int.MaxValue);
+        Core.SetChannelMask(previewMask);
+        AppHelper.WriteRegistryInt(ResourceStrings.LoadStringResource(1183593708), (int)previewMask & int.MaxValue);
         if (0 < AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593724), 0))
         {
-            IsPlaying = true;
+            SaveWavSeparately = true;
         }
         else
         {
-            IsPlaying = false;
+            SaveWavSeparately = false;
         }
         if (0 < AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593502), 1))
         {
-            ShowToolbar = true;
+            SaveXsfSeparately = true;
         }
         else
         {
-            ShowToolbar = false;
+            SaveXsfSeparately = false;
         }
         if (0 < AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593512), 1))
         {
-            ShowStatusBar = true;
+            loopPlayback = true;
         }
         else
         {
-            ShowStatusBar = false;
+            loopPlayback = false;
         }
-        languageMenuItem.Checked = ShowStatusBar;
+        languageMenuItem.Checked = loopPlayback;
         if (JPGencoderQualityLevel > 100)
         {
             JPGencoderQualityLevel = 100;
         }
-        if (Version >= 6)
+        if (PreviewQuality >= 6)
         {
-            Version = 1;
+            PreviewQuality = 1;
         }
         if (FrameRate < 1.0f || FrameRate > 30.0f)
         {
@@ -360,9 +360,9 @@ public sealed partial class MainForm : Form
             client_w = 600;
             client_h = 400;
         }
-        if (Channels >= 4)
+        if (SampleFormat >= 4)
         {
-            Channels = 3;
+            SampleFormat = 3;
         }
         // Make sure the desired sample rate works, or go with the default
         switch (SampleRate)
@@ -380,7 +380,7 @@ public sealed partial class MainForm : Form
 
         SetVolume(JPGencoderQualityLevel);
         ResizeCanvas(client_w, client_h);
-        currentIndex--;
+        suppressEvents--;
         LayoutControls();
         CenterToScreen();
         if (paranoidRendererLevel != 20111106)
@@ -390,7 +390,7 @@ public sealed partial class MainForm : Form
             ar.ShowDialog();
             RemoveOwnedForm(ar);
             ar.Dispose();
-            if (ar.DialogResult != DialogResult.OK) { isLoading = true; return; }
+            if (ar.DialogResult != DialogResult.OK) { isClosing = true; return; }
         }
         AppHelper.UpdateSplashStatus(ResourceStrings.LoadStringResource(1183593529));
         CheckDailyReminder();
@@ -446,8 +446,8 @@ public sealed partial class MainForm : Form
 
     public void RefreshTitle()
     {
-        OutputPath = Core.AccessChecker.ProductTitle();
-        OutputPath = OutputPath + ResourceStrings.LoadStringResource(1183620243) + Core.AccessChecker.VersionText();
+        AppTitle = Core.AccessChecker.ProductTitle();
+        AppTitle = AppTitle + ResourceStrings.LoadStringResource(1183620243) + Core.AccessChecker.VersionText();
         Core.AccessChecker.LicenseStatus n = Core.AccessChecker.GetStatus();
         string def = Core.AccessChecker.StatusNames[(uint)n];
 
@@ -459,7 +459,7 @@ public sealed partial class MainForm : Form
         {
             if (def.Length > 0)
             {
-                OutputPath = OutputPath + ResourceStrings.LoadStringResource(1183620243) + def;
+                AppTitle = AppTitle + ResourceStrings.LoadStringResource(1183620243) + def;
             }
             if ((uint)n >= 3)
             {
@@ -469,7 +469,7 @@ public sealed partial class MainForm : Form
             {
                 toolsMenu.Visible = true;
             }
-            if (IsModified)
+            if (DeveloperMode)
             {
                 toolsMenu.Visible = true;
             }
@@ -486,7 +486,7 @@ public sealed partial class MainForm : Form
                 s = baseName + ResourceStrings.LoadStringResource(1183636665);
             }
         }
-        s = s + OutputPath;
+        s = s + AppTitle;
         this.Text = s;
     }
 
@@ -496,31 +496,31 @@ public sealed partial class MainForm : Form
         bool wasPlaying = false;
         if (Core.PlaybackEngine.PlayingCount() > 0U) wasPlaying = true;
         // Update the dimensions of the video window if they've changed
-        if (SelectionEnd != w || SelectionStart != h)
+        if (VideoWidth != w || VideoHeight != h)
         {
             if (w > 0 && h > 0)
             {
-                SelectionEnd = w;
-                SelectionStart = h;
-                canvasBox.Width = (int)SelectionEnd;
-                canvasBox.Height = (int)SelectionStart;
+                VideoWidth = w;
+                VideoHeight = h;
+                canvasBox.Width = (int)VideoWidth;
+                canvasBox.Height = (int)VideoHeight;
                 // Recenter the video window if it's possible to do that
-                if (SelectionEnd >= 640) canvasBox.Left = 10;
-                else canvasBox.Left = 10 + (int)(640 - SelectionEnd) / 2;
-                if (SelectionStart >= 480) canvasBox.Top = 20;
-                else canvasBox.Top = 20 + (int)(480 - SelectionStart) / 2;
+                if (VideoWidth >= 640) canvasBox.Left = 10;
+                else canvasBox.Left = 10 + (int)(640 - VideoWidth) / 2;
+                if (VideoHeight >= 480) canvasBox.Top = 20;
+                else canvasBox.Top = 20 + (int)(480 - VideoHeight) / 2;
                 // Rearrange all controls to match the new size
                 LayoutControls();
             }
         }
         int result = Core.PlaybackEngine.Attach(
                 canvasBox.Handle,
-                SelectionEnd,
-                SelectionStart,
+                VideoWidth,
+                VideoHeight,
                 0,
                 0,
                 FrameRate,
-                Channels,
+                SampleFormat,
                 SampleRate
                 );
         if (result < 0)
@@ -537,13 +537,13 @@ public sealed partial class MainForm : Form
 
     private void OnFormClosing(object sender, FormClosingEventArgs e)
     {
-        if (isLoading)
+        if (isClosing)
         {
             return;
         }
         if (IsModified2())
         {
-            DialogResult result = System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183594395), OutputPath, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult result = System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183594395), AppTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
                 OnSaveClick(sender, (EventArgs)null);
@@ -555,7 +555,7 @@ public sealed partial class MainForm : Form
                 return;
             }
         }
-        isLoading = true;
+        isClosing = true;
         playbackTimer.Enabled = false;
         Application.DoEvents();
         Core.Shutdown();
@@ -677,8 +677,8 @@ public sealed partial class MainForm : Form
     {
         // Take the filename in and extract the title from it
         // Everything after the final '\' mark and before the last '.' mark
-        FormatName = text;
-        if (FormatName.Length == 0)
+        projectPath = text;
+        if (projectPath.Length == 0)
         {
             baseName = ResourceStrings.LoadStringResource(1183594461);
         }
@@ -687,20 +687,20 @@ public sealed partial class MainForm : Form
             AppHelper.StoreRegistryString(ResourceStrings.LoadStringResource(1183588203), Path.GetDirectoryName(text));
             int fn_offset;
             int ext_offset;
-            fn_offset = FormatName.LastIndexOfAny(new char[] { '\\', '/' });
-            ext_offset = FormatName.LastIndexOf('.');
-            if (fn_offset < 0 || fn_offset >= FormatName.Length)
+            fn_offset = projectPath.LastIndexOfAny(new char[] { '\\', '/' });
+            ext_offset = projectPath.LastIndexOf('.');
+            if (fn_offset < 0 || fn_offset >= projectPath.Length)
                 fn_offset = 0;
             else
                 fn_offset++;
-            if (ext_offset < fn_offset || ext_offset >= FormatName.Length)
-                ext_offset = FormatName.Length;
+            if (ext_offset < fn_offset || ext_offset >= projectPath.Length)
+                ext_offset = projectPath.Length;
             ext_offset = ext_offset - fn_offset;
-            baseName = FormatName.Substring(fn_offset, ext_offset);
+            baseName = projectPath.Substring(fn_offset, ext_offset);
             if (dirty)
             {
                 baseName += ResourceStrings.LoadStringResource(1183594476);
-                FormatName = FormatName.Insert(fn_offset + ext_offset, ResourceStrings.LoadStringResource(1183594476));
+                projectPath = projectPath.Insert(fn_offset + ext_offset, ResourceStrings.LoadStringResource(1183594476));
             }
         }
         RefreshTitle();
@@ -718,7 +718,7 @@ public sealed partial class MainForm : Form
         CommitPendingEdits();
         if (IsModified2())
         {
-            DialogResult result = System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183594483), OutputPath, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult result = System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183594483), AppTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
                 OnSaveClick(sender, (EventArgs)null);
@@ -733,7 +733,7 @@ public sealed partial class MainForm : Form
         ReloadEntryList((uint)0xffffffffU);
         SetModified(false);
         SetCurrentFile(string.Empty);
-        ZoomFactor = 0.0f;
+        CurrentTime = 0.0f;
         RefreshView();
         if (ChildForms.itemForm != null &&
             !ChildForms.itemForm.IsDisposed &&
@@ -767,7 +767,7 @@ public sealed partial class MainForm : Form
         CommitPendingEdits();
         if (IsModified2())
         {
-            DialogResult result = System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183594483), OutputPath, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            DialogResult result = System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183594483), AppTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
                 OnSaveClick(sender, (EventArgs)null);
@@ -811,7 +811,7 @@ public sealed partial class MainForm : Form
         ReloadNodes(0xff);
         ReloadEntryList((uint)0xffffffffU);
         SetModified(false);
-        ZoomFactor = 0.0f;
+        CurrentTime = 0.0f;
         RefreshView();
         if (ChildForms.itemForm != null &&
             !ChildForms.itemForm.IsDisposed &&
@@ -837,13 +837,13 @@ public sealed partial class MainForm : Form
     // Save button slot
     private void OnSaveClick(object sender, EventArgs e)
     {
-        if (FormatName.Length == 0)
+        if (projectPath.Length == 0)
         {
             OnSaveAsClick(sender, e);
             return;
         }
         Cursor.Current = Cursors.WaitCursor;
-        int ans = Core.BusyState.Save(FormatName);
+        int ans = Core.BusyState.Save(projectPath);
         Cursor.Current = Cursors.Default;
         if (ans < 0)
         {
@@ -871,7 +871,7 @@ public sealed partial class MainForm : Form
         exportDialog.FilterIndex = 0;
         exportDialog.DefaultExt = ResourceStrings.LoadStringResource(1183594137);
         exportDialog.InitialDirectory = AppHelper.FindExistingFolder(ResourceStrings.LoadStringResource(1183588203));
-        exportDialog.FileName = FormatName;
+        exportDialog.FileName = projectPath;
         if (exportDialog.ShowDialog() == DialogResult.Cancel || exportDialog.FileName.Length == 0)
         {
             return;
@@ -895,13 +895,13 @@ public sealed partial class MainForm : Form
     {
         if (Core.BreakpointApi.Count() < 1)
         {
-            MessageBox.Show(ResourceStrings.LoadStringResource(1183594156), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            MessageBox.Show(ResourceStrings.LoadStringResource(1183594156), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
         Core.PlaybackEngine.Stop();
         if (IsModified2())
         {
-            DialogResult result = MessageBox.Show(ResourceStrings.LoadStringResource(1183594215), OutputPath, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult result = MessageBox.Show(ResourceStrings.LoadStringResource(1183594215), AppTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
                 OnSaveClick(null, (EventArgs)null);
@@ -1119,7 +1119,7 @@ public sealed partial class MainForm : Form
         }
         if (report.Length > 0)
         {
-            ShowNoticeDialog(ResourceStrings.LoadStringResource(1183590738), report, OutputPath);
+            ShowNoticeDialog(ResourceStrings.LoadStringResource(1183590738), report, AppTitle);
         }
     }
 
@@ -1137,13 +1137,13 @@ public sealed partial class MainForm : Form
     {
         if (lanesList.SelectedItems.Count < 1)
         {
-            System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183590768), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183590768), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
         uint ichannel = Core.DeviceTable.FindChannel(lanesList.SelectedItems[0].Text);
         if (Core.DeviceTable.GetChannelKind(ichannel) == 5 || Core.DeviceTable.GetChannelKind(ichannel) == 6)
         {
-            System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183590582), OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183590582), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return;
         }
         if (Core.DeviceTable.GetChannelKind(ichannel) == 7)
@@ -1169,7 +1169,7 @@ public sealed partial class MainForm : Form
             ChildForms.trackDialog = new TrackSelectDialog(this);
             this.AddOwnedForm(ChildForms.trackDialog);
         }
-        ChildForms.trackDialog.SetTrack(ichannel, ZoomFactor);
+        ChildForms.trackDialog.SetTrack(ichannel, CurrentTime);
         DialogResult mycolor = ChildForms.trackDialog.ShowDialog();
         if (mycolor == DialogResult.OK)
         {
@@ -1213,12 +1213,12 @@ public sealed partial class MainForm : Form
 
     private void OnHelpClick(object sender, EventArgs e)
     {
-        AppHelper.OpenPath(ResourceStrings.LoadStringResource(1183590435), OutputPath);
+        AppHelper.OpenPath(ResourceStrings.LoadStringResource(1183590435), AppTitle);
     }
 
     private void OnWebsiteClick(object sender, EventArgs e)
     {
-        AppHelper.OpenPath(ResourceStrings.LoadStringResource(1183590460), OutputPath);
+        AppHelper.OpenPath(ResourceStrings.LoadStringResource(1183590460), AppTitle);
     }
 
     #endregion

@@ -22,22 +22,22 @@ public sealed partial class MainForm : System.Windows.Forms.Form
     }
 
     private string sourcePath = "";
-    private string FormatName = "";
+    private string projectPath = "";
     private string baseName = "";
-    private bool ShowGrid;
-    public bool IsModified;
-    public string OutputPath = "";
-    public float ZoomFactor;
-    private float ScrollOffset;
-    public uint Version;
+    private bool projectModified;
+    public bool DeveloperMode;
+    public string AppTitle = "";
+    public float CurrentTime;
+    private float projectLength;
+    public uint PreviewQuality;
     public float FrameRate;
-    public uint SampleRate, Channels, SelectionEnd, SelectionStart;
-    public bool IsPlaying, ShowToolbar;
-    private bool ShowStatusBar;
-    private uint selectedTrackId;
+    public uint SampleRate, SampleFormat, VideoWidth, VideoHeight;
+    public bool SaveWavSeparately, SaveXsfSeparately;
+    private bool loopPlayback;
+    private uint previewMask;
     private float DpiX, DpiY;
-    private int currentIndex;
-    private bool isDragging, isResizing, isLoading, autoSave;
+    private int suppressEvents;
+    private bool isDragging, isResizing, isClosing, startupDone;
     private bool isMuted;
     private uint dragEntry = uint.MaxValue;
     private Point dragStart;

@@ -332,7 +332,7 @@ public sealed class MapEditForm : Form
         m_UpdatingControls = true;
         Core.PageRenderer.Attach(pictureBox1.Handle, (uint)pictureBox1.Width, (uint)pictureBox1.Height);
         ClearSelection();
-        m_ScreenZ = m_Control.ZoomFactor;
+        m_ScreenZ = m_Control.CurrentTime;
         m_ScreenDepth = 1;
         m_ScreenScaleRatio = 1.0f;
         int max = (int)Core.PageRenderer.RowCount();
@@ -404,7 +404,7 @@ public sealed class MapEditForm : Form
 
     private void MapEditForm_HelpButtonClicked(object sender, System.ComponentModel.CancelEventArgs e)
     {
-        AppHelper.ShowMessage(ResourceStrings.LoadStringResource(1183598511));
+        AppHelper.OpenLink(ResourceStrings.LoadStringResource(1183598511));
         e.Cancel = true;
     }
 
@@ -542,7 +542,7 @@ public sealed class MapEditForm : Form
                 new_z = max_z;
             }
             Core.PlaybackEngine.Stop();
-            m_Control.ZoomFactor = new_z;
+            m_Control.CurrentTime = new_z;
             m_Control.RefreshView();
         }
         if (m_CurrZone != uint.MaxValue) {
@@ -652,7 +652,7 @@ public sealed class MapEditForm : Form
     {
         if (m_CurrZone == uint.MaxValue) {
             MessageBox.Show(ResourceStrings.LoadStringResource(1183598380),
-                m_Control.OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                m_Control.AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
 
@@ -663,7 +663,7 @@ public sealed class MapEditForm : Form
             ResourceStrings.LoadStringResource(1183636701),
             ResourceStrings.LoadStringResource(1183637420),
             ResourceStrings.LoadStringResource(1183636559),
-            Core.ValueFormatter.FormatTime(m_Control.ZoomFactor),
+            Core.ValueFormatter.FormatTime(m_Control.CurrentTime),
             Dialogs.InputMode.TextBox, ref cancelled);
         if (cancelled) {
             return;
@@ -687,7 +687,7 @@ public sealed class MapEditForm : Form
         // activate only if successful
         m_CurrPathStart = new_zone;
         Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
-        m_Control.ZoomFactor = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart);
+        m_Control.CurrentTime = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart);
         m_Control.RefreshView();
         m_Control.SelectEntry(m_CurrZone);
         if (m_CurrZone != uint.MaxValue) {
@@ -700,7 +700,7 @@ public sealed class MapEditForm : Form
     {
         if (m_CurrZone == uint.MaxValue) {
             MessageBox.Show(ResourceStrings.LoadStringResource(1183598445),
-                m_Control.OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                m_Control.AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
 
@@ -719,7 +719,7 @@ public sealed class MapEditForm : Form
                     Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
                 } else {
                     Core.PageRenderer.Redraw(1u);
-                    m_Control.ZoomFactor = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart);
+                    m_Control.CurrentTime = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart);
                 }
             }
             m_Control.RefreshView();
@@ -733,7 +733,7 @@ public sealed class MapEditForm : Form
     {
         if (m_CurrZone == uint.MaxValue) {
             MessageBox.Show(ResourceStrings.LoadStringResource(1183598380),
-                m_Control.OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                m_Control.AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
 
@@ -775,7 +775,7 @@ public sealed class MapEditForm : Form
         if (Core.EntryLookup.ShiftKey(m_CurrZone, m_CurrPathStart, amount) != 0) {
             Core.ErrorReporter.ReportLastError();
         }
-        m_Control.ZoomFactor = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart);
+        m_Control.CurrentTime = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart);
         m_Control.RefreshView();
         m_Control.SelectEntry(m_CurrZone);
         Select();
@@ -785,7 +785,7 @@ public sealed class MapEditForm : Form
     {
         if (m_CurrZone == uint.MaxValue) {
             MessageBox.Show(ResourceStrings.LoadStringResource(1183598445),
-                m_Control.OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                m_Control.AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
 

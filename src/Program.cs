@@ -277,7 +277,7 @@ internal static class AppHelper
     }
   }
 
-  public static void ShowMessage(string file)
+  public static void OpenLink(string file)
   {
     OpenPath(file, "Error");
   }

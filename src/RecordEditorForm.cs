@@ -383,7 +383,7 @@ public sealed class RecordEditorForm
 
             _CheckChangedEnableChanged(null, null);
 
-            if (_owner.IsModified)
+            if (_owner.DeveloperMode)
             {
                 _kindLabel.Text = _kindLabel.Text + ResourceStrings.LoadStringResource(1183636646) + entry;
                 if (info.Parent != uint.MaxValue)
@@ -539,7 +539,7 @@ public sealed class RecordEditorForm
             if (!checkOnly)
                 _keyCombo.Items.Add(rowText);
 
-            if (time <= _owner.ZoomFactor || i < 0)
+            if (time <= _owner.CurrentTime || i < 0)
             {
                 selectedText = rowText;
                 if (i < 0)
@@ -835,7 +835,7 @@ public sealed class RecordEditorForm
 
         bool cancel = false;
         string input = _owner.PromptInput(ResourceStrings.LoadStringResource(1183636701), ResourceStrings.LoadStringResource(1183636520),
-            ResourceStrings.LoadStringResource(1183636559), Core.ValueFormatter.FormatTime(_owner.ZoomFactor), Dialogs.InputMode.Time, ref cancel);
+            ResourceStrings.LoadStringResource(1183636559), Core.ValueFormatter.FormatTime(_owner.CurrentTime), Dialogs.InputMode.Time, ref cancel);
 
         if (cancel)
             return;
@@ -857,7 +857,7 @@ public sealed class RecordEditorForm
             return;
 
         _currentKey = key;
-        _owner.ZoomFactor = Core.EntryLookup.GetKeyTime(_currentEntry, _currentKey);
+        _owner.CurrentTime = Core.EntryLookup.GetKeyTime(_currentEntry, _currentKey);
         _UpdateVariableFromControls();
         LoadRecord(_currentEntry);
     }
@@ -906,7 +906,7 @@ public sealed class RecordEditorForm
 
         _currentKey = key;
         Core.PlaybackEngine.Stop();
-        _owner.ZoomFactor = Core.EntryLookup.GetKeyTime(_currentEntry, _currentKey);
+        _owner.CurrentTime = Core.EntryLookup.GetKeyTime(_currentEntry, _currentKey);
         _UpdateVariableFromControls();
         _host.SelectDevice(_currentEntry);
     }
@@ -932,7 +932,7 @@ public sealed class RecordEditorForm
                 if (form.Overwritten)
                     _owner.SyncPlaybackTime();
                 else
-                    _owner.ZoomFactor = Core.EntryLookup.GetKeyTime(entry, key);
+                    _owner.CurrentTime = Core.EntryLookup.GetKeyTime(entry, key);
             }
 
             _owner.RefreshView();
@@ -955,7 +955,7 @@ public sealed class RecordEditorForm
             && _currentKind != EntryKind.VideoClip
             && _currentKind != EntryKind.StillImage)
         {
-            MessageBox.Show(ResourceStrings.LoadStringResource(1183637122), _owner.OutputPath, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(ResourceStrings.LoadStringResource(1183637122), _owner.AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
         }
 

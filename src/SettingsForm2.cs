@@ -1151,7 +1151,7 @@ private void SettingsForm2_Load(object sender, System.EventArgs e) {
 }
 private void changeVariablesButton_Click(object sender, System.EventArgs e) {
 if (Core.AccessChecker.GetLicenseLevel() < 3u) {
-System.Windows.Forms.MessageBox.Show("This function is not available in Basic or Standard mode", this.mainForm.OutputPath, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+System.Windows.Forms.MessageBox.Show("This function is not available in Basic or Standard mode", this.mainForm.AppTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
 return;
 }
 Core.PlaybackEngine.Stop();

@@ -99,7 +99,7 @@ public sealed partial class SliderForm : Form {
 
 	private void ShowValues(BreakpointApi.DeviceInfo info) {
 		percentLabel.Text = RenderArea_ScrollBar.Value + " %";
-		finalResLabel.Text = entryType == 10 ? (int)(info.fWidth * env.SelectionEnd / 100) + " x " + (int)(info.fHeight * env.SelectionStart / 100) + " pixels" : "";
+		finalResLabel.Text = entryType == 10 ? (int)(info.fWidth * env.VideoWidth / 100) + " x " + (int)(info.fHeight * env.VideoHeight / 100) + " pixels" : "";
 	}
 
 	private static void ScaleBox(ref BreakpointApi.DeviceInfo info, float factor, float centerX, float centerY) {

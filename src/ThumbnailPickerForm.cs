@@ -296,7 +296,7 @@ public sealed class ThumbnailPickerForm : Form
 
     private void HelpClicked(object sender, System.ComponentModel.CancelEventArgs e)
     {
-        AppHelper.ShowMessage(ResourceStrings.LoadStringResource(1183599674));
+        AppHelper.OpenLink(ResourceStrings.LoadStringResource(1183599674));
         e.Cancel = true;
     }
 
@@ -374,7 +374,7 @@ public sealed class ThumbnailPickerForm : Form
             m_camera.ReloadNodes(255);
             m_camera.ReloadEntryList(uint.MaxValue);
             m_camera.SetModified(false);
-            m_camera.ZoomFactor = 0;
+            m_camera.CurrentTime = 0;
             m_camera.RefreshView();
         }
         else if (m_camera.LoadTrack(browseDialog.FileName, m_textType) < 0) //Corrupt Camera-Track File

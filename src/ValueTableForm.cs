@@ -226,7 +226,7 @@ public sealed class ValueTableForm : Form {
         }
 
         Core.PlaybackEngine.Stop();
-        uiHost.ZoomFactor = num2;
+        uiHost.CurrentTime = num2;
         uiHost.RefreshView();
     }
 

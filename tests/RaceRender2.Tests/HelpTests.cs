@@ -45,7 +45,7 @@ public class HelpTests
             Assert.Contains("Quit now?", Ui.Shown.Last());
             Assert.Contains("Quit now?", Ui.Shown[Ui.Shown.Count - 2]);
             Assert.True(main.IsDisposed);
-            Assert.True(Ui.Get<bool>(main, "isLoading"));
+            Assert.True(Ui.Get<bool>(main, "isClosing"));
             Assert.Equal(0, Reg("LicenseAccepted"));
             Assert.Equal(0, Reg("LastReminderDay"));
             Assert.Equal(0U, Core.DeviceTable.GetChannelCount());

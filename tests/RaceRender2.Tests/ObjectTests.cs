@@ -273,7 +273,7 @@ public class ObjectTests
         try
         {
             string csv = Ui.Output("value.csv"), png = Ui.Output("value.png");
-            main.ZoomFactor = 5;
+            main.CurrentTime = 5;
             main.RefreshView();
             Objects.Select(main, 0);
             Ui.AnswerFile(csv);
@@ -281,7 +281,7 @@ public class ObjectTests
             Assert.Equal("Object,Value\r\n\"Digital value\",\"Speed 50\"\r\n", File.ReadAllText(csv));
             Ui.AnswerFile(png);
             Ui.ClickField(main, "renameMenuItem");    // canvas menu
-            Assert.Equal((int)main.SelectionEnd, Image.FromFile(png).Width);
+            Assert.Equal((int)main.VideoWidth, Image.FromFile(png).Width);
 
             Objects.Add(main, 2);    // a still image shows no data
             Ui.Answer("OK");
@@ -300,14 +300,14 @@ public class ObjectTests
             Objects.Add(main, 4);
             MainForm.ChildForms.itemForm.Hide();
             Api.DeviceInfo info = Objects.Info(0);
-            int x = (int)((info.fLeft + info.fWidth / 2) * main.SelectionEnd / 100), y = (int)((info.fTop + info.fHeight / 2) * main.SelectionStart / 100);
+            int x = (int)((info.fLeft + info.fWidth / 2) * main.VideoWidth / 100), y = (int)((info.fTop + info.fHeight / 2) * main.VideoHeight / 100);
             string before = Objects.Frame(main);
             Ui.Call(main, "OnCanvasMouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
             Assert.Equal(new[] { "Digital value" }, Ui.Get<ListView>(main, "itemsList").SelectedItems.Cast<ListViewItem>().Select(i => i.Text));
             Ui.Call(main, "OnCanvasDrag", null, new MouseEventArgs(MouseButtons.Left, 0, x - 64, y - 96, 0));
             Ui.Call(main, "OnCanvasMouseUp", null, new MouseEventArgs(MouseButtons.Left, 0, x - 64, y - 96, 0));
-            Assert.Equal(info.fLeft - 64 * 100f / main.SelectionEnd, Objects.Info(0).fLeft, 3);
-            Assert.Equal(info.fTop - 96 * 100f / main.SelectionStart, Objects.Info(0).fTop, 3);
+            Assert.Equal(info.fLeft - 64 * 100f / main.VideoWidth, Objects.Info(0).fLeft, 3);
+            Assert.Equal(info.fTop - 96 * 100f / main.VideoHeight, Objects.Info(0).fTop, 3);
             string moved = Objects.Frame(main);
             Assert.NotEqual(before, moved);
             Objects.Undo(main);
@@ -318,7 +318,7 @@ public class ObjectTests
             Assert.Equal("Digital value", Ui.Get<TextBox>(Objects.Panel<RecordEditorForm>(), "_nameEdit").Text);
             Ui.Call(main, "OnCanvasMouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             Assert.Empty(Ui.Get<ListView>(main, "itemsList").SelectedItems);
-            Ui.Call(main, "OnCanvasMouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, (int)main.SelectionEnd / 2, (int)main.SelectionStart / 2, 0));
+            Ui.Call(main, "OnCanvasMouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, (int)main.VideoWidth / 2, (int)main.VideoHeight / 2, 0));
             Assert.Equal("Rectangle", Ui.Get<TextBox>(Objects.Panel<RecordEditorForm>(), "_nameEdit").Text);
         }
         finally { Ui.Close(main); }

@@ -195,7 +195,7 @@ public class OutputTests
             Assert.Equal(0, Ui.Pending);
             Assert.Equal("Object,Value\r\n\"Digital value\",\"Speed 0\"\r\n", File.ReadAllText(Path.Combine(folder, "first.csv")));
             using (Image frame = Image.FromFile(Path.Combine(folder, "second.png")))
-                Assert.Equal(new Size((int)main.SelectionEnd, (int)main.SelectionStart), frame.Size);
+                Assert.Equal(new Size((int)main.VideoWidth, (int)main.VideoHeight), frame.Size);
         }
         finally
         {
@@ -205,8 +205,8 @@ public class OutputTests
     }
 
     static object[] Settings(MainForm main) => new object[] {
-        main.SelectionEnd, main.SelectionStart, Ui.Get<PictureBox>(main, "canvasBox").Image.Size, main.Version, main.FrameRate,
-        main.SampleRate, main.Channels, main.IsPlaying, main.ShowToolbar };
+        main.VideoWidth, main.VideoHeight, Ui.Get<PictureBox>(main, "canvasBox").Image.Size, main.PreviewQuality, main.FrameRate,
+        main.SampleRate, main.SampleFormat, main.SaveWavSeparately, main.SaveXsfSeparately };
 
     [Fact]
     public void OptionsApplyToThePreviewAreRememberedAndCancelChangesNothing()

@@ -51,7 +51,7 @@ public class PanelTests
             try
             {
                 uint entry = c.kind == 3 ? Objects.Group(main) : c.kind == 13 ? 1 : Objects.Add(main, c.kind, true);
-                main.ZoomFactor = 5;
+                main.CurrentTime = 5;
                 Objects.Select(main, entry);
                 Ui.Handle(main, "ShowDetails");
                 string before = Objects.Frame(main), state = State();
@@ -82,7 +82,7 @@ public class PanelTests
             Action<string, bool> tick = (option, on) => Ui.Get<CheckBox>(Objects.Panel<SettingsForm>(), option).Checked = on;
             Func<float, string> drawn = time =>
             {
-                main.ZoomFactor = time;
+                main.CurrentTime = time;
                 Objects.Frame(main);
                 Bitmap picture = (Bitmap)Ui.Get<PictureBox>(main, "canvasBox").Image;
                 Api.DeviceInfo box = Objects.Info(bar);
@@ -192,7 +192,7 @@ public class PanelTests
         {
             Objects.Select(main, 0);
             Ui.Handle(main, "ShowDetails");
-            main.ZoomFactor = 1;
+            main.CurrentTime = 1;
             string early = Objects.Frame(main);
             Ui.Answer(PlaybackTests.Type("00:00:04.00"));
             Ui.Handle(Objects.Panel<RecordEditorForm>(), "_AddKeyClicked");
@@ -202,9 +202,9 @@ public class PanelTests
             Assert.Equal(new[] { 2, 1 }, new[] { keys.Items.Count, keys.SelectedIndex });
             Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumLabelFontSize").Value = 60;    // from 4 s on
             keys.SelectedIndex = 0;    // the start: the time goes there and the panels show that part
-            Assert.Equal(0f, main.ZoomFactor);
+            Assert.Equal(0f, main.CurrentTime);
             Assert.Equal(28, Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumLabelFontSize").Value);
-            main.ZoomFactor = 1;
+            main.CurrentTime = 1;
             Assert.Equal(early, Objects.Frame(main));
 
             Ui.Answer("OK");
@@ -214,7 +214,7 @@ public class PanelTests
             Ui.Answer(form => { Ui.Get<TextBox>(form, "txtTime").Text = "00:00:03.00"; Ui.Click(form, "OK"); });
             Ui.Handle(Objects.Panel<RecordEditorForm>(), "_KeyLabelClicked");    // the key's time and display options
             Assert.Equal(3f, Core.EntryLookup.GetKeyTime(0, 0));
-            main.ZoomFactor = 3.5f;
+            main.CurrentTime = 3.5f;
             string late = Objects.Frame(main);
             Ui.Answer("Yes");
             Ui.Handle(Objects.Panel<RecordEditorForm>(), "_DeleteKeyClicked");
@@ -223,7 +223,7 @@ public class PanelTests
             Objects.Undo(main);
             Assert.Equal(1u, Core.EntryLookup.GetKeyCount(0));
             Objects.SaveAndOpen(main);
-            main.ZoomFactor = 3.5f;
+            main.CurrentTime = 3.5f;
             Assert.Equal(late, Objects.Frame(main));
             Assert.Equal(3f, Core.EntryLookup.GetKeyTime(0, 0));
         }
@@ -272,7 +272,7 @@ public class PanelTests
         MainForm main = Objects.Start(Objects.Gps());
         try
         {
-            main.ZoomFactor = 5;
+            main.CurrentTime = 5;
             Objects.Select(main, 0);
             Ui.Handle(main, "ShowDetails");
             // a field list's first item stores no field: (none), or (default) / (automatic) where the object has its own value

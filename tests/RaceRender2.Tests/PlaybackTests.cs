@@ -47,15 +47,15 @@ public class PlaybackTests
             Assert.Contains("Speed 0", Frame());
             bar.Value = bar.Maximum / 2;
             Ui.Handle(main, "OnPositionScroll");
-            Assert.Equal(5f, main.ZoomFactor, 2);
+            Assert.Equal(5f, main.CurrentTime, 2);
             Assert.Equal("00:00:05.00", Ui.Get<Label>(main, "positionLabel").Text);
             Assert.Contains("Speed 50", Frame());
-            main.Version = 0;
-            main.ShowToolbar = false;
+            main.PreviewQuality = 0;
+            main.SaveXsfSeparately = false;
             bar.Value = bar.Maximum / 4;
             Ui.Handle(main, "OnPositionScroll");
             Assert.Equal(0u, (uint)Engine("quality"));
-            main.ShowToolbar = true;
+            main.SaveXsfSeparately = true;
             bar.Value = bar.Maximum / 5;
             Ui.Handle(main, "OnPositionScroll");
             Assert.Equal(5u, (uint)Engine("quality"));
@@ -79,15 +79,15 @@ public class PlaybackTests
             Assert.Equal(1u, Core.PlaybackEngine.PlayingCount());
             Assert.Equal(Key(1183580372), play.ImageKey);
             Ui.Pump(600);
-            Assert.InRange(main.ZoomFactor, 0.3f, 9f);
-            Assert.Equal(Core.ValueFormatter.FormatTime(main.ZoomFactor), time.Text);
+            Assert.InRange(main.CurrentTime, 0.3f, 9f);
+            Assert.Equal(Core.ValueFormatter.FormatTime(main.CurrentTime), time.Text);
             Assert.True(bar.Value > 0);
             play.PerformClick();
-            float paused = main.ZoomFactor;
+            float paused = main.CurrentTime;
             Assert.Equal(0u, Core.PlaybackEngine.PlayingCount());
             Assert.Equal(Key(1183580353), play.ImageKey);
             Ui.Pump(200);
-            Assert.Equal(paused, main.ZoomFactor);
+            Assert.Equal(paused, main.CurrentTime);
             Assert.Contains("Speed " + (int)(paused * 10), Frame());
             play.PerformClick();
             Ui.ClickField(main, "applyButton");
@@ -98,9 +98,9 @@ public class PlaybackTests
             Ui.ClickField(main, "moveDownButton");
             Assert.Equal("00:00:01.00", time.Text);
             Ui.ClickField(main, "browseButton");
-            Assert.Equal(1f + 1f / main.FrameRate, main.ZoomFactor, 3);
+            Assert.Equal(1f + 1f / main.FrameRate, main.CurrentTime, 3);
             Ui.ClickField(main, "moveUpButton");
-            Assert.Equal(1f, main.ZoomFactor, 3);
+            Assert.Equal(1f, main.CurrentTime, 3);
             Ui.ClickField(main, "removeButton");
             Ui.ClickField(main, "removeButton");
             Assert.Equal("00:00:00.00", time.Text);
@@ -187,12 +187,12 @@ public class PlaybackTests
             Prompt(() => Click(time), "4:10");
             Assert.Equal("00:03:59.50", time.Text);
             Ui.ClickField(main, "moveDownButton");
-            Assert.Equal(239.5f, main.ZoomFactor);
+            Assert.Equal(239.5f, main.CurrentTime);
             Prompt(() => Click(time), "3:59.2");
             Ui.ClickField(main, "addButton");
             Ui.Pump(800);
             Assert.Equal(0u, Core.PlaybackEngine.PlayingCount());
-            Assert.Equal(239.5f, main.ZoomFactor);
+            Assert.Equal(239.5f, main.CurrentTime);
             Assert.Equal(Key(1183580353), Ui.Get<Button>(main, "addButton").ImageKey);
         }
         finally { Ui.Close(main); }

@@ -34,16 +34,16 @@ public class TimelineTests
             MapEditForm timeline = Open(main);
             Assert.True(timeline.Visible);
             ClickAt(timeline, 150, 30);
-            Assert.Equal(5f, main.ZoomFactor, 2);
+            Assert.Equal(5f, main.CurrentTime, 2);
             Assert.Equal("00:00:05.00", Ui.Get<Label>(main, "positionLabel").Text);
             Assert.Equal("Digital value 2", Selected(main));
             Ui.ClickField(timeline, "button1");
             ClickAt(timeline, 150, 30);
-            Assert.Equal(2.5f, main.ZoomFactor, 2);
+            Assert.Equal(2.5f, main.CurrentTime, 2);
             Ui.ClickField(timeline, "button2");
             Ui.ClickField(timeline, "button2");
             ClickAt(timeline, 60, 30);
-            Assert.Equal(4f, main.ZoomFactor, 2);
+            Assert.Equal(4f, main.CurrentTime, 2);
             Ui.ClickField(timeline, "button3");
             HScrollBar across = Ui.Get<HScrollBar>(timeline, "hScrollBar1");
             across.Value = across.Maximum / 5;
@@ -52,7 +52,7 @@ public class TimelineTests
             down.Value = 2;
             Ui.Call(timeline, "vScrollBar1_Scroll", down, new ScrollEventArgs(ScrollEventType.ThumbPosition, 2));
             ClickAt(timeline, 30, 30);
-            Assert.Equal(3f, main.ZoomFactor, 2);
+            Assert.Equal(3f, main.CurrentTime, 2);
             Assert.Equal("Digital value", Selected(main));
             string tip = Hover(timeline, 60, 30);
             Assert.Contains("Object: Digital value", tip);
@@ -80,7 +80,7 @@ public class TimelineTests
             PlaybackTests.Prompt(() => Ui.ClickField(timeline, "button5"), "4");
             Assert.Equal(1u, Core.EntryLookup.GetKeyCount(0));
             Assert.Equal(4f, Core.EntryLookup.GetKeyTime(0, 0));
-            Assert.Equal(4f, main.ZoomFactor);
+            Assert.Equal(4f, main.CurrentTime);
             Assert.True(MainForm.ChildForms.itemForm.Visible);
             Ui.Answer(f => { Ui.Get<TextBox>(f, "txtTime").Text = "00:00:06.00"; Ui.Click(f, "OK"); });
             Ui.ClickField(timeline, "button6");
@@ -88,7 +88,7 @@ public class TimelineTests
             Assert.Equal("00:00:06.00", Ui.Get<Label>(main, "positionLabel").Text);
             PlaybackTests.Prompt(() => Ui.ClickField(timeline, "button8"), "-1.5");
             Assert.Equal(4.5f, Core.EntryLookup.GetKeyTime(0, 0));
-            Assert.Equal(4.5f, main.ZoomFactor);
+            Assert.Equal(4.5f, main.CurrentTime);
             Ui.Answer("Yes");
             Ui.ClickField(timeline, "button7");
             Assert.Equal(0u, Core.EntryLookup.GetKeyCount(0));
@@ -144,7 +144,7 @@ public class TimelineTests
             Assert.Equal(20f, Core.BusyState.GetTiming(0));
             Assert.Equal("00:00:20.00", Ui.Get<Label>(main, "infoLabel").Text);
             ClickAt(timeline, 150, 30);
-            Assert.Equal(10f, main.ZoomFactor, 2);
+            Assert.Equal(10f, main.CurrentTime, 2);
         }
         finally { Ui.Close(main); }
     }
