@@ -69,7 +69,7 @@ public sealed partial class MainForm : Form
 	}
 
 	// Adds the objects of a template file; those without a source show the given one.
-	public int LoadTrack(string path, uint source)
+	public int ImportTemplate(string path, uint source)
 	{
 		uint first = Core.BreakpointApi.Count();
 		int result = Core.BreakpointApi.Import(uint.MaxValue, path, 1);
@@ -93,11 +93,6 @@ public sealed partial class MainForm : Form
 		return 0;
 	}
 
-	private void HandleRefresh(object sender, EventArgs e)
-	{
-		OnNewClick(sender, e);
-	}
-
 	// Takes the focus from the properties panel, whose Leave handler stores the text being typed.
 	private void CommitPendingEdits()
 	{
@@ -105,7 +100,7 @@ public sealed partial class MainForm : Form
 			ChildForms.itemForm.ActiveMdiChild.ActiveControl = null;
 	}
 
-	private void StartTask(uint mode, uint index)
+	private void ShowTemplatePicker(uint mode, uint index)
 	{
 		ThumbnailPickerForm picker = new ThumbnailPickerForm(this);
 		picker.ConfigureMode(mode, index);
@@ -134,10 +129,10 @@ public sealed partial class MainForm : Form
 			return;
 		AppHelper.WriteRegistryInt("LastReminderDay", today);
 		if (MessageBox.Show("This copy of " + Core.AccessChecker.ProductTitle() + " is not registered. Register it now?", AppTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-			ShowAboutDialog(null, null);
+			ShowRegisterDialog(null, null);
 	}
 
-	private void LoadSettingsFile(string path)
+	private void ApplyFormatPreset(string path)
 	{
 		if (itemsList.SelectedItems.Count < 1)
 		{
@@ -164,12 +159,12 @@ public sealed partial class MainForm : Form
 			ChildForms.toolForm.RefreshLayout();
 	}
 
-	private int ConvertNode(uint mode, uint source)
+	private int AddLapObjects(uint mode, uint source)
 	{
 		return mode == 1U ? Core.BreakpointApi.Post(12, (byte)source) : -1;
 	}
 
-	private void MoveNode(uint source)
+	private void AddSplitTimer(uint source)
 	{
 		if (Core.BreakpointApi.Post(13, (byte)source) < 0)
 			Core.ErrorReporter.ReportLastError();
@@ -205,110 +200,15 @@ public sealed partial class MainForm : Form
 		RefreshView();
 	}
 
-	private void OnInfoClick(object sender, EventArgs e)
-	{
-		ShowDetails(sender, e);
-	}
-
-	private void OnDetailsClick(object sender, EventArgs e)
-	{
-		ShowDetails(sender, e);
-	}
-
-	private void OnIncrementClick(object sender, EventArgs e)
-	{
-		IncrementSelected(sender, e);
-	}
-
-	private void OnIncrementAltClick(object sender, EventArgs e)
-	{
-		IncrementSelected(sender, e);
-	}
-
-	private void OnDecrementClick(object sender, EventArgs e)
-	{
-		DecrementSelected(sender, e);
-	}
-
-	private void OnDecrementAltClick(object sender, EventArgs e)
-	{
-		DecrementSelected(sender, e);
-	}
-
-	private void OnIncrementAltMenuClick(object sender, EventArgs e)
-	{
-		IncrementSelectedAlt(sender, e);
-	}
-
-	private void OnDecrementAltMenuClick(object sender, EventArgs e)
-	{
-		DecrementSelectedAlt(sender, e);
-	}
-
-	private void OnDeleteMenuClick(object sender, EventArgs e)
-	{
-		DeleteSelected(sender, e);
-	}
-
-	private void OnDeleteClick(object sender, EventArgs e)
-	{
-		DeleteSelected(sender, e);
-	}
-
-	private void OnRefreshClick2(object sender, EventArgs e)
-	{
-		RefreshSelectedLink(sender, e);
-	}
-
-	private void OnToggleStateClick(object sender, EventArgs e)
-	{
-		ToggleSelectedState(sender, e);
-	}
-
-	private void OnAboutClick2(object sender, EventArgs e)
-	{
-		ToggleSelectedState(sender, e);
-	}
-
-	private void OnLaneAddClick(object sender, EventArgs e)
-	{
-		OnSoloClick(sender, e);
-	}
-
-	private void OnLaneRemoveClick(object sender, EventArgs e)
-	{
-		OnMuteButtonClick(sender, e);
-	}
-
-	private void OnOptionsClick2(object sender, EventArgs e)
-	{
-		ShowOptionsDialog(sender, e);
-	}
-
-	private void ShowOptionsDialog(object sender, EventArgs e)
-	{
-		OnOptionsClick(sender, e);
-	}
-
-	private void OnExportClick2(object sender, EventArgs e)
-	{
-		OnExportClick(sender, e);
-	}
-
-	private void OnEditMenuClick(object sender, EventArgs e)
-	{
-		AddEntryClick(sender, e);
-	}
-
 	private void OnUndoClick(object sender, EventArgs e)
 	{
-		ReloadWithWaitCursor(sender, e);
+		UndoLastChange(sender, e);
 	}
 
-	private void OnVolumeButtonClick(object sender, EventArgs e)
+	private void OnLoopButtonClick(object sender, EventArgs e)
 	{
 		languageMenuItem.Checked = !languageMenuItem.Checked;
-		OnLanguageClick(sender, e);
+		OnLoopPlaybackClick(sender, e);
 	}
 
 	private void BeginRename(object sender, EventArgs e)
@@ -321,7 +221,7 @@ public sealed partial class MainForm : Form
 		itemsList.SelectedItems[0].BeginEdit();
 	}
 
-	private void RefreshSelectedLink(object sender, EventArgs e)
+	private void ResetSelectedEntries(object sender, EventArgs e)
 	{
 		Core.BusyState.SaveUndoState();
 		foreach (ListViewItem item in itemsList.SelectedItems)
@@ -346,25 +246,25 @@ public sealed partial class MainForm : Form
 		ReloadEntryList(Core.BreakpointApi.Move(SelectedEntry(), delta));
 		SetModified(true);
 		RefreshView();
-		SelectLinkedEntry(null, null);
+		OnItemsSelectionChanged(null, null);
 	}
 
-	private void IncrementSelected(object sender, EventArgs e)
+	private void MoveEntryUp(object sender, EventArgs e)
 	{
 		MoveSelectedEntry(1);
 	}
 
-	private void DecrementSelected(object sender, EventArgs e)
+	private void MoveEntryDown(object sender, EventArgs e)
 	{
 		MoveSelectedEntry(-1);
 	}
 
-	private void IncrementSelectedAlt(object sender, EventArgs e)
+	private void MoveEntryToTop(object sender, EventArgs e)
 	{
 		MoveSelectedEntry(int.MaxValue);
 	}
 
-	private void DecrementSelectedAlt(object sender, EventArgs e)
+	private void MoveEntryToBottom(object sender, EventArgs e)
 	{
 		MoveSelectedEntry(-int.MaxValue);
 	}
@@ -393,7 +293,7 @@ public sealed partial class MainForm : Form
 		RefreshView();
 	}
 
-	private void SelectLinkedEntry(object sender, EventArgs e)
+	private void OnItemsSelectionChanged(object sender, EventArgs e)
 	{
 		if (suppressEvents > 0)
 			return;
@@ -413,22 +313,22 @@ public sealed partial class MainForm : Form
 		RefreshView();
 	}
 
-	private void OnSoloClick(object sender, EventArgs e)
+	private void MoveSourceUp(object sender, EventArgs e)
 	{
 		MoveSelectedSource(-1);
 	}
 
-	private void OnMuteButtonClick(object sender, EventArgs e)
+	private void MoveSourceDown(object sender, EventArgs e)
 	{
 		MoveSelectedSource(1);
 	}
 
-	private void OnLanesMenuClick(object sender, EventArgs e)
+	private void MoveSourceToTop(object sender, EventArgs e)
 	{
 		MoveSelectedSource(-255);
 	}
 
-	private void OnLaneRenameClick(object sender, EventArgs e)
+	private void MoveSourceToBottom(object sender, EventArgs e)
 	{
 		MoveSelectedSource(255);
 	}
@@ -444,7 +344,7 @@ public sealed partial class MainForm : Form
 	}
 
 	// Lap list; SelectChannel picks the first lap timing input when the selected one is not.
-	private void OnLockClick(object sender, EventArgs e)
+	private void ShowLapList(object sender, EventArgs e)
 	{
 		if (ChildForms.nodeForm == null || ChildForms.nodeForm.IsDisposed)
 		{
@@ -456,18 +356,8 @@ public sealed partial class MainForm : Form
 		ChildForms.nodeForm.SelectChannel(SelectedSource());
 	}
 
-	private void OnLayoutClick(object sender, EventArgs e)
-	{
-		OnLockClick(sender, e);
-	}
-
-	private void OnWindowMenuClick(object sender, EventArgs e)
-	{
-		OnLockClick(sender, e);
-	}
-
 	// Timeline
-	private void OnSaveButtonClick(object sender, EventArgs e)
+	private void ShowTimeline(object sender, EventArgs e)
 	{
 		if (ChildForms.toolForm == null || ChildForms.toolForm.IsDisposed)
 		{
@@ -477,11 +367,6 @@ public sealed partial class MainForm : Form
 		}
 		ChildForms.toolForm.Show();
 		ChildForms.toolForm.ReloadPages();
-	}
-
-	private void OnEditClick(object sender, EventArgs e)
-	{
-		OnSaveButtonClick(sender, e);
 	}
 
 	private void SeekBackLarge(object sender, EventArgs e)
@@ -563,7 +448,7 @@ public sealed partial class MainForm : Form
 		}
 	}
 
-	private void OnIdleClick(object sender, EventArgs e)
+	private void OnCanvasClick(object sender, EventArgs e)
 	{
 		Select();
 	}
@@ -617,14 +502,14 @@ public sealed partial class MainForm : Form
 		ShowDetails(sender, e);
 	}
 
-	private void UpdateItemMenuState(object sender, System.ComponentModel.CancelEventArgs e)
+	private void UpdateCanvasMenuState(object sender, System.ComponentModel.CancelEventArgs e)
 	{
 		foreach (ToolStripItem item in playbackContextMenu.Items)
 			item.Enabled = itemsList.SelectedItems.Count > 0;
 		playbackStopItem.Enabled = playbackSeekItem.Enabled = true;
 	}
 
-	private void UpdateSubMenuState(object sender, System.ComponentModel.CancelEventArgs e)
+	private void UpdateEntryMenuState(object sender, System.ComponentModel.CancelEventArgs e)
 	{
 		foreach (ToolStripItem item in trackContextMenu.Items)
 			item.Enabled = itemsList.SelectedItems.Count > 0;
@@ -652,43 +537,43 @@ public sealed partial class MainForm : Form
 		RefreshView();
 	}
 
-	private void OnFontSizeClick(object sender, EventArgs e)
+	private void OnShowDataLogClick(object sender, EventArgs e)
 	{
 		SetPreviewMask(1U, fontSizeMenuItem.Checked);
 	}
 
-	private void OnFontBoldClick(object sender, EventArgs e)
+	private void OnShowVideoClick(object sender, EventArgs e)
 	{
 		SetPreviewMask(2U, fontBoldItem.Checked);
 	}
 
-	private void OnFontItalicClick(object sender, EventArgs e)
+	private void OnShowGpsLogClick(object sender, EventArgs e)
 	{
 		SetPreviewMask(4U, fontItalicItem.Checked);
 	}
 
-	private void OnFontUnderlineClick(object sender, EventArgs e)
+	private void OnShowLapTimingClick(object sender, EventArgs e)
 	{
 		SetPreviewMask(8U, fontUnderlineItem.Checked);
 	}
 
-	private void OnColorClick(object sender, EventArgs e)
+	private void OnShowDataLogGroupClick(object sender, EventArgs e)
 	{
 		SetPreviewMask(16U, colorMenuItem.Checked);
 	}
 
-	private void OnColorRedClick(object sender, EventArgs e)
+	private void OnShowVideoGroupClick(object sender, EventArgs e)
 	{
 		SetPreviewMask(32U, colorRedItem.Checked);
 	}
 
-	private void OnColorGreenClick(object sender, EventArgs e)
+	private void OnShowStillImageClick(object sender, EventArgs e)
 	{
 		SetPreviewMask(64U, colorGreenItem.Checked);
 	}
 
 	// Register
-	private void ShowAboutDialog(object sender, EventArgs e)
+	private void ShowRegisterDialog(object sender, EventArgs e)
 	{
 		ActivationForm activation = new ActivationForm(this);
 		this.AddOwnedForm(activation);
@@ -698,14 +583,14 @@ public sealed partial class MainForm : Form
 	}
 
 	// Check for updates
-	private void RunManualCheck(object sender, EventArgs e)
+	private void OnCheckForUpdatesClick(object sender, EventArgs e)
 	{
 		MessageBox.Show("This is " + Core.AccessChecker.ProductTitle() + " " + Core.AccessChecker.VersionText() + ".\nThe website shows the newest version.", AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 		AppHelper.OpenPath(ResourceStrings.LoadStringResource(1183590460), AppTitle);
 	}
 
 	// Upload a file
-	private void OnThemeClick(object sender, EventArgs e)
+	private void OnUploadFileClick(object sender, EventArgs e)
 	{
 		CredentialForm credentials = new CredentialForm(null, false);
 		this.AddOwnedForm(credentials);
@@ -715,11 +600,11 @@ public sealed partial class MainForm : Form
 	}
 
 	// New from template
-	private void OnSaveItemClick(object sender, EventArgs e)
+	private void OnNewFromTemplateClick(object sender, EventArgs e)
 	{
 		OnNewClick(sender, e);
-		if (!IsModified2())
-			StartTask(0U, 0xffU);
+		if (!IsProjectModified())
+			ShowTemplatePicker(0U, 0xffU);
 	}
 
 	private void OnCloseAllWindowsClick(object sender, EventArgs e)
@@ -731,7 +616,7 @@ public sealed partial class MainForm : Form
 		}
 	}
 
-	private void OnWindowTileClick(object sender, EventArgs e)
+	private void OnArrangeWindowsClick(object sender, EventArgs e)
 	{
 		foreach (Form form in new Form[] { ChildForms.itemForm, ChildForms.nodeForm, ChildForms.toolForm, ChildForms.previewForm })
 		{
@@ -741,7 +626,7 @@ public sealed partial class MainForm : Form
 	}
 
 	// Loop playback
-	private void OnLanguageClick(object sender, EventArgs e)
+	private void OnLoopPlaybackClick(object sender, EventArgs e)
 	{
 		loopPlayback = languageMenuItem.Checked;
 		AppHelper.WriteRegistryInt(ResourceStrings.LoadStringResource(1183593512), loopPlayback ? 1 : 0);

@@ -49,7 +49,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		}
 		SetModified(true);
 		ReloadNodes(255U);
-		ReloadEntryList(4294967295U);
+		ReloadEntryList(uint.MaxValue);
 		ApplyPlaybackState(false, wasPlaying);
 	}
 	public void ReloadNodes(uint selectIndex)
@@ -94,7 +94,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			{
 				item = new ListViewItem();
 				item.Text = Core.CharsToString(info.Name);
-				if (index == (uint)selectIndex)
+				if (index == selectIndex)
 				{
 					item.Selected = true;
 				}
@@ -103,7 +103,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 					item.Selected = false;
 				}
 				item.IndentCount = 0;
-				item.ImageKey = Core.DeviceTable.ImageKeys[(int)info.Kind];
+				item.ImageKey = Core.DeviceTable.ImageKeys[info.Kind];
 				lanesList.Items.Add(item);
 				if (info.Kind == 5 || info.Kind == 6)
 				{
@@ -120,7 +120,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 						{
 							item = new ListViewItem();
 							item.Text = Core.CharsToString(info.Name);
-							if (childIndex == (uint)selectIndex)
+							if (childIndex == selectIndex)
 							{
 								item.Selected = true;
 							}
@@ -129,7 +129,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 								item.Selected = false;
 							}
 							item.IndentCount = 1;
-							item.ImageKey = Core.DeviceTable.ImageKeys[(int)info.Kind];
+							item.ImageKey = Core.DeviceTable.ImageKeys[info.Kind];
 							lanesList.Items.Add(item);
 						}
 					}
@@ -160,9 +160,9 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		{
 			DeleteSelectedNodes(sender, null);
 		}
-		else if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return)
+		else if (e.KeyCode == Keys.Return)
 		{
-			OnItemActivate(sender, null);
+			SyncSelectedNode(sender, null);
 		}
 		else if (e.KeyCode == Keys.F5)
 		{
@@ -215,9 +215,9 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		}
 		lanesList.SelectedItems[0].BeginEdit();
 	}
-	private void OpenNodeClick(object sender, EventArgs e)
+	private void SyncSelectedNodeClick(object sender, EventArgs e)
 	{
-		OnItemActivate(sender, null);
+		SyncSelectedNode(sender, null);
 	}
 
 	private void ShowNodePropertiesClick(object sender, System.EventArgs e)
@@ -325,7 +325,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		DeleteSelectedNodes(sender, null);
 	}
 
-	private void PromoteSelectedNode(object sender, EventArgs e)
+	private void AddLapObjectsClick(object sender, EventArgs e)
 	{
 		if (lanesList.SelectedItems.Count < 1)
 		{
@@ -344,17 +344,17 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			return;
 		}
 		Core.BusyState.SaveUndoState();
-		if (ConvertNode(1U, index) < 0)
+		if (AddLapObjects(1U, index) < 0)
 		{
 			Core.ErrorReporter.ReportLastError();
 			return;
 		}
 		SetModified(true);
-		ReloadEntryList(4294967295U);
+		ReloadEntryList(uint.MaxValue);
 		RefreshView();
 	}
 
-	private void MoveSelectedNode(object sender, EventArgs e)
+	private void AddSplitTimerClick(object sender, EventArgs e)
 	{
 		if (lanesList.SelectedItems.Count < 1)
 		{
@@ -373,13 +373,13 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			return;
 		}
 		Core.BusyState.SaveUndoState();
-		MoveNode(index);
+		AddSplitTimer(index);
 		SetModified(true);
-	ReloadEntryList(4294967295U);
+		ReloadEntryList(uint.MaxValue);
 		RefreshView();
 	}
 
-	private void HandleEntryMouseClick(object sender, MouseEventArgs e)
+	private void HandleEntryDoubleClick(object sender, MouseEventArgs e)
 	{
 		ShowDetails(sender, null);
 	}
@@ -390,13 +390,13 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		{
 			DeleteSelected(sender, null);
 		}
-		else if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Return)
+		else if (e.KeyCode == Keys.Return)
 		{
 			ShowDetails(sender, null);
 		}
 		else if (e.KeyCode == Keys.F5)
 		{
-			ReloadEntryList(4294967295U);
+			ReloadEntryList(uint.MaxValue);
 		}
 		else if (DeveloperMode && e.KeyCode == Keys.F9)
 		{
@@ -423,7 +423,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		UpdateControlStates();
 	}
 
-	private void ReloadWithWaitCursor(object sender, EventArgs e)
+	private void UndoLastChange(object sender, EventArgs e)
 	{
 		this.Cursor = Cursors.WaitCursor;
 		bool wasPlaying = false;
@@ -432,7 +432,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		Core.PlaybackEngine.Stop();
 		Core.BusyState.Revert();
 		ReloadNodes(255U);
-		ReloadEntryList(4294967295U);
+		ReloadEntryList(uint.MaxValue);
 		SetModified(true);
 		ApplyPlaybackState(false, wasPlaying);
 		if (MainForm.ChildForms.itemForm != null && !MainForm.ChildForms.itemForm.IsDisposed && MainForm.ChildForms.itemForm.Visible)
@@ -537,7 +537,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 	{
 		ExportEntryData(sender, e);
 	}
-	private void ExportNodeWithFactor(object sender, EventArgs e)
+	private void ExportNodeDataRange(object sender, EventArgs e)
 	{
 		ListViewItem item;
 		string name = string.Empty;
@@ -560,7 +560,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			MessageBox.Show(ResourceStrings.LoadStringResource(1183592327), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
-		float factor;
+		float duration;
 		string input;
 		bool cancelled = false;
 		input = PromptInput(ResourceStrings.LoadStringResource(1183592385), ResourceStrings.LoadStringResource(1183592309) + name, ResourceStrings.LoadStringResource(1183592075), string.Empty, Dialogs.InputMode.Time, ref cancelled);
@@ -568,12 +568,12 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			return;
 		if (input.Trim().Length == 0)
 		{
-			factor = 356400f;
+			duration = 356400f;
 		}
 		else
 		{
-			factor = Core.ValueFormatter.ParseTime(input);
-			if (factor <= 0.1f)
+			duration = Core.ValueFormatter.ParseTime(input);
+			if (duration <= 0.1f)
 			{
 				MessageBox.Show(ResourceStrings.LoadStringResource(1183592093), AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
@@ -591,7 +591,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		}
 		AppHelper.StoreRegistryString(ResourceStrings.LoadStringResource(1183613872), System.IO.Path.GetDirectoryName(exportDialog.FileName));
 		Cursor.Current = Cursors.WaitCursor;
-		int result = Core.DeviceTable.Export(index, CurrentTime, factor, exportDialog.FileName);
+		int result = Core.DeviceTable.Export(index, CurrentTime, duration, exportDialog.FileName);
 		Cursor.Current = Cursors.Default;
 		if (result != 0)
 		{
@@ -649,7 +649,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		RefreshView();
 		playbackTimer.Enabled = true;
 	}
-	public void ApplyMaxPositionInput(object sender, EventArgs e)
+	public void ApplyLengthInput(object sender, EventArgs e)
 	{
 		bool cancelled = false;
 		string input = PromptInput(ResourceStrings.LoadStringResource(1183592010), ResourceStrings.LoadStringResource(1183588768), string.Empty, infoLabel.Text, Dialogs.InputMode.Time, ref cancelled);
@@ -713,7 +713,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			Core.PlaybackEngine.Render(CurrentTime, 0f, quality);
 		UpdateControlStates();
 	}
-	private void StopPlayback()
+	private void RedrawFrame()
 	{
 		Core.PlaybackEngine.Render();
 	}
@@ -743,13 +743,13 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			suppressEvents--;
 		}
 	}
-	private void OnPanelPaint(object sender, PaintEventArgs e)
+	private void OnCanvasPaint(object sender, PaintEventArgs e)
 	{
-		StopPlayback();
+		RedrawFrame();
 	}
-	private void OnPanelLayoutChanged(object sender, EventArgs e)
+	private void OnFormActivated(object sender, EventArgs e)
 	{
-		StopPlayback();
+		RedrawFrame();
 	}
 	public void ReloadEntryList(uint selectIndex)
 	{
@@ -782,7 +782,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 			if (pointer == IntPtr.Zero)
 				continue;
 			info = (Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(pointer, typeof(Core.BreakpointApi.DeviceInfo));
-			if (info.Parent != 4294967295U)
+			if (info.Parent != uint.MaxValue)
 			{
 				if (info.Parent < Core.BreakpointApi.Count())
 				{
@@ -793,7 +793,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 					System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183588793) + (index) + ResourceStrings.LoadStringResource(1183636653) + info.Parent);
 				}
 			}
-			if (index == (uint)selectIndex)
+			if (index == selectIndex)
 			{
 				selected = true;
 			}
@@ -811,7 +811,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 				info = (Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(pointer, typeof(Core.BreakpointApi.DeviceInfo));
 				if (info.Parent == index)
 				{
-					if (childIndex == (uint)selectIndex)
+					if (childIndex == selectIndex)
 					{
 						selected = true;
 					}
@@ -848,7 +848,7 @@ public sealed partial class MainForm : System.Windows.Forms.Form
 		ListViewItem item = new ListViewItem();
 		item.Text = Core.CharsToString(info.Name);
 		item.Selected = selected;
-		switch ((Core.BreakpointApi.EntryKind)info.Kind)
+		switch (info.Kind)
 		{
 			case Core.BreakpointApi.EntryKind.Video:
 				item.ImageKey = ResourceStrings.LoadStringResource(1183619458);

@@ -17,7 +17,7 @@ public sealed partial class MainForm : Form
         }
     }
 
-    public bool IsModified2()
+    public bool IsProjectModified()
     {
         return projectModified;
     }
@@ -111,8 +111,8 @@ public sealed partial class MainForm : Form
 
     public string PromptInput(
         string caption, string message,
-        string filter, string example,
-        Dialogs.InputMode pattern,
+        string hint, string initialText,
+        Dialogs.InputMode inputMode,
         ref bool cancelled)
     {
         if (ChildForms.inputDialog == null ||
@@ -121,7 +121,7 @@ public sealed partial class MainForm : Form
             ChildForms.inputDialog = new Dialogs();
             this.AddOwnedForm(ChildForms.inputDialog);
         }
-        ChildForms.inputDialog.Setup(caption, message, filter, example, pattern);
+        ChildForms.inputDialog.Setup(caption, message, hint, initialText, inputMode);
         System.Windows.Forms.DialogResult answer = ChildForms.inputDialog.ShowDialog();
         if (answer == System.Windows.Forms.DialogResult.OK)
         {
@@ -129,11 +129,11 @@ public sealed partial class MainForm : Form
             return ChildForms.inputDialog.GetText();
         }
         cancelled = true;
-        return example;
+        return initialText;
     }
 
     private DialogResult ShowNoticeDialog(
-        string caption, string message, string source)
+        string heading, string message, string title)
     {
         if (ChildForms.textViewer == null ||
             ChildForms.textViewer.IsDisposed)
@@ -141,7 +141,7 @@ public sealed partial class MainForm : Form
             ChildForms.textViewer = new TextViewerDialog();
             this.AddOwnedForm(ChildForms.textViewer);
         }
-        ChildForms.textViewer.SetContent(caption, message, source);
+        ChildForms.textViewer.SetContent(heading, message, title);
         DialogResult result = ChildForms.textViewer.ShowDialog();
         return result;
     }
@@ -203,14 +203,14 @@ public sealed partial class MainForm : Form
         if (sourcePath.Length > 0)
         {
             AppHelper.UpdateSplashStatus(ResourceStrings.LoadStringResource(1183593760));
-            int x = Core.BusyState.Open(sourcePath);
-            if (x >= 0)
+            int status = Core.BusyState.Open(sourcePath);
+            if (status >= 0)
             {
-                if (x > 0)
+                if (status > 0)
                 {
                     Core.ErrorReporter.ReportLastError();
                 }
-                if (x == 92 || x == 93)
+                if (status == 92 || status == 93)
                 {
                     SetCurrentFileName(sourcePath, true);
                 }
@@ -227,7 +227,7 @@ public sealed partial class MainForm : Form
         }
         AppHelper.UpdateSplashStatus(ResourceStrings.LoadStringResource(1183593789));
         ReloadNodes(0xff);
-        ReloadEntryList((uint)0xffffffffU);
+        ReloadEntryList(uint.MaxValue);
         RefreshView();
         AppHelper.CloseSplash();
     }
@@ -246,11 +246,11 @@ public sealed partial class MainForm : Form
             optionsMenuItem.Visible = false;
         }
         uint paranoidRendererLevel = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183583150), 0);
-        uint JPGencoderQualityLevel = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593816), 100);
+        uint volume = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593816), 100);
         PreviewQuality = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593844), 1);
         FrameRate = (float)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593601), 2997) / 100.0f;
-        uint client_w = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593624), 600);
-        uint client_h = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593643), 400);
+        uint videoWidth = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593624), 600);
+        uint videoHeight = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593643), 400);
         SampleFormat = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593658), 3);
         SampleRate = (uint)AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593685), 22050);
         previewMask = (uint)(AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593708), int.MaxValue) | int.MinValue);
@@ -337,9 +337,9 @@ public sealed partial class MainForm : Form
             loopPlayback = false;
         }
         languageMenuItem.Checked = loopPlayback;
-        if (JPGencoderQualityLevel > 100)
+        if (volume > 100)
         {
-            JPGencoderQualityLevel = 100;
+            volume = 100;
         }
         if (PreviewQuality >= 6)
         {
@@ -355,10 +355,10 @@ public sealed partial class MainForm : Form
         int scrh = scrbnds.Bottom - scrbnds.Top;
         if (scrw < 0) scrw = 0 - scrw;
         if (scrh < 0) scrh = 0 - scrh;
-        if (client_w < 160 || client_h < 90 || client_w > scrw || client_h > scrh)
+        if (videoWidth < 160 || videoHeight < 90 || videoWidth > scrw || videoHeight > scrh)
         {
-            client_w = 600;
-            client_h = 400;
+            videoWidth = 600;
+            videoHeight = 400;
         }
         if (SampleFormat >= 4)
         {
@@ -378,8 +378,8 @@ public sealed partial class MainForm : Form
                 break;
         }
 
-        SetVolume(JPGencoderQualityLevel);
-        ResizeCanvas(client_w, client_h);
+        SetVolume(volume);
+        ResizeCanvas(videoWidth, videoHeight);
         suppressEvents--;
         LayoutControls();
         CenterToScreen();
@@ -395,50 +395,50 @@ public sealed partial class MainForm : Form
         AppHelper.UpdateSplashStatus(ResourceStrings.LoadStringResource(1183593529));
         CheckDailyReminder();
         AppHelper.UpdateSplashStatus(string.Empty);
-        bool FireUpBatchConverter = true;
+        bool showStartupPicker = true;
         // If we already know a file to open, skip the startup prompt.
-        if (sourcePath.Length > 0) FireUpBatchConverter = false;
-        if (FireUpBatchConverter)
+        if (sourcePath.Length > 0) showStartupPicker = false;
+        if (showStartupPicker)
         {
             if (Core.GetLaunchMode() == 1000)
             {
                 AppHelper.UpdateSplashStatus(ResourceStrings.LoadStringResource(1183593549));
-                DontAskAgainDialog reason = new DontAskAgainDialog();
-                this.AddOwnedForm(reason);
-                DialogResult reasons = reason.ShowDialog();
-                uint cvtType = reason.DontAskAgain;
-                RemoveOwnedForm(reason);
-                reason.Dispose();
+                DontAskAgainDialog restoreDialog = new DontAskAgainDialog();
+                this.AddOwnedForm(restoreDialog);
+                DialogResult restoreAnswer = restoreDialog.ShowDialog();
+                uint dontAskAgain = restoreDialog.DontAskAgain;
+                RemoveOwnedForm(restoreDialog);
+                restoreDialog.Dispose();
                 Cursor.Current = Cursors.WaitCursor;
-                if (Core.ApplyStartupChoice(cvtType) != 0)
+                if (Core.ApplyStartupChoice(dontAskAgain) != 0)
                 {
                     Core.ErrorReporter.ReportLastError();
                 }
-                if (reasons == DialogResult.Yes)
+                if (restoreAnswer == DialogResult.Yes)
                 {
-                    int yeses = Core.RestoreSession();
-                    if (yeses != 0)
+                    int restoreResult = Core.RestoreSession();
+                    if (restoreResult != 0)
                     {
                         Core.ErrorReporter.ReportLastError();
                     }
-                    if (yeses < 0)
+                    if (restoreResult < 0)
                     {
                         Core.BusyState.Reset();
                     }
                     else
                     {
                         SetModified(true);
-                        FireUpBatchConverter = false;
+                        showStartupPicker = false;
                     }
                     Core.BusyState.Finish();
                 }
                 Cursor.Current = Cursors.Default;
             }
-            if (FireUpBatchConverter && 0 < AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593573), 1))
+            if (showStartupPicker && 0 < AppHelper.ReadRegistryInt(ResourceStrings.LoadStringResource(1183593573), 1))
             {
                 AppHelper.UpdateSplashStatus(ResourceStrings.LoadStringResource(1183593599));
                 AppHelper.CloseSplash();
-                StartTask(0, 0xff);
+                ShowTemplatePicker(0, 0xff);
             }
             AppHelper.UpdateSplashStatus(string.Empty);
         }
@@ -477,7 +477,7 @@ public sealed partial class MainForm : Form
         string s = string.Empty;
         if (baseName.Length > 0)
         {
-            if (IsModified2())
+            if (IsProjectModified())
             {
                 s = baseName + ResourceStrings.LoadStringResource(1183594388);
             }
@@ -541,13 +541,13 @@ public sealed partial class MainForm : Form
         {
             return;
         }
-        if (IsModified2())
+        if (IsProjectModified())
         {
             DialogResult result = System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183594395), AppTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
-                OnSaveClick(sender, (EventArgs)null);
-                if (IsModified2()) { e.Cancel = true; return; }
+                OnSaveClick(sender, null);
+                if (IsProjectModified()) { e.Cancel = true; return; }
             }
             else if (result == DialogResult.Cancel)
             {
@@ -592,14 +592,14 @@ public sealed partial class MainForm : Form
     // Call this to scale a horizontal value to the user's ppi setting
     public int ScaleWidth(int dimension)
     {
-        dimension = Convert.ToInt32(dimension * ((float)DpiX / 96.0f));
+        dimension = Convert.ToInt32(dimension * (DpiX / 96.0f));
         return dimension;
     }
 
     // Call this to scale a vertical value to the user's ppi setting
     public int ScaleHeight(int dimension)
     {
-        dimension = Convert.ToInt32(dimension * ((float)DpiY / 96.0f));
+        dimension = Convert.ToInt32(dimension * (DpiY / 96.0f));
         return dimension;
     }
 
@@ -613,27 +613,27 @@ public sealed partial class MainForm : Form
         int adjust;
         int client_width = this.Width;
         int client_height = this.Height - mainMenu.Height;
-        int form_w = canvasBox.Width;
-        int form_h = canvasBox.Height;
+        int canvasWidth = canvasBox.Width;
+        int canvasHeight = canvasBox.Height;
         // Enforce a minimum size for the video frame window
-        if (form_w < 640) form_w = 640;
-        if (form_h < 480) form_h = 480;
+        if (canvasWidth < 640) canvasWidth = 640;
+        if (canvasHeight < 480) canvasHeight = 480;
         // Size the envelope around the video frame window
-        optionsGroup.Width = form_w + ScaleWidth(21);
-        optionsGroup.Height = form_h + ScaleHeight(103);
+        optionsGroup.Width = canvasWidth + ScaleWidth(21);
+        optionsGroup.Height = canvasHeight + ScaleHeight(103);
         if ((optionsGroup.Left + optionsGroup.Width) < (openButton.Left + openButton.Width))
         {
             optionsGroup.Width = (openButton.Left + openButton.Width) - optionsGroup.Left;
         }
         // Move the slider and the controls below it to where they should go
-        positionTrack.Top = form_h + ScaleHeight(22);
+        positionTrack.Top = canvasHeight + ScaleHeight(22);
         resetButton.Top = positionTrack.Top + ScaleHeight(42);
         volumeButton.Top = resetButton.Top;
         importButton.Top = volumeButton.Top;
         rightPanel.Top = positionTrack.Top + ScaleHeight(41);
         leftPanel.Top = rightPanel.Top;
         bottomPanel.Top = leftPanel.Top;
-        positionTrack.Width = form_w + ScaleWidth(10);
+        positionTrack.Width = canvasWidth + ScaleWidth(10);
         // Grow the window if the video window is too tall
         if (optionsGroup.Top + optionsGroup.Height + ScaleHeight(18) > client_height)
         {
@@ -667,24 +667,24 @@ public sealed partial class MainForm : Form
     }
 
     // Change the name of the window to reflect the newly opened filename
-    public void SetCurrentFile(string text)
+    public void SetCurrentFile(string path)
     {
-        SetCurrentFileName(text, false);
+        SetCurrentFileName(path, false);
     }
 
     // Change the name of the window to reflect the newly opened filename
-    public void SetCurrentFileName(string text, bool dirty)
+    public void SetCurrentFileName(string path, bool converted)
     {
         // Take the filename in and extract the title from it
         // Everything after the final '\' mark and before the last '.' mark
-        projectPath = text;
+        projectPath = path;
         if (projectPath.Length == 0)
         {
             baseName = ResourceStrings.LoadStringResource(1183594461);
         }
         else
         {
-            AppHelper.StoreRegistryString(ResourceStrings.LoadStringResource(1183588203), Path.GetDirectoryName(text));
+            AppHelper.StoreRegistryString(ResourceStrings.LoadStringResource(1183588203), Path.GetDirectoryName(path));
             int fn_offset;
             int ext_offset;
             fn_offset = projectPath.LastIndexOfAny(new char[] { '\\', '/' });
@@ -697,7 +697,7 @@ public sealed partial class MainForm : Form
                 ext_offset = projectPath.Length;
             ext_offset = ext_offset - fn_offset;
             baseName = projectPath.Substring(fn_offset, ext_offset);
-            if (dirty)
+            if (converted)
             {
                 baseName += ResourceStrings.LoadStringResource(1183594476);
                 projectPath = projectPath.Insert(fn_offset + ext_offset, ResourceStrings.LoadStringResource(1183594476));
@@ -716,13 +716,13 @@ public sealed partial class MainForm : Form
             ChildForms.previewForm.Close();
         }
         CommitPendingEdits();
-        if (IsModified2())
+        if (IsProjectModified())
         {
             DialogResult result = System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183594483), AppTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
-                OnSaveClick(sender, (EventArgs)null);
-                if (IsModified2()) return;
+                OnSaveClick(sender, null);
+                if (IsProjectModified()) return;
             }
             else if (result == DialogResult.Cancel)
                 return;
@@ -730,7 +730,7 @@ public sealed partial class MainForm : Form
         Core.BusyState.Reset();
         Core.BusyState.Finish();
         ReloadNodes(0xff);
-        ReloadEntryList((uint)0xffffffffU);
+        ReloadEntryList(uint.MaxValue);
         SetModified(false);
         SetCurrentFile(string.Empty);
         CurrentTime = 0.0f;
@@ -750,9 +750,9 @@ public sealed partial class MainForm : Form
         }
     }
 
-    private void OnRefreshClick(object sender, EventArgs e)
+    private void OnNewButtonClick(object sender, EventArgs e)
     {
-        HandleRefresh(sender, e);
+        OnNewClick(sender, e);
     }
 
     // FILE OPEN - handles the user request to open a file
@@ -765,13 +765,13 @@ public sealed partial class MainForm : Form
             ChildForms.previewForm.Close();
         }
         CommitPendingEdits();
-        if (IsModified2())
+        if (IsProjectModified())
         {
             DialogResult result = System.Windows.Forms.MessageBox.Show(ResourceStrings.LoadStringResource(1183594483), AppTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
-                OnSaveClick(sender, (EventArgs)null);
-                if (IsModified2()) return;
+                OnSaveClick(sender, null);
+                if (IsProjectModified()) return;
             }
             else if (result == DialogResult.Cancel)
                 return;
@@ -809,7 +809,7 @@ public sealed partial class MainForm : Form
         }
         Core.BusyState.Finish();
         ReloadNodes(0xff);
-        ReloadEntryList((uint)0xffffffffU);
+        ReloadEntryList(uint.MaxValue);
         SetModified(false);
         CurrentTime = 0.0f;
         RefreshView();
@@ -817,7 +817,7 @@ public sealed partial class MainForm : Form
             !ChildForms.itemForm.IsDisposed &&
             ChildForms.itemForm.Visible)
         {
-            ChildForms.itemForm.SelectDevice(0xffffffff);
+            ChildForms.itemForm.SelectDevice(uint.MaxValue);
             Select();
         }
         if (ChildForms.nodeForm != null &&
@@ -829,7 +829,7 @@ public sealed partial class MainForm : Form
     }
 
     // Open button slot
-    private void OnOpenToolClick(object sender, EventArgs e)
+    private void OnOpenButtonClick(object sender, EventArgs e)
     {
         OnOpenClick(sender, e);
     }
@@ -858,7 +858,7 @@ public sealed partial class MainForm : Form
     }
 
     // Slot for the Save menu item
-    private void OnSaveMenuClick(object sender, EventArgs e)
+    private void OnSaveButtonClick(object sender, EventArgs e)
     {
         OnSaveClick(sender, e);
     }
@@ -880,18 +880,18 @@ public sealed partial class MainForm : Form
         OnSaveClick(sender, e);
     }
 
-    private void OnCloseFileClick(object sender, EventArgs e)
+    private void OnRenderVideoClick(object sender, EventArgs e)
     {
-        ShowRecordDialog(false);
+        ShowRenderDialog(false);
     }
 
-    private void OnCloseButtonClick(object sender, EventArgs e)
+    private void OnRenderVideoButtonClick(object sender, EventArgs e)
     {
-        ShowRecordDialog(false);
+        ShowRenderDialog(false);
     }
 
     // Opens the export window; it needs at least one item in the project
-    private void ShowRecordDialog(bool mode)
+    private void ShowRenderDialog(bool showImageOptions)
     {
         if (Core.BreakpointApi.Count() < 1)
         {
@@ -899,17 +899,17 @@ public sealed partial class MainForm : Form
             return;
         }
         Core.PlaybackEngine.Stop();
-        if (IsModified2())
+        if (IsProjectModified())
         {
             DialogResult result = MessageBox.Show(ResourceStrings.LoadStringResource(1183594215), AppTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (result == DialogResult.Yes)
             {
-                OnSaveClick(null, (EventArgs)null);
+                OnSaveClick(null, null);
             }
         }
         playbackTimer.Enabled = false;
         Application.DoEvents();
-        ChildForms.exportForm = new ExportForm2(this, mode);
+        ChildForms.exportForm = new ExportForm2(this, showImageOptions);
         this.AddOwnedForm(ChildForms.exportForm);
         ChildForms.exportForm.Prepare();
         ChildForms.exportForm.ShowDialog();
@@ -925,13 +925,13 @@ public sealed partial class MainForm : Form
         }
     }
 
-    private void OnSetupClick(object sender, EventArgs e)
+    private void OnRenderOrUploadClick(object sender, EventArgs e)
     {
         Core.PlaybackEngine.Stop();
         DialogResult answer = MessageBox.Show(ResourceStrings.LoadStringResource(1183594006), Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         if (answer == DialogResult.Yes)
         {
-            ShowRecordDialog(true);
+            ShowRenderDialog(true);
             return;
         }
         CredentialForm credentials = new CredentialForm(null, false);
@@ -941,7 +941,7 @@ public sealed partial class MainForm : Form
         credentials.Dispose();
     }
 
-    private void OnExportClick(object sender, EventArgs e)
+    private void OnSaveFrameClick(object sender, EventArgs e)
     {
         exportDialog.Title = ResourceStrings.LoadStringResource(1183590789);
         exportDialog.Filter = ResourceStrings.LoadStringResource(1183590808);
@@ -967,9 +967,9 @@ public sealed partial class MainForm : Form
         }
     }
 
-    private void OnExportMenuClick(object sender, EventArgs e)
+    private void OnSaveFrameButtonClick(object sender, EventArgs e)
     {
-        OnExportClick(sender, e);
+        OnSaveFrameClick(sender, e);
     }
 
     private void OnOptionsClick(object sender, EventArgs e)
@@ -991,7 +991,7 @@ public sealed partial class MainForm : Form
         ApplyPlaybackState(false, wasPlaying);
     }
 
-    private void OnOptionsMenuClick(object sender, EventArgs e)
+    private void OnOptionsButtonClick(object sender, EventArgs e)
     {
         OnOptionsClick(sender, e);
     }
@@ -1051,7 +1051,7 @@ public sealed partial class MainForm : Form
             }
             else if (extension == ResourceStrings.LoadStringResource(1183590904))
             {
-                LoadSettingsFile(file);
+                ApplyFormatPreset(file);
                 track = 0xff;
             }
             else
@@ -1088,7 +1088,7 @@ public sealed partial class MainForm : Form
                         Core.BreakpointApi.Post(11, (byte)track);
                         break;
                     case 4:
-                        StartTask(3, track);
+                        ShowTemplatePicker(3, track);
                         break;
                 }
             }
@@ -1133,7 +1133,7 @@ public sealed partial class MainForm : Form
     }
 
     // Handler for activating an entry of the lanes list
-    private void OnItemActivate(object sender, EventArgs e)
+    private void SyncSelectedNode(object sender, EventArgs e)
     {
         if (lanesList.SelectedItems.Count < 1)
         {
@@ -1151,11 +1151,11 @@ public sealed partial class MainForm : Form
             ShowNodeProperties(sender, e);
             return;
         }
-        SelectTrack(ichannel);
+        ShowSyncDialog(ichannel);
     }
 
     // Opens the track dialog for the given track and applies its result
-    public void SelectTrack(uint ichannel)
+    public void ShowSyncDialog(uint ichannel)
     {
         if (ichannel == 0xff) return;
         Cursor.Current = Cursors.WaitCursor;
@@ -1170,8 +1170,8 @@ public sealed partial class MainForm : Form
             this.AddOwnedForm(ChildForms.trackDialog);
         }
         ChildForms.trackDialog.SetTrack(ichannel, CurrentTime);
-        DialogResult mycolor = ChildForms.trackDialog.ShowDialog();
-        if (mycolor == DialogResult.OK)
+        DialogResult result = ChildForms.trackDialog.ShowDialog();
+        if (result == DialogResult.OK)
         {
             SetModified(true);
             ReloadNodes(0xff);
@@ -1206,9 +1206,9 @@ public sealed partial class MainForm : Form
         Cursor.Current = Cursors.Default;
     }
 
-    private void OnListMouseActivate(object sender, MouseEventArgs e)
+    private void HandleNodeDoubleClick(object sender, MouseEventArgs e)
     {
-        OnItemActivate(sender, null);
+        SyncSelectedNode(sender, null);
     }
 
     private void OnHelpClick(object sender, EventArgs e)

@@ -642,7 +642,7 @@ public sealed class MapEditForm : Form
     private void button4_Click(object sender, EventArgs e)
     {
         float max = Core.BusyState.GetTiming(0);
-        m_Control.ApplyMaxPositionInput(null, null);
+        m_Control.ApplyLengthInput(null, null);
         if (max != Core.BusyState.GetTiming(0)) {
             button3_Click(null, null);
         }

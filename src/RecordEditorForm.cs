@@ -823,7 +823,7 @@ public sealed class RecordEditorForm
         }
 
         DeviceInfo info = (DeviceInfo)Marshal.PtrToStructure(ptr, typeof(DeviceInfo));
-        _owner.SelectTrack((uint)info.ChannelIndex);
+        _owner.ShowSyncDialog((uint)info.ChannelIndex);
         _host.RefreshPanels();
     }
 

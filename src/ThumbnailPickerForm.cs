@@ -377,7 +377,7 @@ public sealed class ThumbnailPickerForm : Form
             m_camera.CurrentTime = 0;
             m_camera.RefreshView();
         }
-        else if (m_camera.LoadTrack(browseDialog.FileName, m_textType) < 0) //Corrupt Camera-Track File
+        else if (m_camera.ImportTemplate(browseDialog.FileName, m_textType) < 0) //Corrupt Camera-Track File
         {
             return;
         }
@@ -480,7 +480,7 @@ public sealed class ThumbnailPickerForm : Form
         {
             Core.BreakpointApi.SetEnabled(m_textType, 1);
         }
-        if (m_camera.LoadTrack(m_RatriPath[pos], m_textType) < 0)
+        if (m_camera.ImportTemplate(m_RatriPath[pos], m_textType) < 0)
         {
             return;
         }

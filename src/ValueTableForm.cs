@@ -201,7 +201,7 @@ public sealed class ValueTableForm : Form {
     }
 
     private void OnButtonClick(object sender, EventArgs e) {
-        uiHost.SelectTrack(selectedChannel);
+        uiHost.ShowSyncDialog(selectedChannel);
     }
 
     private void OnListBoxSelectionChanged(object sender, EventArgs e) {

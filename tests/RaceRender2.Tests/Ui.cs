@@ -142,7 +142,7 @@ internal static class Ui
         if (main.IsDisposed)
             return;
         answers.Clear();    // answers a failed test left must not answer the closing question
-        if ((bool)Call(main, "IsModified2"))
+        if ((bool)Call(main, "IsProjectModified"))
             Answer("No");
         main.Close();
         Pump();
