@@ -133,52 +133,52 @@ public static partial class Core
         public struct SettingsRecord
         {
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
-            public char[] clq;
+            public char[] Field;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
-            public char[] clr;
-            public float cls;
-            public float clt;
-            public uint cly;
-            public uint clz;
-            public uint cmb;
-            public uint cmf;
-            public uint cmg;
-            public float cmp;
-            public float cmq;
-            public byte cmt;
-            public byte cmw;
-            public byte cmx;
+            public char[] Label;
+            public float Min;
+            public float Max;
+            public uint BackColor;
+            public uint BarColor;
+            public uint TrimColor;
+            public uint LabelColor;
+            public uint MarkerColor;
+            public float LabelSize;
+            public float MarkerValue;
+            public byte Options;
+            public byte TrimSize;
+            public byte BarWidth;
         }
 
         [StructLayout(LayoutKind.Sequential, Pack = 8, CharSet = CharSet.Unicode)]
         public struct SettingsRecord2
         {
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
-            public char[] playerName;
+            public char[] fieldName;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
-            public char[] name;
-            public float x;
-            public float y;
-            public double zoomFactor;
-            public double secondZoomFactor;
-            public ushort heading;
+            public char[] label;
+            public float minValue;
+            public float maxValue;
+            public double zoneStart;
+            public double secondZoneStart;
+            public ushort startAngle;
             public ushort arc;
-            public uint nameColor;
-            public uint pulseColor;
-            public uint frameColor;
-            public uint secondFrameColor;
+            public uint labelColor;
+            public uint valueColor;
+            public uint faceColor;
+            public uint rimColor;
             public uint flashColor;
-            public uint secondaryArcColor;
-            public uint secondZoomColor;
-            public uint maxFlashColor;
-            public uint maxHoldColor;
+            public uint tickColor;
+            public uint secondZoneColor;
+            public uint needleColor;
+            public uint hubColor;
             public uint arcColor;
-            public uint zoomColor;
-            public float pulseInterval;
-            public float pulseDuration;
+            public uint zoneColor;
+            public float labelSize;
+            public float valueSize;
             public byte flags;
             public byte toggleMode;
-            public byte zoomFlags;
+            public byte zoneFlags;
         }
     }
 

@@ -86,10 +86,10 @@ public sealed class EditorDialog : Form
         for (uint i = 0; i < Core.DeviceTable.GetChannelCount(); i++)
             sourceBox.Items.Add(Core.DeviceTable.GetName(i));
         sourceBox.SelectedIndex = info.ChannelIndex == 255 ? 0 : info.ChannelIndex + 1;
-        if (settings.playerName[0] == '\0')
+        if (settings.fieldName[0] == '\0')
             fieldBox.SelectedIndex = 0;
         else
-            fieldBox.SelectedItem = Core.CharsToString(settings.playerName);
+            fieldBox.SelectedItem = Core.CharsToString(settings.fieldName);
     }
 
     // Lists the fields of the chosen input.
@@ -115,7 +115,7 @@ public sealed class EditorDialog : Form
     {
         info.ChannelIndex = (byte)(sourceBox.SelectedIndex > 0 ? sourceBox.SelectedIndex - 1 : 255);
         Core.BreakpointApi.SetEntry(entry, ref info);
-        Core.StringToChars(fieldBox.SelectedIndex > 0 ? fieldBox.SelectedItem.ToString() : "", ref settings.playerName);
+        Core.StringToChars(fieldBox.SelectedIndex > 0 ? fieldBox.SelectedItem.ToString() : "", ref settings.fieldName);
         IntPtr block = Core.StructToHGlobal(settings);
         Core.BreakpointApi.SetElementParams(entry, block);
         Marshal.FreeHGlobal(block);

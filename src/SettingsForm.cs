@@ -14,13 +14,13 @@ public sealed class SettingsForm : Form {
 
 	#region Designer Code
 	private IContainer components = null;
-	private ComboBox themeComboBox;
-	private Label themeLabel;
-	private CheckBox minCutCheckBox;
-	private CheckBox maxCutCheckBox;
+	private ComboBox fieldComboBox;
+	private Label fieldLabel;
+	private CheckBox maxCheckBox;
+	private CheckBox minCheckBox;
 	private Label cutUnitLabel;
-	private NumericUpDown minCutNumeric;
-	private NumericUpDown maxCutNumeric;
+	private NumericUpDown maxNumeric;
+	private NumericUpDown minNumeric;
 	private Label cutDistanceLabel;
 	private PictureBox tooWideColorBox;
 	private Label tooWideLabel;
@@ -54,13 +54,13 @@ public sealed class SettingsForm : Form {
 
 	private void InitializeComponent() {
 		this.components = new System.ComponentModel.Container();
-		this.themeComboBox = new ComboBox();
-		this.themeLabel = new Label();
-		this.minCutCheckBox = new CheckBox();
-		this.maxCutCheckBox = new CheckBox();
+		this.fieldComboBox = new ComboBox();
+		this.fieldLabel = new Label();
+		this.maxCheckBox = new CheckBox();
+		this.minCheckBox = new CheckBox();
 		this.cutUnitLabel = new Label();
-		this.minCutNumeric = new NumericUpDown();
-		this.maxCutNumeric = new NumericUpDown();
+		this.maxNumeric = new NumericUpDown();
+		this.minNumeric = new NumericUpDown();
 		this.cutDistanceLabel = new Label();
 		this.tooWideColorBox = new PictureBox();
 		this.tooWideLabel = new Label();
@@ -84,8 +84,8 @@ public sealed class SettingsForm : Form {
 		this.dominantBlendCheckBox = new CheckBox();
 		this.previsionCheckBox = new CheckBox();
 		this.tooWideLimitLabel = new Label();
-		((ISupportInitialize)(this.minCutNumeric)).BeginInit();
-		((ISupportInitialize)(this.maxCutNumeric)).BeginInit();
+		((ISupportInitialize)(this.maxNumeric)).BeginInit();
+		((ISupportInitialize)(this.minNumeric)).BeginInit();
 		((ISupportInitialize)(this.tooWideColorBox)).BeginInit();
 		((ISupportInitialize)(this.wrongSideColorBox)).BeginInit();
 		((ISupportInitialize)(this.racingLineColorBox)).BeginInit();
@@ -97,47 +97,47 @@ public sealed class SettingsForm : Form {
 		((ISupportInitialize)(this.tooWideLimitNumeric)).BeginInit();
 		this.SuspendLayout();
 		// 
-		// themeComboBox
+		// fieldComboBox
 		// 
-		this.themeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.themeComboBox.FormattingEnabled = true;
-		this.themeComboBox.Location = new System.Drawing.Point(48, 7);
-		this.themeComboBox.Name = ResourceStrings.LoadStringResource(1183627465);
-		this.themeComboBox.Size = new System.Drawing.Size(198, 21);
-		this.themeComboBox.TabIndex = 6;
-		this.toolTip.SetToolTip(this.themeComboBox, ResourceStrings.LoadStringResource(1183627480));
-		this.themeComboBox.SelectedIndexChanged += new EventHandler(this.ThemeComboBox_SelectedIndexChanged);
+		this.fieldComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.fieldComboBox.FormattingEnabled = true;
+		this.fieldComboBox.Location = new System.Drawing.Point(48, 7);
+		this.fieldComboBox.Name = ResourceStrings.LoadStringResource(1183627465);
+		this.fieldComboBox.Size = new System.Drawing.Size(198, 21);
+		this.fieldComboBox.TabIndex = 6;
+		this.toolTip.SetToolTip(this.fieldComboBox, ResourceStrings.LoadStringResource(1183627480));
+		this.fieldComboBox.SelectedIndexChanged += new EventHandler(this.FieldComboBox_SelectedIndexChanged);
 		// 
-		// themeLabel
+		// fieldLabel
 		// 
-		this.themeLabel.Location = new System.Drawing.Point(6, 10);
-		this.themeLabel.Name = ResourceStrings.LoadStringResource(1183627264);
-		this.themeLabel.Size = new System.Drawing.Size(36, 15);
-		this.themeLabel.TabIndex = 5;
-		this.themeLabel.Text = ResourceStrings.LoadStringResource(1183627283);
-		this.themeLabel.TextAlign = System.Drawing.ContentAlignment.TopRight;
+		this.fieldLabel.Location = new System.Drawing.Point(6, 10);
+		this.fieldLabel.Name = ResourceStrings.LoadStringResource(1183627264);
+		this.fieldLabel.Size = new System.Drawing.Size(36, 15);
+		this.fieldLabel.TabIndex = 5;
+		this.fieldLabel.Text = ResourceStrings.LoadStringResource(1183627283);
+		this.fieldLabel.TextAlign = System.Drawing.ContentAlignment.TopRight;
 		// 
-		// minCutCheckBox
+		// maxCheckBox
 		// 
-		this.minCutCheckBox.AutoSize = true;
-		this.minCutCheckBox.Location = new System.Drawing.Point(159, 42);
-		this.minCutCheckBox.Name = ResourceStrings.LoadStringResource(1183627300);
-		this.minCutCheckBox.Size = new System.Drawing.Size(15, 14);
-		this.minCutCheckBox.TabIndex = 18;
-		this.toolTip.SetToolTip(this.minCutCheckBox, ResourceStrings.LoadStringResource(1183627315));
-		this.minCutCheckBox.UseVisualStyleBackColor = true;
-		this.minCutCheckBox.CheckedChanged += new EventHandler(this.MinCutCheckBox_CheckedChanged);
+		this.maxCheckBox.AutoSize = true;
+		this.maxCheckBox.Location = new System.Drawing.Point(159, 42);
+		this.maxCheckBox.Name = ResourceStrings.LoadStringResource(1183627300);
+		this.maxCheckBox.Size = new System.Drawing.Size(15, 14);
+		this.maxCheckBox.TabIndex = 18;
+		this.toolTip.SetToolTip(this.maxCheckBox, ResourceStrings.LoadStringResource(1183627315));
+		this.maxCheckBox.UseVisualStyleBackColor = true;
+		this.maxCheckBox.CheckedChanged += new EventHandler(this.MaxCheckBox_CheckedChanged);
 		// 
-		// maxCutCheckBox
+		// minCheckBox
 		// 
-		this.maxCutCheckBox.AutoSize = true;
-		this.maxCutCheckBox.Location = new System.Drawing.Point(46, 42);
-		this.maxCutCheckBox.Name = ResourceStrings.LoadStringResource(1183627360);
-		this.maxCutCheckBox.Size = new System.Drawing.Size(15, 14);
-		this.maxCutCheckBox.TabIndex = 17;
-		this.toolTip.SetToolTip(this.maxCutCheckBox, ResourceStrings.LoadStringResource(1183627391));
-		this.maxCutCheckBox.UseVisualStyleBackColor = true;
-		this.maxCutCheckBox.CheckedChanged += new EventHandler(this.MaxCutCheckBox_CheckedChanged);
+		this.minCheckBox.AutoSize = true;
+		this.minCheckBox.Location = new System.Drawing.Point(46, 42);
+		this.minCheckBox.Name = ResourceStrings.LoadStringResource(1183627360);
+		this.minCheckBox.Size = new System.Drawing.Size(15, 14);
+		this.minCheckBox.TabIndex = 17;
+		this.toolTip.SetToolTip(this.minCheckBox, ResourceStrings.LoadStringResource(1183627391));
+		this.minCheckBox.UseVisualStyleBackColor = true;
+		this.minCheckBox.CheckedChanged += new EventHandler(this.MinCheckBox_CheckedChanged);
 		// 
 		// cutUnitLabel
 		// 
@@ -148,45 +148,45 @@ public sealed class SettingsForm : Form {
 		this.cutUnitLabel.TabIndex = 16;
 		this.cutUnitLabel.Text = ResourceStrings.LoadStringResource(1183628204);
 		// 
-		// minCutNumeric
+		// maxNumeric
 		// 
-		this.minCutNumeric.DecimalPlaces = 2;
-		this.minCutNumeric.Location = new System.Drawing.Point(176, 39);
-		this.minCutNumeric.Maximum = new decimal(new int[] {
+		this.maxNumeric.DecimalPlaces = 2;
+		this.maxNumeric.Location = new System.Drawing.Point(176, 39);
+		this.maxNumeric.Maximum = new decimal(new int[] {
             999999,
             0,
             0,
             0});
-		this.minCutNumeric.Minimum = new decimal(new int[] {
+		this.maxNumeric.Minimum = new decimal(new int[] {
             999999,
             0,
             0,
             -2147483648});
-		this.minCutNumeric.Name = ResourceStrings.LoadStringResource(1183628213);
-		this.minCutNumeric.Size = new System.Drawing.Size(70, 20);
-		this.minCutNumeric.TabIndex = 15;
-		this.toolTip.SetToolTip(this.minCutNumeric, ResourceStrings.LoadStringResource(1183627315));
-		this.minCutNumeric.ValueChanged += new EventHandler(this.MinCutNumeric_ValueChanged);
+		this.maxNumeric.Name = ResourceStrings.LoadStringResource(1183628213);
+		this.maxNumeric.Size = new System.Drawing.Size(70, 20);
+		this.maxNumeric.TabIndex = 15;
+		this.toolTip.SetToolTip(this.maxNumeric, ResourceStrings.LoadStringResource(1183627315));
+		this.maxNumeric.ValueChanged += new EventHandler(this.MaxNumeric_ValueChanged);
 		// 
-		// maxCutNumeric
+		// minNumeric
 		// 
-		this.maxCutNumeric.DecimalPlaces = 2;
-		this.maxCutNumeric.Location = new System.Drawing.Point(63, 39);
-		this.maxCutNumeric.Maximum = new decimal(new int[] {
+		this.minNumeric.DecimalPlaces = 2;
+		this.minNumeric.Location = new System.Drawing.Point(63, 39);
+		this.minNumeric.Maximum = new decimal(new int[] {
             999999,
             0,
             0,
             0});
-		this.maxCutNumeric.Minimum = new decimal(new int[] {
+		this.minNumeric.Minimum = new decimal(new int[] {
             999999,
             0,
             0,
             -2147483648});
-		this.maxCutNumeric.Name = ResourceStrings.LoadStringResource(1183628230);
-		this.maxCutNumeric.Size = new System.Drawing.Size(70, 20);
-		this.maxCutNumeric.TabIndex = 14;
-		this.toolTip.SetToolTip(this.maxCutNumeric, ResourceStrings.LoadStringResource(1183627391));
-		this.maxCutNumeric.ValueChanged += new EventHandler(this.MaxCutNumeric_ValueChanged);
+		this.minNumeric.Name = ResourceStrings.LoadStringResource(1183628230);
+		this.minNumeric.Size = new System.Drawing.Size(70, 20);
+		this.minNumeric.TabIndex = 14;
+		this.toolTip.SetToolTip(this.minNumeric, ResourceStrings.LoadStringResource(1183627391));
+		this.minNumeric.ValueChanged += new EventHandler(this.MinNumeric_ValueChanged);
 		// 
 		// cutDistanceLabel
 		// 
@@ -526,14 +526,14 @@ public sealed class SettingsForm : Form {
 		this.Controls.Add(this.wrongSideCheckBox);
 		this.Controls.Add(this.racingLineColorBox);
 		this.Controls.Add(this.racingLineCheckBox);
-		this.Controls.Add(this.minCutCheckBox);
-		this.Controls.Add(this.maxCutCheckBox);
+		this.Controls.Add(this.maxCheckBox);
+		this.Controls.Add(this.minCheckBox);
 		this.Controls.Add(this.cutUnitLabel);
-		this.Controls.Add(this.minCutNumeric);
-		this.Controls.Add(this.maxCutNumeric);
+		this.Controls.Add(this.maxNumeric);
+		this.Controls.Add(this.minNumeric);
 		this.Controls.Add(this.cutDistanceLabel);
-		this.Controls.Add(this.themeComboBox);
-		this.Controls.Add(this.themeLabel);
+		this.Controls.Add(this.fieldComboBox);
+		this.Controls.Add(this.fieldLabel);
 		this.FormBorderStyle = FormBorderStyle.None;
 		this.MaximizeBox = false;
 		this.MinimizeBox = false;
@@ -543,8 +543,8 @@ public sealed class SettingsForm : Form {
 		this.StartPosition = FormStartPosition.Manual;
 		this.Text = ResourceStrings.LoadStringResource(1183619580);
 		this.Load += new EventHandler(this.SettingsForm_Load);
-		((ISupportInitialize)(this.minCutNumeric)).EndInit();
-		((ISupportInitialize)(this.maxCutNumeric)).EndInit();
+		((ISupportInitialize)(this.maxNumeric)).EndInit();
+		((ISupportInitialize)(this.minNumeric)).EndInit();
 		((ISupportInitialize)(this.tooWideColorBox)).EndInit();
 		((ISupportInitialize)(this.wrongSideColorBox)).EndInit();
 		((ISupportInitialize)(this.racingLineColorBox)).EndInit();
@@ -568,14 +568,14 @@ public sealed class SettingsForm : Form {
 	public void LoadSettings(uint deviceIndex) {
 		this.deviceIndex = deviceIndex;
 		IntPtr settingsPtr = Core.BreakpointApi.GetElementParams(this.deviceIndex);
-		if (settingsPtr == ((IntPtr) 0)) {
+		if (settingsPtr == IntPtr.Zero) {
 			Core.ErrorReporter.ReportLastError();
 			return;
 		}
 
 		this.settings = (Core.BreakpointApi.SettingsRecord) Marshal.PtrToStructure(settingsPtr, typeof(Core.BreakpointApi.SettingsRecord));
 		IntPtr infoPtr = Core.BreakpointApi.GetDeviceInfo(this.deviceIndex);
-		if (infoPtr == ((IntPtr) 0)) {
+		if (infoPtr == IntPtr.Zero) {
 			Core.ErrorReporter.ReportLastError();
 			return;
 		}
@@ -584,7 +584,7 @@ public sealed class SettingsForm : Form {
 		this.updating = true;
 
 		UInt32 tableIndex = this.deviceInfo.ChannelIndex;
-		ComboBox[] comboBoxes = new ComboBox[] {this.themeComboBox};
+		ComboBox[] comboBoxes = new ComboBox[] {this.fieldComboBox};
 		foreach (ComboBox comboBox in comboBoxes) {
 			comboBox.Items.Clear();
 			comboBox.Items.Add(ResourceStrings.LoadStringResource(1183627446));
@@ -601,115 +601,115 @@ public sealed class SettingsForm : Form {
 			}
 		}
 
-		if (this.settings.clq[0] == 0) {
-			this.themeComboBox.SelectedItem = ResourceStrings.LoadStringResource(1183627446);
+		if (this.settings.Field[0] == 0) {
+			this.fieldComboBox.SelectedItem = ResourceStrings.LoadStringResource(1183627446);
 		} else {
-			this.themeComboBox.SelectedItem = Core.CharsToString(this.settings.clq);
+			this.fieldComboBox.SelectedItem = Core.CharsToString(this.settings.Field);
 		}
 
 		Decimal value;
-		if (this.settings.cls >= 99999999.9f) {
-			this.maxCutCheckBox.Checked = false;
+		if (this.settings.Min >= 99999999.9f) {
+			this.minCheckBox.Checked = false;
 			value = 0;
 		} else {
-			this.maxCutCheckBox.Checked = true;
-			value = (Decimal) (Double) this.settings.cls;
+			this.minCheckBox.Checked = true;
+			value = (Decimal) (Double) this.settings.Min;
 		}
-		this.maxCutNumeric.Enabled = this.maxCutCheckBox.Checked;
-		Core.SetNumericValue(this.maxCutNumeric, value);
+		this.minNumeric.Enabled = this.minCheckBox.Checked;
+		Core.SetNumericValue(this.minNumeric, value);
 
-		if (this.settings.clt <= -99999999.9f) {
-			this.minCutCheckBox.Checked = false;
+		if (this.settings.Max <= -99999999.9f) {
+			this.maxCheckBox.Checked = false;
 			value = 100;
 		} else {
-			this.minCutCheckBox.Checked = true;
-			value = (Decimal) (Double) this.settings.clt;
+			this.maxCheckBox.Checked = true;
+			value = (Decimal) (Double) this.settings.Max;
 		}
-		this.minCutNumeric.Enabled = this.minCutCheckBox.Checked;
-		Core.SetNumericValue(this.minCutNumeric, value);
+		this.maxNumeric.Enabled = this.maxCheckBox.Checked;
+		Core.SetNumericValue(this.maxNumeric, value);
 
-		// Dominant blend
-		if ((this.settings.cmt & 128) > 0) {
+		// Centered
+		if ((this.settings.Options & 128) > 0) {
 			this.dominantBlendCheckBox.Checked = true;
 		} else {
 			this.dominantBlendCheckBox.Checked = false;
 		}
 
 		// Antialiasing
-		if ((this.settings.cmt & 1) > 0) {
+		if ((this.settings.Options & 1) > 0) {
 			this.antialiasCheckBox.Checked = true;
 		} else {
 			this.antialiasCheckBox.Checked = false;
 		}
 
-		// Sharpness
-		if ((this.settings.cmt & 64) > 0) {
+		// Reverse
+		if ((this.settings.Options & 64) > 0) {
 			this.sharpnessCheckBox.Checked = true;
 		} else {
 			this.sharpnessCheckBox.Checked = false;
 		}
 
-		// Prevision
-		if ((this.settings.cmt & 32) > 0) {
+		// Peak
+		if ((this.settings.Options & 32) > 0) {
 			this.previsionCheckBox.Checked = true;
 		} else {
 			this.previsionCheckBox.Checked = false;
 		}
 
-		// Racing line colour; a fully opaque alpha byte means the default is used
-		if ((this.settings.cly & 0xff000000) == 0xff000000) {
+		// Background colour; a fully opaque alpha byte means it is off
+		if ((this.settings.BackColor & 0xff000000) == 0xff000000) {
 			this.racingLineCheckBox.Checked = false;
 		} else {
 			this.racingLineCheckBox.Checked = true;
 		}
-		this.racingLineColorBox.BackColor = System.Drawing.Color.FromArgb((int) this.settings.cly | unchecked((int) 0xff000000));
+		this.racingLineColorBox.BackColor = System.Drawing.Color.FromArgb((int) this.settings.BackColor | unchecked((int) 0xff000000));
 
-		// Wrong side colour
-		if ((this.settings.cmb & 0xff000000) == 0xff000000) {
+		// Border colour
+		if ((this.settings.TrimColor & 0xff000000) == 0xff000000) {
 			this.wrongSideCheckBox.Checked = false;
 		} else {
 			this.wrongSideCheckBox.Checked = true;
 		}
-		this.wrongSideColorBox.BackColor = System.Drawing.Color.FromArgb((int) this.settings.cmb | unchecked((int) 0xff000000));
+		this.wrongSideColorBox.BackColor = System.Drawing.Color.FromArgb((int) this.settings.TrimColor | unchecked((int) 0xff000000));
 
-		// Line width
-		Core.SetNumericValue(this.lineWidthNumeric, (Decimal) this.settings.cmw);
+		// Border width
+		Core.SetNumericValue(this.lineWidthNumeric, (Decimal) this.settings.TrimSize);
 
-		// Too wide colour and limit
-		this.tooWideColorBox.BackColor = System.Drawing.Color.FromArgb((int) this.settings.clz | unchecked((int) 0xff000000));
-		Core.SetNumericValue(this.tooWideLimitNumeric, (Decimal) this.settings.cmx);
+		// Bar colour and width
+		this.tooWideColorBox.BackColor = System.Drawing.Color.FromArgb((int) this.settings.BarColor | unchecked((int) 0xff000000));
+		Core.SetNumericValue(this.tooWideLimitNumeric, (Decimal) this.settings.BarWidth);
 
-		// Overlay circle
-		if ((this.settings.cmg & 0xff000000) == 0xff000000) {
+		// Marker
+		if ((this.settings.MarkerColor & 0xff000000) == 0xff000000) {
 			this.circleCheckBox.Checked = false;
 		} else {
 			this.circleCheckBox.Checked = true;
 		}
-		this.circleColorBox.BackColor = System.Drawing.Color.FromArgb((int) this.settings.cmg | unchecked((int) 0xff000000));
+		this.circleColorBox.BackColor = System.Drawing.Color.FromArgb((int) this.settings.MarkerColor | unchecked((int) 0xff000000));
 
-		// Overlay
-		if ((this.settings.cmt & 4) > 0) {
+		// Blink
+		if ((this.settings.Options & 4) > 0) {
 			this.overlayCheckBox.Checked = true;
 		} else {
 			this.overlayCheckBox.Checked = false;
 		}
 
-		Core.SetNumericValue(this.circleRadiusNumeric, (Decimal) (Single) this.settings.cmq);
+		Core.SetNumericValue(this.circleRadiusNumeric, (Decimal) this.settings.MarkerValue);
 
-		// Beacon
-		this.beaconColorTextBox.Text = Core.CharsToString(this.settings.clr);
-		if ((this.settings.cmf & 0xff000000) == 0xff000000) {
+		// Label
+		this.beaconColorTextBox.Text = Core.CharsToString(this.settings.Label);
+		if ((this.settings.LabelColor & 0xff000000) == 0xff000000) {
 			this.beaconCheckBox.Checked = false;
 		} else {
 			this.beaconCheckBox.Checked = true;
 		}
-		this.beaconColorBox.BackColor = System.Drawing.Color.FromArgb((int) this.settings.cmf | unchecked((int) 0xff000000));
+		this.beaconColorBox.BackColor = System.Drawing.Color.FromArgb((int) this.settings.LabelColor | unchecked((int) 0xff000000));
 
-		Core.SetNumericValue(this.beaconStrengthNumeric, (Decimal) (Single) this.settings.cmp);
+		Core.SetNumericValue(this.beaconStrengthNumeric, (Decimal) this.settings.LabelSize);
 
 		this.updating = false;
 
-		this.UpdateThemeLabel();
+		this.UpdateFieldLabel();
 	}
 
 	public void SaveSettings() {
@@ -717,41 +717,41 @@ public sealed class SettingsForm : Form {
 		Core.BusyState.SaveUndoState();
 		this.mainForm.SetModified(true);
 		if (this.racingLineCheckBox.Checked) {
-			this.settings.cly &= 0xffffff;
+			this.settings.BackColor &= 0xffffff;
 		} else {
-			this.settings.cly |= 0xff000000;
+			this.settings.BackColor |= 0xff000000;
 		}
 		if (this.wrongSideCheckBox.Checked) {
-			this.settings.cmb &= 0xffffff;
+			this.settings.TrimColor &= 0xffffff;
 		} else {
-			this.settings.cmb |= 0xff000000;
+			this.settings.TrimColor |= 0xff000000;
 		}
 		if (this.circleCheckBox.Checked) {
-			this.settings.cmg &= 0xffffff;
+			this.settings.MarkerColor &= 0xffffff;
 		} else {
-			this.settings.cmg |= 0xff000000;
+			this.settings.MarkerColor |= 0xff000000;
 		}
-		Core.StringToChars(this.beaconColorTextBox.Text, ref this.settings.clr);
+		Core.StringToChars(this.beaconColorTextBox.Text, ref this.settings.Label);
 		if (this.beaconCheckBox.Checked) {
-			this.settings.cmf &= 0xffffff;
+			this.settings.LabelColor &= 0xffffff;
 		} else {
-			this.settings.cmf |= 0xff000000;
+			this.settings.LabelColor |= 0xff000000;
 		}
-		this.UpdateThemeLabel();
-		IntPtr buffer = Core.StructToHGlobal((Object) this.settings);
+		this.UpdateFieldLabel();
+		IntPtr buffer = Core.StructToHGlobal(this.settings);
 		Core.BreakpointApi.SetElementParams(this.deviceIndex, buffer);
 		Marshal.FreeHGlobal(buffer);
 		this.mainForm.RefreshView();
 	}
 
-	private void UpdateThemeLabel() {
+	private void UpdateFieldLabel() {
 		Boolean valid = false;
-		if (this.settings.clq[0] == 0) {
+		if (this.settings.Field[0] == 0) {
 			valid = false;
 		} else if (this.deviceInfo.ChannelIndex == 255) {
 			valid = false;
 		} else {
-			UInt32 index = Core.FieldResolver.FindFieldIndex((UInt32) this.deviceInfo.ChannelIndex, Core.CharsToString(this.settings.clq));
+			UInt32 index = Core.FieldResolver.FindFieldIndex(this.deviceInfo.ChannelIndex, Core.CharsToString(this.settings.Field));
 			if (index == UInt32.MaxValue) {
 				valid = false;
 			} else {
@@ -759,60 +759,60 @@ public sealed class SettingsForm : Form {
 			}
 		}
 		if (valid) {
-			this.themeLabel.ForeColor = System.Drawing.SystemColors.ControlText;
+			this.fieldLabel.ForeColor = System.Drawing.SystemColors.ControlText;
 		} else {
-			this.themeLabel.ForeColor = System.Drawing.Color.Red;
+			this.fieldLabel.ForeColor = System.Drawing.Color.Red;
 		}
 	}
 
 	private void SettingsForm_Load(Object sender, EventArgs e) {
 	}
 
-	private void ThemeComboBox_SelectedIndexChanged(Object sender, EventArgs e) {
+	private void FieldComboBox_SelectedIndexChanged(Object sender, EventArgs e) {
 		if (this.updating) return;
 		String selected = String.Empty;
-		if (this.themeComboBox.SelectedItem != null) {
-			selected = this.themeComboBox.SelectedItem.ToString();
+		if (this.fieldComboBox.SelectedItem != null) {
+			selected = this.fieldComboBox.SelectedItem.ToString();
 		}
 		if (selected == ResourceStrings.LoadStringResource(1183627451) || selected == ResourceStrings.LoadStringResource(1183627446)) {
-			this.settings.clq[0] = (Char) 0;
+			this.settings.Field[0] = (Char) 0;
 		} else {
-			Core.StringToChars(selected, ref this.settings.clq);
+			Core.StringToChars(selected, ref this.settings.Field);
 		}
 		this.SaveSettings();
 	}
 
-	private void MaxCutCheckBox_CheckedChanged(object sender, EventArgs e) {
+	private void MinCheckBox_CheckedChanged(object sender, EventArgs e) {
 		if (this.updating) return;
-		if (this.maxCutCheckBox.Checked) {
-			this.settings.cls = (float) this.maxCutNumeric.Value;
+		if (this.minCheckBox.Checked) {
+			this.settings.Min = (float) this.minNumeric.Value;
 		} else {
-			this.settings.cls = 99999999.9f;
+			this.settings.Min = 99999999.9f;
 		}
-		this.maxCutNumeric.Enabled = this.maxCutCheckBox.Checked;
+		this.minNumeric.Enabled = this.minCheckBox.Checked;
 		this.SaveSettings();
 	}
 
-	private void MinCutCheckBox_CheckedChanged(object sender, EventArgs e) {
+	private void MaxCheckBox_CheckedChanged(object sender, EventArgs e) {
 		if (this.updating) return;
-		if (this.minCutCheckBox.Checked) {
-			this.settings.clt = (float) this.minCutNumeric.Value;
+		if (this.maxCheckBox.Checked) {
+			this.settings.Max = (float) this.maxNumeric.Value;
 		} else {
-			this.settings.clt = -99999999.9f;
+			this.settings.Max = -99999999.9f;
 		}
-		this.minCutNumeric.Enabled = this.minCutCheckBox.Checked;
+		this.maxNumeric.Enabled = this.maxCheckBox.Checked;
 		this.SaveSettings();
 	}
 
-	private void MaxCutNumeric_ValueChanged(object sender, EventArgs e) {
+	private void MinNumeric_ValueChanged(object sender, EventArgs e) {
 		if (this.updating) return;
-		this.settings.cls = (float) this.maxCutNumeric.Value;
+		this.settings.Min = (float) this.minNumeric.Value;
 		this.SaveSettings();
 	}
 
-	private void MinCutNumeric_ValueChanged(object sender, EventArgs e) {
+	private void MaxNumeric_ValueChanged(object sender, EventArgs e) {
 		if (this.updating) return;
-		this.settings.clt = (float) this.minCutNumeric.Value;
+		this.settings.Max = (float) this.maxNumeric.Value;
 		this.SaveSettings();
 	}
 
@@ -826,7 +826,7 @@ public sealed class SettingsForm : Form {
 		if (Core.ColorPicker.ShowDialog() == DialogResult.OK) {
 			this.racingLineColorBox.BackColor = Core.ColorPicker.Color;
 			this.racingLineColorBox.Refresh();
-			this.settings.cly = (uint) (Core.ColorPicker.Color.ToArgb() & 0xffffff);
+			this.settings.BackColor = (uint) (Core.ColorPicker.Color.ToArgb() & 0xffffff);
 			this.updating = true;
 			this.racingLineCheckBox.Checked = true;
 			this.updating = false;
@@ -844,7 +844,7 @@ public sealed class SettingsForm : Form {
 		if (Core.ColorPicker.ShowDialog() == DialogResult.OK) {
 			this.wrongSideColorBox.BackColor = Core.ColorPicker.Color;
 			this.wrongSideColorBox.Refresh();
-			this.settings.cmb = (uint) (Core.ColorPicker.Color.ToArgb() & 0xffffff);
+			this.settings.TrimColor = (uint) (Core.ColorPicker.Color.ToArgb() & 0xffffff);
 			this.updating = true;
 			this.wrongSideCheckBox.Checked = true;
 			this.updating = false;
@@ -854,7 +854,7 @@ public sealed class SettingsForm : Form {
 
 	private void LineWidthNumeric_ValueChanged(object sender, EventArgs e) {
 		if (this.updating) return;
-		this.settings.cmw = (byte) this.lineWidthNumeric.Value;
+		this.settings.TrimSize = (byte) this.lineWidthNumeric.Value;
 		this.updating = true;
 		this.wrongSideCheckBox.Checked = true;
 		this.updating = false;
@@ -866,13 +866,13 @@ public sealed class SettingsForm : Form {
 		if (Core.ColorPicker.ShowDialog() == DialogResult.OK) {
 			this.tooWideColorBox.BackColor = Core.ColorPicker.Color;
 			this.tooWideColorBox.Refresh();
-			this.settings.clz = (uint) (Core.ColorPicker.Color.ToArgb() & 0xffffff);
+			this.settings.BarColor = (uint) (Core.ColorPicker.Color.ToArgb() & 0xffffff);
 			this.SaveSettings();
 		}
 	}
 	private void TooWideLimitNumeric_ValueChanged(object sender, EventArgs e) {
 		if (this.updating) return;
-		this.settings.cmx = (byte) this.tooWideLimitNumeric.Value;
+		this.settings.BarWidth = (byte) this.tooWideLimitNumeric.Value;
 		this.SaveSettings();
 	}
 
@@ -886,7 +886,7 @@ public sealed class SettingsForm : Form {
 		if (Core.ColorPicker.ShowDialog() == DialogResult.OK) {
 			this.circleColorBox.BackColor = Core.ColorPicker.Color;
 			this.circleColorBox.Refresh();
-			this.settings.cmg = (uint) (Core.ColorPicker.Color.ToArgb() & 0xffffff);
+			this.settings.MarkerColor = (uint) (Core.ColorPicker.Color.ToArgb() & 0xffffff);
 			this.updating = true;
 			this.circleCheckBox.Checked = true;
 			this.updating = false;
@@ -896,7 +896,7 @@ public sealed class SettingsForm : Form {
 
 	private void CircleRadiusNumeric_ValueChanged(object sender, EventArgs e) {
 		if (this.updating) return;
-		this.settings.cmq = (byte) this.circleRadiusNumeric.Value;
+		this.settings.MarkerValue = (byte) this.circleRadiusNumeric.Value;
 		this.updating = true;
 		this.circleCheckBox.Checked = true;
 		this.updating = false;
@@ -909,9 +909,9 @@ public sealed class SettingsForm : Form {
 		this.circleCheckBox.Checked = true;
 		this.updating = false;
 		if (this.overlayCheckBox.Checked) {
-			this.settings.cmt |= 4;
+			this.settings.Options |= 4;
 		} else {
-			this.settings.cmt &= 0xfb;
+			this.settings.Options &= 0xfb;
 		}
 		this.SaveSettings();
 	}
@@ -919,9 +919,9 @@ public sealed class SettingsForm : Form {
 	private void AntialiasCheckBox_CheckedChanged(object sender, EventArgs e) {
 		if (this.updating) return;
 		if (this.antialiasCheckBox.Checked) {
-			this.settings.cmt |= 1;
+			this.settings.Options |= 1;
 		} else {
-			this.settings.cmt &= 0xfe;
+			this.settings.Options &= 0xfe;
 		}
 		this.SaveSettings();
 	}
@@ -929,9 +929,9 @@ public sealed class SettingsForm : Form {
 	private void SharpnessCheckBox_CheckedChanged(object sender, EventArgs e) {
 		if (this.updating) return;
 		if (this.sharpnessCheckBox.Checked) {
-			this.settings.cmt |= 64;
+			this.settings.Options |= 64;
 		} else {
-			this.settings.cmt &= 0xbf;
+			this.settings.Options &= 0xbf;
 		}
 		this.SaveSettings();
 	}
@@ -941,7 +941,7 @@ public sealed class SettingsForm : Form {
 	}
 
 	private void BeaconColorTextBox_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
-		// Enter or F5 applies the typed beacon colour and suppresses the key
+		// Enter or F5 applies the typed label text and suppresses the key
 		if (e.KeyCode == System.Windows.Forms.Keys.Enter || e.KeyCode == System.Windows.Forms.Keys.Return || e.KeyCode == System.Windows.Forms.Keys.F5) {
 			this.updating = true;
 			this.beaconCheckBox.Checked = true;
@@ -956,7 +956,7 @@ public sealed class SettingsForm : Form {
 		if (Core.ColorPicker.ShowDialog() == DialogResult.OK) {
 			this.beaconColorBox.BackColor = Core.ColorPicker.Color;
 			this.beaconColorBox.Refresh();
-			this.settings.cmf = (uint) (Core.ColorPicker.Color.ToArgb() & 0xffffff);
+			this.settings.LabelColor = (uint) (Core.ColorPicker.Color.ToArgb() & 0xffffff);
 			this.updating = true;
 			this.beaconCheckBox.Checked = true;
 			this.updating = false;
@@ -970,7 +970,7 @@ public sealed class SettingsForm : Form {
 	}
 	private void BeaconStrengthNumeric_ValueChanged(object sender, EventArgs e) {
 		if (this.updating) return;
-		this.settings.cmp = (byte) this.beaconStrengthNumeric.Value;
+		this.settings.LabelSize = (byte) this.beaconStrengthNumeric.Value;
 		this.updating = true;
 		this.beaconCheckBox.Checked = true;
 		this.updating = false;
@@ -980,9 +980,9 @@ public sealed class SettingsForm : Form {
 	private void DominantBlendCheckBox_CheckedChanged(object sender, EventArgs e) {
 		if (this.updating) return;
 		if (this.dominantBlendCheckBox.Checked) {
-			this.settings.cmt |= 128;
+			this.settings.Options |= 128;
 		} else {
-			this.settings.cmt &= 0x7f;
+			this.settings.Options &= 0x7f;
 		}
 		this.SaveSettings();
 	}
@@ -990,9 +990,9 @@ public sealed class SettingsForm : Form {
 	private void PrevisionCheckBox_CheckedChanged(object sender, EventArgs e) {
 		if (this.updating) return;
 		if (this.previsionCheckBox.Checked) {
-			this.settings.cmt |= 32;
+			this.settings.Options |= 32;
 		} else {
-			this.settings.cmt &= 0xdf;
+			this.settings.Options &= 0xdf;
 		}
 		this.SaveSettings();
 	}

@@ -54,7 +54,7 @@ private MainForm mainForm;
 private Core.BreakpointApi.SettingsRecord2 settings;
 private Core.BreakpointApi.DeviceInfo deviceInfo;
 public SettingsForm2(MainForm owner) {
-this.recordIndex = 4294967295u;
+this.recordIndex = uint.MaxValue;
 this.mainForm = owner;
 this.InitializeComponent();
 }
@@ -896,12 +896,12 @@ public void LoadSettings(uint index) {
 decimal value;
 this.recordIndex = index;
 System.IntPtr settingsPtr = Core.BreakpointApi.GetElementParams(this.recordIndex);
-if (settingsPtr == (System.IntPtr)0) {
+if (settingsPtr == System.IntPtr.Zero) {
 Core.ErrorReporter.ReportLastError();
 } else {
 this.settings = (Core.BreakpointApi.SettingsRecord2)System.Runtime.InteropServices.Marshal.PtrToStructure(settingsPtr, typeof(Core.BreakpointApi.SettingsRecord2));
 System.IntPtr devicePtr = Core.BreakpointApi.GetDeviceInfo(this.recordIndex);
-if (devicePtr == (System.IntPtr)0) {
+if (devicePtr == System.IntPtr.Zero) {
 Core.ErrorReporter.ReportLastError();
 } else {
 this.deviceInfo = (Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(devicePtr, typeof(Core.BreakpointApi.DeviceInfo));
@@ -930,54 +930,54 @@ target.Items.Add(fieldName);
 }
 }
 }
-if (this.settings.playerName[0] == 0) {
+if (this.settings.fieldName[0] == 0) {
 if (this.settings.toggleMode == 0) {
 this.playerComboBox.SelectedItem = "None";
 } else {
 this.playerComboBox.SelectedItem = "Click to toggle";
 }
 } else {
-this.playerComboBox.SelectedItem = Core.CharsToString(this.settings.playerName);
+this.playerComboBox.SelectedItem = Core.CharsToString(this.settings.fieldName);
 }
-this.nameTextBox.Text = Core.CharsToString(this.settings.name);
-if ((this.settings.nameColor & 4278190080u) == 4278190080u) {
+this.nameTextBox.Text = Core.CharsToString(this.settings.label);
+if ((this.settings.labelColor & 4278190080u) == 4278190080u) {
 this.nameCheckBox.Checked = false;
 } else {
 this.nameCheckBox.Checked = true;
 }
-this.nameColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.nameColor | -16777216);
-Core.SetNumericValue(this.pulseIntervalNumeric, (decimal)(float)this.settings.pulseInterval);
-if ((this.settings.pulseColor & 4278190080u) == 4278190080u) {
+this.nameColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.labelColor | -16777216);
+Core.SetNumericValue(this.pulseIntervalNumeric, (decimal)this.settings.labelSize);
+if ((this.settings.valueColor & 4278190080u) == 4278190080u) {
 this.pulseCheckBox.Checked = false;
 } else {
 this.pulseCheckBox.Checked = true;
 }
-this.pulseColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.pulseColor | -16777216);
+this.pulseColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.valueColor | -16777216);
 if ((this.settings.flags & 4) > 0) {
 this.pulseEnabledCheckBox.Checked = true;
 } else {
 this.pulseEnabledCheckBox.Checked = false;
 }
-Core.SetNumericValue(this.pulseDurationNumeric, (decimal)(float)this.settings.pulseDuration);
-if (this.settings.x >= 9.9999999E+07) {
+Core.SetNumericValue(this.pulseDurationNumeric, (decimal)this.settings.valueSize);
+if (this.settings.minValue >= 9.9999999E+07) {
 this.useXCheckBox.Checked = false;
 value = new decimal(0);
 } else {
 this.useXCheckBox.Checked = true;
-value = (decimal)(double)this.settings.x;
+value = (decimal)(double)this.settings.minValue;
 }
 this.xNumeric.Enabled = this.useXCheckBox.Checked;
 Core.SetNumericValue(this.xNumeric, value);
-if (this.settings.y <= -9.9999999E+07) {
+if (this.settings.maxValue <= -9.9999999E+07) {
 this.useYCheckBox.Checked = false;
 value = new decimal(100);
 } else {
 this.useYCheckBox.Checked = true;
-value = (decimal)(double)this.settings.y;
+value = (decimal)(double)this.settings.maxValue;
 }
 this.yNumeric.Enabled = this.useYCheckBox.Checked;
 Core.SetNumericValue(this.yNumeric, value);
-Core.SetNumericValue(this.headingNumeric, (decimal)this.settings.heading);
+Core.SetNumericValue(this.headingNumeric, (decimal)this.settings.startAngle);
 if ((this.settings.flags & 1) != 0) {
 this.sweepCheckBox.Checked = true;
 } else {
@@ -1010,46 +1010,46 @@ this.toggleCheckBox.Checked = true;
 } else {
 this.toggleCheckBox.Checked = false;
 }
-if ((this.settings.frameColor & 4278190080u) == 4278190080u) {
+if ((this.settings.faceColor & 4278190080u) == 4278190080u) {
 this.frameCheckBox.Checked = false;
 } else {
 this.frameCheckBox.Checked = true;
 }
-this.frameColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.frameColor | -16777216);
-if ((this.settings.secondFrameColor & 4278190080u) == 4278190080u) {
+this.frameColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.faceColor | -16777216);
+if ((this.settings.rimColor & 4278190080u) == 4278190080u) {
 this.secondFrameCheckBox.Checked = false;
 } else {
 this.secondFrameCheckBox.Checked = true;
 }
-this.secondFrameColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.secondFrameColor | -16777216);
+this.secondFrameColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.rimColor | -16777216);
 if ((this.settings.flashColor & 4278190080u) == 4278190080u) {
 this.flashCheckBox.Checked = false;
 } else {
 this.flashCheckBox.Checked = true;
 }
 this.flashColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.flashColor | -16777216);
-this.maxFlashColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.maxFlashColor | -16777216);
-this.maxHoldColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.maxHoldColor | -16777216);
+this.maxFlashColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.needleColor | -16777216);
+this.maxHoldColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.hubColor | -16777216);
 this.arcColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.arcColor | -16777216);
-if ((this.settings.secondaryArcColor & 4278190080u) == 4278190080u) {
+if ((this.settings.tickColor & 4278190080u) == 4278190080u) {
 this.secondaryArcCheckBox.Checked = false;
 } else {
 this.secondaryArcCheckBox.Checked = true;
 }
-this.secondaryArcColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.secondaryArcColor | -16777216);
+this.secondaryArcColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.tickColor | -16777216);
 {
 bool zoomEnabled = false;
-if ((this.settings.zoomFlags & 5) != 0) {
+if ((this.settings.zoneFlags & 5) != 0) {
 zoomEnabled = true;
 }
 this.zoomLabel.Enabled = zoomEnabled;
 this.zoomColorLabel.Enabled = zoomEnabled;
 this.zoomColorBox.Enabled = zoomEnabled;
-this.zoomColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.zoomColor | -16777216);
+this.zoomColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.zoneColor | -16777216);
 this.zoomNumeric.Enabled = zoomEnabled;
-Core.SetNumericValue(this.zoomNumeric, (decimal)(double)this.settings.zoomFactor);
+Core.SetNumericValue(this.zoomNumeric, (decimal)this.settings.zoneStart);
 this.secondZoomCheckBox.Enabled = zoomEnabled;
-if ((this.settings.secondZoomColor & 4278190080u) == 4278190080u) {
+if ((this.settings.secondZoneColor & 4278190080u) == 4278190080u) {
 this.secondZoomCheckBox.Checked = false;
 } else {
 this.secondZoomCheckBox.Checked = true;
@@ -1057,12 +1057,12 @@ this.secondZoomCheckBox.Checked = true;
 bool secondZoomEnabled = zoomEnabled && this.secondZoomCheckBox.Checked;
 this.secondZoomLabel.Enabled = secondZoomEnabled;
 this.secondZoomColorBox.Enabled = zoomEnabled;
-this.secondZoomColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.secondZoomColor | -16777216);
+this.secondZoomColorBox.BackColor = System.Drawing.Color.FromArgb((int)this.settings.secondZoneColor | -16777216);
 this.secondZoomNumeric.Enabled = secondZoomEnabled;
-Core.SetNumericValue(this.secondZoomNumeric, (decimal)(double)this.settings.secondZoomFactor);
+Core.SetNumericValue(this.secondZoomNumeric, (decimal)this.settings.secondZoneStart);
 this.UpdateAccessState();
 this.loading = false;
-this.UpdatePlayerLabel();
+this.UpdateFieldLabel();
 }
 }
 }
@@ -1082,30 +1082,30 @@ return;
 }
 this.mainForm.SetModified(true);
 if (this.secondZoomCheckBox.Checked) {
-this.settings.secondZoomColor &= 16777215u;
+this.settings.secondZoneColor &= 16777215u;
 } else {
-this.settings.secondZoomColor |= 4278190080u;
+this.settings.secondZoneColor |= 4278190080u;
 }
-Core.StringToChars(this.nameTextBox.Text, ref this.settings.name);
+Core.StringToChars(this.nameTextBox.Text, ref this.settings.label);
 if (this.nameCheckBox.Checked) {
-this.settings.nameColor &= 16777215u;
+this.settings.labelColor &= 16777215u;
 } else {
-this.settings.nameColor |= 4278190080u;
+this.settings.labelColor |= 4278190080u;
 }
 if (this.pulseCheckBox.Checked) {
-this.settings.pulseColor &= 16777215u;
+this.settings.valueColor &= 16777215u;
 } else {
-this.settings.pulseColor |= 4278190080u;
+this.settings.valueColor |= 4278190080u;
 }
 if (this.frameCheckBox.Checked) {
-this.settings.frameColor &= 16777215u;
+this.settings.faceColor &= 16777215u;
 } else {
-this.settings.frameColor |= 4278190080u;
+this.settings.faceColor |= 4278190080u;
 }
 if (this.secondFrameCheckBox.Checked) {
-this.settings.secondFrameColor &= 16777215u;
+this.settings.rimColor &= 16777215u;
 } else {
-this.settings.secondFrameColor |= 4278190080u;
+this.settings.rimColor |= 4278190080u;
 }
 if (this.flashCheckBox.Checked) {
 this.settings.flashColor &= 16777215u;
@@ -1113,19 +1113,19 @@ this.settings.flashColor &= 16777215u;
 this.settings.flashColor |= 4278190080u;
 }
 if (this.secondaryArcCheckBox.Checked) {
-this.settings.secondaryArcColor &= 16777215u;
+this.settings.tickColor &= 16777215u;
 } else {
-this.settings.secondaryArcColor |= 4278190080u;
+this.settings.tickColor |= 4278190080u;
 }
-this.UpdatePlayerLabel();
+this.UpdateFieldLabel();
 System.IntPtr buffer = Core.StructToHGlobal(this.settings);
 Core.BreakpointApi.SetElementParams(this.recordIndex, buffer);
 System.Runtime.InteropServices.Marshal.FreeHGlobal(buffer);
 this.mainForm.RefreshView();
 }
-private void UpdatePlayerLabel() {
+private void UpdateFieldLabel() {
 bool valid = false;
-if (this.settings.playerName[0] == 0) {
+if (this.settings.fieldName[0] == 0) {
 if (this.settings.toggleMode == 0) {
 valid = false;
 } else {
@@ -1134,7 +1134,7 @@ valid = true;
 } else if (this.deviceInfo.ChannelIndex == 255) {
 valid = false;
 } else {
-uint fieldIndex = Core.FieldResolver.FindFieldIndex((uint)this.deviceInfo.ChannelIndex, Core.CharsToString(this.settings.playerName));
+uint fieldIndex = Core.FieldResolver.FindFieldIndex((uint)this.deviceInfo.ChannelIndex, Core.CharsToString(this.settings.fieldName));
 if (fieldIndex == uint.MaxValue) {
 valid = false;
 } else {
@@ -1175,9 +1175,9 @@ if (this.playerComboBox.SelectedItem != null) {
 selected = this.playerComboBox.SelectedItem.ToString();
 }
 if (selected != ("Click to toggle") && selected != ("None")) {
-Core.StringToChars(selected, ref this.settings.playerName);
+Core.StringToChars(selected, ref this.settings.fieldName);
 } else {
-this.settings.playerName[0] = '\0';
+this.settings.fieldName[0] = '\0';
 }
 this.ApplyChanges();
 }
@@ -1186,9 +1186,9 @@ if (this.loading) {
 return;
 }
 if (this.useXCheckBox.Checked) {
-this.settings.x = (float)(float)this.xNumeric.Value;
+this.settings.minValue = (float)this.xNumeric.Value;
 } else {
-this.settings.x = 9.99999999E+07f;
+this.settings.minValue = 9.99999999E+07f;
 }
 this.xNumeric.Enabled = this.useXCheckBox.Checked;
 this.ApplyChanges();
@@ -1198,9 +1198,9 @@ if (this.loading) {
 return;
 }
 if (this.useYCheckBox.Checked) {
-this.settings.y = (float)(float)this.yNumeric.Value;
+this.settings.maxValue = (float)this.yNumeric.Value;
 } else {
-this.settings.y = -9.99999999E+07f;
+this.settings.maxValue = -9.99999999E+07f;
 }
 this.yNumeric.Enabled = this.useYCheckBox.Checked;
 this.ApplyChanges();
@@ -1209,21 +1209,21 @@ private void xNumeric_ValueChanged(object sender, System.EventArgs e) {
 if (this.loading) {
 return;
 }
-this.settings.x = (float)(float)this.xNumeric.Value;
+this.settings.minValue = (float)this.xNumeric.Value;
 this.ApplyChanges();
 }
 private void yNumeric_ValueChanged(object sender, System.EventArgs e) {
 if (this.loading) {
 return;
 }
-this.settings.y = (float)(float)this.yNumeric.Value;
+this.settings.maxValue = (float)this.yNumeric.Value;
 this.ApplyChanges();
 }
 private void headingNumeric_ValueChanged(object sender, System.EventArgs e) {
 if (this.loading) {
 return;
 }
-this.settings.heading = (ushort)this.headingNumeric.Value;
+this.settings.startAngle = (ushort)this.headingNumeric.Value;
 this.ApplyChanges();
 }
 private void sweepCheckBox_CheckedChanged(object sender, System.EventArgs e) {
@@ -1297,7 +1297,7 @@ Core.ColorPicker.Color = this.frameColorBox.BackColor;
 if (Core.ColorPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 this.frameColorBox.BackColor = Core.ColorPicker.Color;
 this.frameColorBox.Refresh();
-this.settings.frameColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
+this.settings.faceColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
 this.loading = true;
 this.frameCheckBox.Checked = true;
 this.loading = false;
@@ -1318,7 +1318,7 @@ Core.ColorPicker.Color = this.secondFrameColorBox.BackColor;
 if (Core.ColorPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 this.secondFrameColorBox.BackColor = Core.ColorPicker.Color;
 this.secondFrameColorBox.Refresh();
-this.settings.secondFrameColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
+this.settings.rimColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
 this.loading = true;
 this.frameCheckBox.Checked = true;
 this.secondFrameCheckBox.Checked = true;
@@ -1349,7 +1349,7 @@ Core.ColorPicker.Color = this.maxFlashColorBox.BackColor;
 if (Core.ColorPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 this.maxFlashColorBox.BackColor = Core.ColorPicker.Color;
 this.maxFlashColorBox.Refresh();
-this.settings.maxFlashColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
+this.settings.needleColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
 this.ApplyChanges();
 }
 }
@@ -1358,7 +1358,7 @@ Core.ColorPicker.Color = this.maxHoldColorBox.BackColor;
 if (Core.ColorPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 this.maxHoldColorBox.BackColor = Core.ColorPicker.Color;
 this.maxHoldColorBox.Refresh();
-this.settings.maxHoldColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
+this.settings.hubColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
 this.ApplyChanges();
 }
 }
@@ -1367,7 +1367,7 @@ Core.ColorPicker.Color = this.zoomColorBox.BackColor;
 if (Core.ColorPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 this.zoomColorBox.BackColor = Core.ColorPicker.Color;
 this.zoomColorBox.Refresh();
-this.settings.zoomColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
+this.settings.zoneColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
 this.ApplyChanges();
 }
 }
@@ -1375,7 +1375,7 @@ private void zoomNumeric_ValueChanged(object sender, System.EventArgs e) {
 if (this.loading) {
 return;
 }
-this.settings.zoomFactor = (double)(double)this.zoomNumeric.Value;
+this.settings.zoneStart = (double)this.zoomNumeric.Value;
 this.ApplyChanges();
 }
 private void secondZoomCheckBox_CheckedChanged(object sender, System.EventArgs e) {
@@ -1393,7 +1393,7 @@ Core.ColorPicker.Color = this.secondZoomColorBox.BackColor;
 if (Core.ColorPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 this.secondZoomColorBox.BackColor = Core.ColorPicker.Color;
 this.secondZoomColorBox.Refresh();
-this.settings.secondZoomColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
+this.settings.secondZoneColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
 this.loading = true;
 this.secondZoomCheckBox.Checked = true;
 this.loading = false;
@@ -1404,7 +1404,7 @@ private void secondZoomNumeric_ValueChanged(object sender, System.EventArgs e) {
 if (this.loading) {
 return;
 }
-this.settings.secondZoomFactor = (double)(double)this.secondZoomNumeric.Value;
+this.settings.secondZoneStart = (double)this.secondZoomNumeric.Value;
 this.ApplyChanges();
 }
 private void arcColorBox_Click(object sender, System.EventArgs e) {
@@ -1427,7 +1427,7 @@ Core.ColorPicker.Color = this.secondaryArcColorBox.BackColor;
 if (Core.ColorPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 this.secondaryArcColorBox.BackColor = Core.ColorPicker.Color;
 this.secondaryArcColorBox.Refresh();
-this.settings.secondaryArcColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
+this.settings.tickColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
 this.loading = true;
 this.secondaryArcCheckBox.Checked = true;
 this.loading = false;
@@ -1451,7 +1451,7 @@ Core.ColorPicker.Color = this.nameColorBox.BackColor;
 if (Core.ColorPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 this.nameColorBox.BackColor = Core.ColorPicker.Color;
 this.nameColorBox.Refresh();
-this.settings.nameColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
+this.settings.labelColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
 this.loading = true;
 this.nameCheckBox.Checked = true;
 this.loading = false;
@@ -1475,7 +1475,7 @@ Core.ColorPicker.Color = this.pulseColorBox.BackColor;
 if (Core.ColorPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 this.pulseColorBox.BackColor = Core.ColorPicker.Color;
 this.pulseColorBox.Refresh();
-this.settings.pulseColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
+this.settings.valueColor = (uint)(Core.ColorPicker.Color.ToArgb() & 16777215);
 this.loading = true;
 this.pulseCheckBox.Checked = true;
 this.loading = false;
@@ -1486,7 +1486,7 @@ private void pulseDurationNumeric_ValueChanged(object sender, System.EventArgs e
 if (this.loading) {
 return;
 }
-this.settings.pulseDuration = (byte)this.pulseDurationNumeric.Value;
+this.settings.valueSize = (byte)this.pulseDurationNumeric.Value;
 this.loading = true;
 this.pulseCheckBox.Checked = true;
 this.loading = false;
@@ -1510,7 +1510,7 @@ private void pulseIntervalNumeric_ValueChanged(object sender, System.EventArgs e
 if (this.loading) {
 return;
 }
-this.settings.pulseInterval = (byte)this.pulseIntervalNumeric.Value;
+this.settings.labelSize = (byte)this.pulseIntervalNumeric.Value;
 this.loading = true;
 this.pulseCheckBox.Checked = true;
 this.loading = false;

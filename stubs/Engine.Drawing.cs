@@ -276,84 +276,84 @@ public static partial class Core
             g.ResetClip();
         }
 
-        // Dial gauge: face (frameColor; the rim secondFrameColor and the zones only with it), flash at max (flashColor),
-        // zones from zoomFactor/secondZoomFactor up (zoomColor/secondZoomColor), scale arc (arcColor, from heading over
-        // arc, a full turn when 360; flags 1 sweep: filled to the value), ticks (secondaryArcColor, not with flags 64),
-        // needle (maxFlashColor), hub (maxHoldColor), label (nameColor, size pulseInterval) and value (pulseColor, size
-        // pulseDuration; flags 4 pulses it) in the left or (flags 64) right half, flags 128 swapping the halves each second.
+        // Dial gauge: face (faceColor; the rim rimColor and the zones only with it), flash at max (flashColor),
+        // zones from zoneStart/secondZoneStart up (zoneColor/secondZoneColor), scale arc (arcColor, from startAngle over
+        // arc, a full turn when 360; flags 1 sweep: filled to the value), ticks (tickColor, not with flags 64),
+        // needle (needleColor), hub (hubColor), label (labelColor, size labelSize) and value (valueColor, size
+        // valueSize; flags 4 pulses it) in the left or (flags 64) right half, flags 128 swapping the halves each second.
         static void Dial(Graphics g, EngineSegment s, EngineSource src, float t, RectangleF box, float k)
         {
             BreakpointApi.SettingsRecord2 d = Read<BreakpointApi.SettingsRecord2>(s);
-            double v = Value(src, Field(src, d.playerName), t), min = d.x < 1e8 ? d.x : double.NaN, max = d.y > -1e8 ? d.y : double.NaN;
-            Extent(src, d.playerName, ref min, ref max);
+            double v = Value(src, Field(src, d.fieldName), t), min = d.minValue < 1e8 ? d.minValue : double.NaN, max = d.maxValue > -1e8 ? d.maxValue : double.NaN;
+            Extent(src, d.fieldName, ref min, ref max);
             float size = Math.Min(box.Width, box.Height), f = Frac(v, min, max);
             RectangleF c = new RectangleF(box.X + (box.Width - size) / 2, box.Y + (box.Height - size) / 2, size, size);
             RectangleF a = RectangleF.Inflate(c, -size * 0.08f, -size * 0.08f);
-            float start = d.heading - 90, sweep = d.arc > 0 && d.arc < 360 ? d.arc : 360;
-            if (On(d.frameColor))
-                Fill(g, d.frameColor, c, true);
+            float start = d.startAngle - 90, sweep = d.arc > 0 && d.arc < 360 ? d.arc : 360;
+            if (On(d.faceColor))
+                Fill(g, d.faceColor, c, true);
             if (On(d.flashColor) && v >= max)
                 Fill(g, d.flashColor, c, true);
-            if (On(d.frameColor) && On(d.secondFrameColor))
-                using (Pen pen = new Pen(Col(d.secondFrameColor), 2 * k))
+            if (On(d.faceColor) && On(d.rimColor))
+                using (Pen pen = new Pen(Col(d.rimColor), 2 * k))
                     g.DrawEllipse(pen, c);
-            if ((d.zoomFlags & 5) != 0 && On(d.frameColor))
+            if ((d.zoneFlags & 5) != 0 && On(d.faceColor))
             {
-                Arc(g, d.zoomColor, 6 * k, a, start + sweep * Frac(d.zoomFactor, min, max), sweep * (1 - Frac(d.zoomFactor, min, max)));
-                if (On(d.secondZoomColor))
-                    Arc(g, d.secondZoomColor, 6 * k, a, start + sweep * Frac(d.secondZoomFactor, min, max), sweep * (1 - Frac(d.secondZoomFactor, min, max)));
+                Arc(g, d.zoneColor, 6 * k, a, start + sweep * Frac(d.zoneStart, min, max), sweep * (1 - Frac(d.zoneStart, min, max)));
+                if (On(d.secondZoneColor))
+                    Arc(g, d.secondZoneColor, 6 * k, a, start + sweep * Frac(d.secondZoneStart, min, max), sweep * (1 - Frac(d.secondZoneStart, min, max)));
             }
             Arc(g, d.arcColor, 2 * k, a, start, sweep);
             if ((d.flags & 1) != 0)
                 Arc(g, d.arcColor, 6 * k, a, start, sweep * f);
-            if (On(d.secondaryArcColor) && (d.flags & 64) == 0)
+            if (On(d.tickColor) && (d.flags & 64) == 0)
                 for (int i = 0; i <= 10; i++)
-                    Line(g, d.secondaryArcColor, 2 * k, Polar(c, start + sweep * i / 10, 0.72f), Polar(c, start + sweep * i / 10, 0.84f));
-            Line(g, d.maxFlashColor, 3 * k, Polar(c, 0, 0), Polar(c, start + sweep * f, 0.8f));
-            Fill(g, d.maxHoldColor, RectangleF.Inflate(new RectangleF(Polar(c, 0, 0), SizeF.Empty), size * 0.06f, size * 0.06f), true);
+                    Line(g, d.tickColor, 2 * k, Polar(c, start + sweep * i / 10, 0.72f), Polar(c, start + sweep * i / 10, 0.84f));
+            Line(g, d.needleColor, 3 * k, Polar(c, 0, 0), Polar(c, start + sweep * f, 0.8f));
+            Fill(g, d.hubColor, RectangleF.Inflate(new RectangleF(Polar(c, 0, 0), SizeF.Empty), size * 0.06f, size * 0.06f), true);
             bool right = ((d.flags & 64) != 0) != ((d.flags & 128) != 0 && (int)t % 2 == 1);
             RectangleF stat = new RectangleF(c.X + (right ? size / 2 : 0), c.Y + size / 4, size / 2, size / 2);
-            if (On(d.nameColor))
-                Text(g, CharsToString(d.name), "", d.pulseInterval * k, FontStyle.Regular, Col(d.nameColor), stat, StringAlignment.Center, StringAlignment.Near);
-            if (On(d.pulseColor) && ((d.flags & 4) == 0 || Lit(t)))
-                Text(g, Number(v), "", d.pulseDuration * k, FontStyle.Bold, Col(d.pulseColor), stat, StringAlignment.Center, StringAlignment.Far);
+            if (On(d.labelColor))
+                Text(g, CharsToString(d.label), "", d.labelSize * k, FontStyle.Regular, Col(d.labelColor), stat, StringAlignment.Center, StringAlignment.Near);
+            if (On(d.valueColor) && ((d.flags & 4) == 0 || Lit(t)))
+                Text(g, Number(v), "", d.valueSize * k, FontStyle.Bold, Col(d.valueColor), stat, StringAlignment.Center, StringAlignment.Far);
         }
 
-        // Bar meter: back (cly), bar (clz, cmx percent of the box's narrow side) along its long side from the low end
-        // (cmt 64 the other way, 128 from the middle of the range), marker line at the value cmq (cmg; cmt 4 flashes
-        // the bar while the value is past it), cmt 32 a line at the highest value since the object's start (from),
-        // trim (cmb, cmw), label (clr in cmf, size cmp), cmt 1 smooth.
+        // Bar meter: back (BackColor), bar (BarColor, BarWidth percent of the box's narrow side) along its long side from the low end
+        // (Options 64 the other way, 128 from the middle of the range), marker line at the value MarkerValue (MarkerColor; Options 4 flashes
+        // the bar while the value is past it), Options 32 a line at the highest value since the object's start (from),
+        // trim (TrimColor, TrimSize), label (Label in LabelColor, size LabelSize), Options 1 smooth.
         static void Meter(Graphics g, EngineSegment s, EngineSource src, float t, float from, RectangleF box, float k)
         {
             BreakpointApi.SettingsRecord m = Read<BreakpointApi.SettingsRecord>(s);
-            int field = Field(src, m.clq);
-            double v = Value(src, field, t), min = m.cls < 99999999.9f ? m.cls : double.NaN, max = m.clt > -99999999.9f ? m.clt : double.NaN, peak = v;
-            Extent(src, m.clq, ref min, ref max);
-            bool upright = box.Height > box.Width, reverse = (m.cmt & 64) != 0;
-            float th = (upright ? box.Width : box.Height) * Math.Min(100, Math.Max(1, (int)m.cmx)) / 100f, c = upright ? box.X + box.Width / 2 : box.Y + box.Height / 2;
+            int field = Field(src, m.Field);
+            double v = Value(src, field, t), min = m.Min < 99999999.9f ? m.Min : double.NaN, max = m.Max > -99999999.9f ? m.Max : double.NaN, peak = v;
+            Extent(src, m.Field, ref min, ref max);
+            bool upright = box.Height > box.Width, reverse = (m.Options & 64) != 0;
+            float th = (upright ? box.Width : box.Height) * Math.Min(100, Math.Max(1, (int)m.BarWidth)) / 100f, c = upright ? box.X + box.Width / 2 : box.Y + box.Height / 2;
             Func<double, float> at = x => upright == reverse ? (upright ? box.Y : box.X) + Frac(x, min, max) * (upright ? box.Height : box.Width)
                 : (upright ? box.Bottom : box.Right) - Frac(x, min, max) * (upright ? box.Height : box.Width);
             Func<float, float, PointF> pt = (along, across) => upright ? new PointF(across, along) : new PointF(along, across);
-            if ((m.cmt & 1) != 0)
+            if ((m.Options & 1) != 0)
                 g.SmoothingMode = SmoothingMode.AntiAlias;
-            if (On(m.cly))
-                Fill(g, m.cly, box, false);
-            if ((m.cmt & 4) == 0 || !(v > m.cmq) || Lit(t))
-                Line(g, m.clz, th, pt(at((m.cmt & 128) != 0 ? (min + max) / 2 : min), c), pt(at(v), c));
-            if ((m.cmt & 32) != 0 && field >= 0)
+            if (On(m.BackColor))
+                Fill(g, m.BackColor, box, false);
+            if ((m.Options & 4) == 0 || !(v > m.MarkerValue) || Lit(t))
+                Line(g, m.BarColor, th, pt(at((m.Options & 128) != 0 ? (min + max) / 2 : min), c), pt(at(v), c));
+            if ((m.Options & 32) != 0 && field >= 0)
             {
                 double d0 = src.DataTime(from), d = src.DataTime(t);
                 for (int i = 0; i < src.Rows.Count && src.Rows[i][0] <= d; i++)
                     if (src.Rows[i][0] >= d0)
                         peak = Math.Max(peak, src.Rows[i][field]);
-                Line(g, m.clz, 2 * k, pt(at(peak), c - th / 2), pt(at(peak), c + th / 2));
+                Line(g, m.BarColor, 2 * k, pt(at(peak), c - th / 2), pt(at(peak), c + th / 2));
             }
-            if (On(m.cmg))
-                Line(g, m.cmg, 2 * k, pt(at(m.cmq), c - th / 2 - 3 * k), pt(at(m.cmq), c + th / 2 + 3 * k));
-            if (On(m.cmb))
-                Border(g, m.cmb, Math.Max((byte)1, m.cmw) * k, box);
-            if (On(m.cmf))
-                Text(g, CharsToString(m.clr), "", m.cmp * k, FontStyle.Regular, Col(m.cmf), box, StringAlignment.Near, StringAlignment.Near);
+            if (On(m.MarkerColor))
+                Line(g, m.MarkerColor, 2 * k, pt(at(m.MarkerValue), c - th / 2 - 3 * k), pt(at(m.MarkerValue), c + th / 2 + 3 * k));
+            if (On(m.TrimColor))
+                Border(g, m.TrimColor, Math.Max((byte)1, m.TrimSize) * k, box);
+            if (On(m.LabelColor))
+                Text(g, CharsToString(m.Label), "", m.LabelSize * k, FontStyle.Regular, Col(m.LabelColor), box, StringAlignment.Near, StringAlignment.Near);
         }
 
         // Time graph: the field over TimeSpan seconds up to now (Options 128: now in the middle), left to right (64: right
@@ -507,8 +507,8 @@ public static partial class Core
                 case 10: return src == null ? "" : Path.GetFileName(src.Path);
                 case 13: case 34: case 75: case 76: case 77: return EntryText(s, src, Read<BreakpointApi.EntryRecord>(s), t) ?? "";
                 case 14: return Number(Value(src, Field(src, Read<ImageParamDialog.EImageParamStruct>(s).Field), t));
-                case 30: return Number(Value(src, Field(src, Read<BreakpointApi.SettingsRecord2>(s).playerName), t));
-                case 31: return Number(Value(src, Field(src, Read<BreakpointApi.SettingsRecord>(s).clq), t));
+                case 30: return Number(Value(src, Field(src, Read<BreakpointApi.SettingsRecord2>(s).fieldName), t));
+                case 31: return Number(Value(src, Field(src, Read<BreakpointApi.SettingsRecord>(s).Field), t));
                 case 35: return Number(Value(src, Field(src, Read<TimeGraphSettingsForm.TimeGraphParamStruct>(s).Field), t));
                 case 70: return Gps(src, "lat") < 0 ? "" : Value(src, Gps(src, "lat"), t).ToString("0.000000") + " " + Value(src, Gps(src, "lon"), t).ToString("0.000000");
                 case 74:

@@ -324,15 +324,15 @@ public class PanelTests
             Assert.Equal(box.fWidth, Objects.Info(0).fWidth);
             Assert.Equal(0xFFFF0000u, Objects.Block<Api.EntryRecord>(0).colColor);
             uint dial = Objects.Add(main, 9, true), bar = Objects.Add(main, 10, true);
-            Ui.Get<CheckBox>(Objects.Panel<SettingsForm>(), "maxCutCheckBox").Checked = true;
-            Assert.Equal(0, Objects.Block<Api.SettingsRecord>(bar).cls);
-            Ui.Get<CheckBox>(Objects.Panel<SettingsForm>(), "maxCutCheckBox").Checked = false;
-            Assert.True(Objects.Block<Api.SettingsRecord>(bar).cls >= 99999999.9f);
+            Ui.Get<CheckBox>(Objects.Panel<SettingsForm>(), "minCheckBox").Checked = true;
+            Assert.Equal(0, Objects.Block<Api.SettingsRecord>(bar).Min);
+            Ui.Get<CheckBox>(Objects.Panel<SettingsForm>(), "minCheckBox").Checked = false;
+            Assert.True(Objects.Block<Api.SettingsRecord>(bar).Min >= 99999999.9f);
             Objects.Select(main, dial);
             Ui.Get<CheckBox>(Objects.Panel<SettingsForm2>(), "useYCheckBox").Checked = true;
-            Assert.Equal(100, Objects.Block<Api.SettingsRecord2>(dial).y);
+            Assert.Equal(100, Objects.Block<Api.SettingsRecord2>(dial).maxValue);
             Ui.Get<CheckBox>(Objects.Panel<SettingsForm2>(), "useYCheckBox").Checked = false;
-            Assert.True(Objects.Block<Api.SettingsRecord2>(dial).y <= -1e8f);
+            Assert.True(Objects.Block<Api.SettingsRecord2>(dial).maxValue <= -1e8f);
             Assert.False(Ui.Get<NumericUpDown>(Objects.Panel<SettingsForm2>(), "yNumeric").Enabled);
 
             // a value beyond a box's range shows clamped, and is kept when another box is changed
