@@ -111,9 +111,9 @@ public static partial class Core
         public struct EntryRecord
         {
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)]
-            public char[] szName;
+            public char[] szText;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
-            public char[] szStyleName;
+            public char[] szFontName;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
             public char[] szAttachParamString;
             public uint colColor;
@@ -121,10 +121,10 @@ public static partial class Core
             public double fMinHideRange;
             public double fMaxHideRange;
             public byte dwShowFlags;
-            public byte nOpType;
+            public byte nAlignFlags;
             public byte nAttachType;
-            public byte nPitch;
-            public byte nAngle;
+            public byte nThickness;
+            public byte nHighlight;
             public byte dwLabelHighlightAlpha;
             public byte nFlags;
         }

@@ -7,8 +7,8 @@ public sealed class DeviceHostForm : Form {
     private System.ComponentModel.IContainer components;
     public int TargetWidth;
     public int TargetHeight;
-    private Core.BreakpointApi.DeviceInfo selectedTrack;
-    private bool trackInitialized;
+    private Core.BreakpointApi.DeviceInfo selectedInfo;
+    private bool infoLoaded;
     private MainForm uiHost;
     private RecordEditorForm carsWindow;
     private MacroForm driversWindow;
@@ -21,7 +21,7 @@ public sealed class DeviceHostForm : Form {
     private GForceSettingsForm bestconversationTrainer;
     private TimeGraphSettingsForm circuitTrainer;
     private ImageParamDialog melbournewTrainer;
-    private uint oldIdTrack = uint.MaxValue;
+    private uint currentEntry = uint.MaxValue;
 
     public DeviceHostForm(MainForm parent) {
         uiHost = parent;
@@ -49,80 +49,80 @@ public sealed class DeviceHostForm : Form {
         ShowInTaskbar = false;
         StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
         Text = ResourceStrings.LoadStringResource(1183629104);
-        Activated += new EventHandler(OnActivated);
+        Activated += new EventHandler(DeviceHostForm_Activated);
         Load += new EventHandler(OnFormShown);
         ResumeLayout(false);
     }
 
     public void SelectDevice(uint entry) {
-        if (entry == oldIdTrack) {
+        if (entry == currentEntry) {
             RefreshPanels();
             return;
         }
 
-        oldIdTrack = entry;
-        trackInitialized = false;
-        IntPtr ptr = Core.BreakpointApi.GetDeviceInfo(oldIdTrack);
+        currentEntry = entry;
+        infoLoaded = false;
+        IntPtr ptr = Core.BreakpointApi.GetDeviceInfo(currentEntry);
         if (ptr == IntPtr.Zero) {
-            if (oldIdTrack != uint.MaxValue) {
+            if (currentEntry != uint.MaxValue) {
                 Core.ErrorReporter.ReportLastError();
             }
-            selectedTrack = new Core.BreakpointApi.DeviceInfo();
+            selectedInfo = new Core.BreakpointApi.DeviceInfo();
         } else {
-            selectedTrack = (Core.BreakpointApi.DeviceInfo) Marshal.PtrToStructure(ptr, typeof(Core.BreakpointApi.DeviceInfo));
-            trackInitialized = true;
+            selectedInfo = (Core.BreakpointApi.DeviceInfo) Marshal.PtrToStructure(ptr, typeof(Core.BreakpointApi.DeviceInfo));
+            infoLoaded = true;
         }
 
-        CloseInstants();
+        ShowPanels();
     }
 
     public void RefreshPanels() {
         if ((carsWindow != null) && !carsWindow.IsDisposed && carsWindow.Visible) {
-            carsWindow.LoadRecord(oldIdTrack);
+            carsWindow.LoadRecord(currentEntry);
         }
 
         if ((driversWindow != null) && !driversWindow.IsDisposed && driversWindow.Visible) {
-            driversWindow.LoadSettings(oldIdTrack);
+            driversWindow.LoadSettings(currentEntry);
         }
 
         if ((raceWindow != null) && !raceWindow.IsDisposed && raceWindow.Visible) {
-            raceWindow.LoadSlider(oldIdTrack);
+            raceWindow.LoadSlider(currentEntry);
         }
 
         if ((bestLaptimeWindow != null) && !bestLaptimeWindow.IsDisposed && bestLaptimeWindow.Visible) {
-            bestLaptimeWindow.LoadShape(oldIdTrack);
+            bestLaptimeWindow.LoadShape(currentEntry);
         }
 
         if ((championshipWindow != null) && !championshipWindow.IsDisposed && championshipWindow.Visible) {
-            championshipWindow.LoadRecord(oldIdTrack);
+            championshipWindow.LoadRecord(currentEntry);
         }
 
         if ((timetrialsWindow != null) && !timetrialsWindow.IsDisposed && timetrialsWindow.Visible) {
-            timetrialsWindow.LoadSettings(oldIdTrack);
+            timetrialsWindow.LoadSettings(currentEntry);
         }
 
         if ((racesWindow != null) && !racesWindow.IsDisposed && racesWindow.Visible) {
-            racesWindow.LoadSettings(oldIdTrack);
+            racesWindow.LoadSettings(currentEntry);
         }
 
         if ((soloTrainer != null) && !soloTrainer.IsDisposed && soloTrainer.Visible) {
-            soloTrainer.LoadTrack(oldIdTrack);
+            soloTrainer.LoadTrack(currentEntry);
         }
 
         if ((bestconversationTrainer != null) && !bestconversationTrainer.IsDisposed && bestconversationTrainer.Visible) {
-            bestconversationTrainer.LoadParams(oldIdTrack);
+            bestconversationTrainer.LoadParams(currentEntry);
         }
 
         if ((circuitTrainer != null) && !circuitTrainer.IsDisposed && circuitTrainer.Visible) {
-            circuitTrainer.LoadGraphParams(oldIdTrack);
+            circuitTrainer.LoadGraphParams(currentEntry);
         }
 
         if ((melbournewTrainer != null) && !melbournewTrainer.IsDisposed && melbournewTrainer.Visible) {
-            melbournewTrainer.LoadParameters(oldIdTrack);
+            melbournewTrainer.LoadParameters(currentEntry);
         }
     }
 
-    private void CloseInstants() {
+    private void ShowPanels() {
         AppHelper.NativeMethods.SuspendDrawing(this);
 
         if ((carsWindow != null) && !carsWindow.IsDisposed) {
@@ -181,14 +181,14 @@ public sealed class DeviceHostForm : Form {
         carsWindow.MdiParent = this;
         carsWindow.Left = 0;
         carsWindow.Top = currentWindowOffsetZ;
-        carsWindow.LoadRecord(oldIdTrack);
+        carsWindow.LoadRecord(currentEntry);
         carsWindow.Show();
         if (carsWindow.formHeight < 1) {
             carsWindow.formHeight = carsWindow.Height;
         }
 
         currentWindowOffsetZ += carsWindow.formHeight;
-        if (trackInitialized && (selectedTrack.Type == 12)) {
+        if (infoLoaded && (selectedInfo.Type == 12)) {
             if ((bestLaptimeWindow == null) || bestLaptimeWindow.IsDisposed) {
                 bestLaptimeWindow = new ShapeDialog(uiHost, this);
             }
@@ -196,14 +196,14 @@ public sealed class DeviceHostForm : Form {
             bestLaptimeWindow.MdiParent = this;
             bestLaptimeWindow.Left = 0;
             bestLaptimeWindow.Top = currentWindowOffsetZ;
-            bestLaptimeWindow.LoadShape(oldIdTrack);
+            bestLaptimeWindow.LoadShape(currentEntry);
             bestLaptimeWindow.Show();
             currentWindowOffsetZ += bestLaptimeWindow.Height;
         } else if ((bestLaptimeWindow != null) && !bestLaptimeWindow.IsDisposed) {
             bestLaptimeWindow.Close();
         }
 
-        if (trackInitialized && ((selectedTrack.Type == 13) || (selectedTrack.Type == 34) || (selectedTrack.Type == 75) || (selectedTrack.Type == 76) || (selectedTrack.Type == 77))) {
+        if (infoLoaded && ((selectedInfo.Type == 13) || (selectedInfo.Type == 34) || (selectedInfo.Type == 75) || (selectedInfo.Type == 76) || (selectedInfo.Type == 77))) {
             if ((championshipWindow == null) || championshipWindow.IsDisposed) {
                 championshipWindow = new EntryEditorForm(uiHost, this);
             }
@@ -211,7 +211,7 @@ public sealed class DeviceHostForm : Form {
             championshipWindow.MdiParent = this;
             championshipWindow.Left = 0;
             championshipWindow.Top = currentWindowOffsetZ;
-            championshipWindow.LoadRecord(oldIdTrack);
+            championshipWindow.LoadRecord(currentEntry);
             championshipWindow.Show();
             if (championshipWindow.FormHeight < 1) {
                 championshipWindow.FormHeight = championshipWindow.Height;
@@ -222,7 +222,7 @@ public sealed class DeviceHostForm : Form {
             championshipWindow.Close();
         }
 
-        if (trackInitialized && (selectedTrack.Type == 30)) {
+        if (infoLoaded && (selectedInfo.Type == 30)) {
             if ((timetrialsWindow == null) || timetrialsWindow.IsDisposed) {
                 timetrialsWindow = new SettingsForm2(uiHost);
             }
@@ -230,14 +230,14 @@ public sealed class DeviceHostForm : Form {
             timetrialsWindow.MdiParent = this;
             timetrialsWindow.Left = 0;
             timetrialsWindow.Top = currentWindowOffsetZ;
-            timetrialsWindow.LoadSettings(oldIdTrack);
+            timetrialsWindow.LoadSettings(currentEntry);
             timetrialsWindow.Show();
             currentWindowOffsetZ += timetrialsWindow.Height;
         } else if ((timetrialsWindow != null) && !timetrialsWindow.IsDisposed) {
             timetrialsWindow.Close();
         }
 
-        if (trackInitialized && (selectedTrack.Type == 31)) {
+        if (infoLoaded && (selectedInfo.Type == 31)) {
             if ((racesWindow == null) || racesWindow.IsDisposed) {
                 racesWindow = new SettingsForm(uiHost, this);
             }
@@ -245,14 +245,14 @@ public sealed class DeviceHostForm : Form {
             racesWindow.MdiParent = this;
             racesWindow.Left = 0;
             racesWindow.Top = currentWindowOffsetZ;
-            racesWindow.LoadSettings(oldIdTrack);
+            racesWindow.LoadSettings(currentEntry);
             racesWindow.Show();
             currentWindowOffsetZ += racesWindow.Height;
         } else if ((racesWindow != null) && !racesWindow.IsDisposed) {
             racesWindow.Close();
         }
 
-        if (trackInitialized && (selectedTrack.Type == 70)) {
+        if (infoLoaded && (selectedInfo.Type == 70)) {
             if ((soloTrainer == null) || soloTrainer.IsDisposed) {
                 soloTrainer = new TrackMapForm(uiHost);
             }
@@ -260,14 +260,14 @@ public sealed class DeviceHostForm : Form {
             soloTrainer.MdiParent = this;
             soloTrainer.Left = 0;
             soloTrainer.Top = currentWindowOffsetZ;
-            soloTrainer.LoadTrack(oldIdTrack);
+            soloTrainer.LoadTrack(currentEntry);
             soloTrainer.Show();
             currentWindowOffsetZ += soloTrainer.Height;
         } else if ((soloTrainer != null) && !soloTrainer.IsDisposed) {
             soloTrainer.Close();
         }
 
-        if (trackInitialized && (selectedTrack.Type == 74)) {
+        if (infoLoaded && (selectedInfo.Type == 74)) {
             if ((bestconversationTrainer == null) || bestconversationTrainer.IsDisposed) {
                 bestconversationTrainer = new GForceSettingsForm(uiHost);
             }
@@ -275,14 +275,14 @@ public sealed class DeviceHostForm : Form {
             bestconversationTrainer.MdiParent = this;
             bestconversationTrainer.Left = 0;
             bestconversationTrainer.Top = currentWindowOffsetZ;
-            bestconversationTrainer.LoadParams(oldIdTrack);
+            bestconversationTrainer.LoadParams(currentEntry);
             bestconversationTrainer.Show();
             currentWindowOffsetZ += bestconversationTrainer.Height;
         } else if ((bestconversationTrainer != null) && !bestconversationTrainer.IsDisposed) {
             bestconversationTrainer.Close();
         }
 
-        if (trackInitialized && (selectedTrack.Type == 35)) {
+        if (infoLoaded && (selectedInfo.Type == 35)) {
             if ((circuitTrainer == null) || circuitTrainer.IsDisposed) {
                 circuitTrainer = new TimeGraphSettingsForm(uiHost, this);
             }
@@ -290,14 +290,14 @@ public sealed class DeviceHostForm : Form {
             circuitTrainer.MdiParent = this;
             circuitTrainer.Left = 0;
             circuitTrainer.Top = currentWindowOffsetZ;
-            circuitTrainer.LoadGraphParams(oldIdTrack);
+            circuitTrainer.LoadGraphParams(currentEntry);
             circuitTrainer.Show();
             currentWindowOffsetZ += circuitTrainer.Height;
         } else if ((circuitTrainer != null) && !circuitTrainer.IsDisposed) {
             circuitTrainer.Close();
         }
 
-        if (trackInitialized && (selectedTrack.Type == 14)) {
+        if (infoLoaded && (selectedInfo.Type == 14)) {
             if ((melbournewTrainer == null) || melbournewTrainer.IsDisposed) {
                 melbournewTrainer = new ImageParamDialog(uiHost, this);
             }
@@ -305,14 +305,14 @@ public sealed class DeviceHostForm : Form {
             melbournewTrainer.MdiParent = this;
             melbournewTrainer.Left = 0;
             melbournewTrainer.Top = currentWindowOffsetZ;
-            melbournewTrainer.LoadParameters(oldIdTrack);
+            melbournewTrainer.LoadParameters(currentEntry);
             melbournewTrainer.Show();
             currentWindowOffsetZ += melbournewTrainer.Height;
         } else if ((melbournewTrainer != null) && !melbournewTrainer.IsDisposed) {
             melbournewTrainer.Close();
         }
 
-        if (trackInitialized && (selectedTrack.Type != 11)) {
+        if (infoLoaded && (selectedInfo.Type != 11)) {
             if ((driversWindow == null) || driversWindow.IsDisposed) {
                 driversWindow = new MacroForm(uiHost);
             }
@@ -320,14 +320,14 @@ public sealed class DeviceHostForm : Form {
             driversWindow.MdiParent = this;
             driversWindow.Left = 0;
             driversWindow.Top = currentWindowOffsetZ;
-            driversWindow.LoadSettings(oldIdTrack);
+            driversWindow.LoadSettings(currentEntry);
             driversWindow.Show();
             currentWindowOffsetZ += driversWindow.Height;
         } else if ((driversWindow != null) && !driversWindow.IsDisposed) {
             driversWindow.Close();
         }
 
-        if (trackInitialized && ((selectedTrack.Type == 10) || (selectedTrack.Type == 11))) {
+        if (infoLoaded && ((selectedInfo.Type == 10) || (selectedInfo.Type == 11))) {
             if ((raceWindow == null) || raceWindow.IsDisposed) {
                 raceWindow = new SliderForm(uiHost);
             }
@@ -335,7 +335,7 @@ public sealed class DeviceHostForm : Form {
             raceWindow.MdiParent = this;
             raceWindow.Left = 0;
             raceWindow.Top = currentWindowOffsetZ;
-            raceWindow.LoadSlider(oldIdTrack);
+            raceWindow.LoadSlider(currentEntry);
             raceWindow.Show();
             currentWindowOffsetZ += raceWindow.Height;
         } else if ((raceWindow != null) && !raceWindow.IsDisposed) {
@@ -360,7 +360,7 @@ public sealed class DeviceHostForm : Form {
     void OnFormShown(object sender, EventArgs e) {
     }
 
-    void OnActivated(object sender, EventArgs e) {
+    void DeviceHostForm_Activated(object sender, EventArgs e) {
         if ((carsWindow != null) && !carsWindow.IsDisposed && carsWindow.Visible) {
             carsWindow.FillRowList(true);
         }

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 public sealed class EntryEditorForm : Form
 {
-	uint labelPtr=0xffffffffu;
+	uint currentEntry=uint.MaxValue;
 	bool bInUpdateControls;
 	Core.BreakpointApi.EntryRecord lpLabel;
 	Core.BreakpointApi.DeviceInfo lpDevice;
@@ -25,16 +25,16 @@ public sealed class EntryEditorForm : Form
 	private CheckBox ChkOnMain;
 	private NumericUpDown NumLabelFontSize;
 	private Label label4;
-	private ComboBox ObjectList;
+	private ComboBox ComboFontName;
 	private Label label3;
 	private RadioButton RBAlignCenter;
 	private RadioButton RBAlignLeft;
 	private RadioButton RBAlignRight;
 	private ToolTip ToolTipMain;
-	private ComboBox ComboOpType;
-	private CheckBox ChkShowOnlyIfMouseOverPoi;
-	private CheckBox ChkAngleOutside;
-	private NumericUpDown NumRadialDist;
+	private ComboBox ComboAttachType;
+	private CheckBox ChkMaxHideRange;
+	private CheckBox ChkMinHideRange;
+	private NumericUpDown NumMaxHideRange;
 	private NumericUpDown NumRadialAngle;
 	private ComboBox ComboAttachTo;
 	private Label label6;
@@ -45,7 +45,7 @@ public sealed class EntryEditorForm : Form
 	private CheckBox ChkShowOnTop;
 	private Label label8;
 	private Label label10;
-	private NumericUpDown NumAlpha;
+	private NumericUpDown NumMinHideRange;
 	private Label label9;
 	private Label label5;
 	private Label label11;
@@ -60,16 +60,16 @@ public sealed class EntryEditorForm : Form
 		InitializeComponent();
 	}
 
-	public void LoadRecord(uint newLabelPtr)
+	public void LoadRecord(uint entry)
 	{
-		IntPtr labelMemPtr=Core.BreakpointApi.GetElementParams(newLabelPtr);
+		IntPtr labelMemPtr=Core.BreakpointApi.GetElementParams(entry);
 		if (labelMemPtr==IntPtr.Zero)
 		{
 			Core.ErrorReporter.ReportLastError();
 			return;
 		}
 
-		IntPtr devicePtr=Core.BreakpointApi.GetDeviceInfo(newLabelPtr);
+		IntPtr devicePtr=Core.BreakpointApi.GetDeviceInfo(entry);
 		if (devicePtr==IntPtr.Zero)
 		{
 			Core.ErrorReporter.ReportLastError();
@@ -77,18 +77,18 @@ public sealed class EntryEditorForm : Form
 		}
 		lpLabel=(Core.BreakpointApi.EntryRecord)System.Runtime.InteropServices.Marshal.PtrToStructure(labelMemPtr, typeof(Core.BreakpointApi.EntryRecord));
 		lpDevice=(Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(devicePtr, typeof(Core.BreakpointApi.DeviceInfo));
-		labelPtr=newLabelPtr;
+		currentEntry=entry;
 		bInUpdateControls=true;
 
-		ObjectList.Items.Clear();
+		ComboFontName.Items.Clear();
 		for (int i=0; i<AppHelper.fontCount; ++i)
 		{
-			ObjectList.Items.Add(AppHelper.fontFamilies[i]);
+			ComboFontName.Items.Add(AppHelper.fontFamilies[i]);
 		}
 
-		EditText.Text=Core.CharsToString(lpLabel.szName);
+		EditText.Text=Core.CharsToString(lpLabel.szText);
 		EditColor.BackColor=System.Drawing.Color.FromArgb((int)lpLabel.colColor | unchecked((int)0xff000000));
-		ObjectList.SelectedItem=Core.CharsToString(lpLabel.szStyleName);
+		ComboFontName.SelectedItem=Core.CharsToString(lpLabel.szFontName);
 
 		if ((lpLabel.dwShowFlags & 0x01) > 0)			ChkInWorld.Checked=true;
 		else											ChkInWorld.Checked=false;
@@ -99,14 +99,14 @@ public sealed class EntryEditorForm : Form
 		if ((lpLabel.dwShowFlags & 0x08) > 0)			ChkOnMain.Checked=true;
 		else											ChkOnMain.Checked=false;
 		
-		if ((unchecked(lpLabel.nOpType & 3))==1)
+		if ((lpLabel.nAlignFlags & 3)==1)
 			RBAlignCenter.Checked=true;
-		else if ((unchecked(lpLabel.nOpType & 3))==2)
+		else if ((lpLabel.nAlignFlags & 3)==2)
 			RBAlignRight.Checked=true;
 		else
 			RBAlignLeft.Checked=true;
 
-		if ((unchecked(lpLabel.nOpType & 0x80u))==0x80u)
+		if ((lpLabel.nAlignFlags & 0x80u)==0x80u)
 			ChkShowItemBackground.Checked=true;
 		else
 			ChkShowItemBackground.Checked=false;
@@ -120,7 +120,7 @@ public sealed class EntryEditorForm : Form
 
 		if (lpDevice.Type!=13)
 		{
-			uint lightStylesOffset = lpDevice.ChannelIndex;
+			uint sourceIndex = lpDevice.ChannelIndex;
 			PanPosition.Visible=true;
 			PanRendering.Top=PanPosition.Top+PanPosition.Height;
 
@@ -141,15 +141,15 @@ public sealed class EntryEditorForm : Form
 					cbAttachTo.Items.Add(ResourceStrings.LoadStringResource(1183627451));
 
 
-				if (lightStylesOffset!=255)
+				if (sourceIndex!=255)
 				{
 					for (uint i=0; i<128; ++i)
 					{
-						string lightStyleName=Core.FieldResolver.GetFieldName(lightStylesOffset, i, 1);
+						string fieldName=Core.FieldResolver.GetFieldName(sourceIndex, i, 1);
 						if (Core.ErrorReporter.GetLastErrorCode()<0)
 							break;
-						if (lightStyleName!=null && lightStyleName.Length!=0)
-							cbAttachTo.Items.Add(lightStyleName);
+						if (fieldName!=null && fieldName.Length!=0)
+							cbAttachTo.Items.Add(fieldName);
 					}
 				}
 			}
@@ -165,25 +165,25 @@ public sealed class EntryEditorForm : Form
 			else
 				ComboAttachTo.SelectedItem = Core.CharsToString(lpLabel.szAttachParamString);
 
-			ComboOpType.Items.Clear();
-			ComboOpType.Items.Add(ResourceStrings.LoadStringResource(1183632562));
-			ComboOpType.Items.Add(ResourceStrings.LoadStringResource(1183632576));
-			ComboOpType.Items.Add(ResourceStrings.LoadStringResource(1183632604));
-			ComboOpType.Items.Add(ResourceStrings.LoadStringResource(1183632616));
+			ComboAttachType.Items.Clear();
+			ComboAttachType.Items.Add(ResourceStrings.LoadStringResource(1183632562));
+			ComboAttachType.Items.Add(ResourceStrings.LoadStringResource(1183632576));
+			ComboAttachType.Items.Add(ResourceStrings.LoadStringResource(1183632604));
+			ComboAttachType.Items.Add(ResourceStrings.LoadStringResource(1183632616));
 			EditText.Enabled=true;
 			if (lpLabel.nAttachType==4)
-				ComboOpType.SelectedItem = ResourceStrings.LoadStringResource(1183632616);
+				ComboAttachType.SelectedItem = ResourceStrings.LoadStringResource(1183632616);
 			else if (lpLabel.nAttachType==3)
-				ComboOpType.SelectedItem = ResourceStrings.LoadStringResource(1183632604);
+				ComboAttachType.SelectedItem = ResourceStrings.LoadStringResource(1183632604);
 			else if (lpLabel.nAttachType==2)
-				ComboOpType.SelectedItem = ResourceStrings.LoadStringResource(1183632576);
+				ComboAttachType.SelectedItem = ResourceStrings.LoadStringResource(1183632576);
 			else
 			{
-				ComboOpType.SelectedItem = ResourceStrings.LoadStringResource(1183632562);
+				ComboAttachType.SelectedItem = ResourceStrings.LoadStringResource(1183632562);
 				EditText.Enabled=false;
 			}
-			Core.SetNumericValue(NumPitch, (decimal)lpLabel.nPitch);
-			Core.SetNumericValue(NumRadialAngle, (decimal)lpLabel.nAngle);
+			Core.SetNumericValue(NumPitch, (decimal)lpLabel.nThickness);
+			Core.SetNumericValue(NumRadialAngle, (decimal)lpLabel.nHighlight);
 			if (lpDevice.Type==77)
 			{
 				NumLabelHighlightAlpha.Visible = label11.Visible=true;
@@ -196,29 +196,29 @@ public sealed class EntryEditorForm : Form
 			decimal dec;
 			if (lpLabel.fMinHideRange<=-999999999.0)
 			{
-				ChkAngleOutside.Checked = false;
+				ChkMinHideRange.Checked = false;
 				dec=0;
 			}
 			else
 			{
-				ChkAngleOutside.Checked = true;
+				ChkMinHideRange.Checked = true;
 				dec=(decimal)lpLabel.fMinHideRange;
 			}
-			NumAlpha.Enabled=ChkAngleOutside.Checked;
-			Core.SetNumericValue(NumAlpha, dec);
+			NumMinHideRange.Enabled=ChkMinHideRange.Checked;
+			Core.SetNumericValue(NumMinHideRange, dec);
 
 			if (lpLabel.fMaxHideRange>=999999999.0)
 			{
-				ChkShowOnlyIfMouseOverPoi.Checked = false;
+				ChkMaxHideRange.Checked = false;
 				dec=100;
 			}
 			else
 			{
-				ChkShowOnlyIfMouseOverPoi.Checked = true;
+				ChkMaxHideRange.Checked = true;
 				dec=(decimal)lpLabel.fMaxHideRange;
 			}
-			NumRadialDist.Enabled=ChkShowOnlyIfMouseOverPoi.Checked;
-			Core.SetNumericValue(NumRadialDist, dec);
+			NumMaxHideRange.Enabled=ChkMaxHideRange.Checked;
+			Core.SetNumericValue(NumMaxHideRange, dec);
 			if ((unchecked(lpLabel.nFlags & 0x01)) == 0x01)
 				ChkShowOnTop.Checked=true;
 			else
@@ -248,7 +248,7 @@ public sealed class EntryEditorForm : Form
 			if ((uint)Core.AccessChecker.GetLicenseLevel()<2)
 				bWizard=true;
 		}
-		Control [] ctrls = new Control [] {label8, ComboOpType, label1, ObjectList, ChkInWorld, ChkOnFace, ChkInMap, ChkOnMain };
+		Control [] ctrls = new Control [] {label8, ComboAttachType, label1, ComboFontName, ChkInWorld, ChkOnFace, ChkInMap, ChkOnMain };
 		foreach (Control ctrl in ctrls)
 			ctrl.Enabled=!bWizard;
 	}
@@ -262,7 +262,7 @@ public sealed class EntryEditorForm : Form
 
 		mainForm.SetModified(true);
 
-		Core.StringToChars(EditText.Text, ref lpLabel.szName);
+		Core.StringToChars(EditText.Text, ref lpLabel.szText);
 		
 		lpLabel.colColor=(uint)(EditColor.BackColor.ToArgb());
 
@@ -278,11 +278,11 @@ public sealed class EntryEditorForm : Form
 		if (ChkShowItemBackground.Checked)
 			showType|=0x80;
 
-		lpLabel.nOpType=(byte)(alignType | showType);
+		lpLabel.nAlignFlags=(byte)(alignType | showType);
 
 
 		IntPtr newLabelPtr=Core.StructToHGlobal(lpLabel);
-		Core.BreakpointApi.SetElementParams(labelPtr, newLabelPtr);
+		Core.BreakpointApi.SetElementParams(currentEntry, newLabelPtr);
 		System.Runtime.InteropServices.Marshal.FreeHGlobal(newLabelPtr);
 
 		mainForm.RefreshView();
@@ -321,7 +321,7 @@ public sealed class EntryEditorForm : Form
 
 	void EditText_Leave(object sender, EventArgs e)
 	{
-		if (EditText.Text != Core.CharsToString(lpLabel.szName))
+		if (EditText.Text != Core.CharsToString(lpLabel.szText))
 			SaveRecord();
 	}
 
@@ -377,15 +377,15 @@ public sealed class EntryEditorForm : Form
 		SaveRecord();	
 	}
 
-	void ObjectList_SelectedIndexChanged(object sender, EventArgs e)
+	void ComboFontName_SelectedIndexChanged(object sender, EventArgs e)
 	{
 		if (bInUpdateControls)
 			return;
 
 		string strText=string.Empty;
-		if (ObjectList.SelectedItem != null)
-			strText=ObjectList.SelectedItem.ToString();
-		Core.StringToChars(strText, ref lpLabel.szStyleName);
+		if (ComboFontName.SelectedItem != null)
+			strText=ComboFontName.SelectedItem.ToString();
+		Core.StringToChars(strText, ref lpLabel.szFontName);
 		SaveRecord();		
 	}
 
@@ -409,7 +409,7 @@ public sealed class EntryEditorForm : Form
 		if (bInUpdateControls)
 			return;
 		float grow=ChkShowItemBackground.Checked ? -1f : 1f;	// checking it again gives back what unchecking added
-		IntPtr devicePtr=Core.BreakpointApi.GetDeviceInfo(labelPtr);
+		IntPtr devicePtr=Core.BreakpointApi.GetDeviceInfo(currentEntry);
 		if (devicePtr==IntPtr.Zero)
 			return;
 		Core.BreakpointApi.DeviceInfo device=(Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(devicePtr, typeof(Core.BreakpointApi.DeviceInfo));
@@ -420,7 +420,7 @@ public sealed class EntryEditorForm : Form
 		if (device.fTop+device.fHeight>100f)
 			device.fTop=100f-device.fHeight;
 		Core.BusyState.SaveUndoState();
-		Core.BreakpointApi.SetEntry(labelPtr, ref device);
+		Core.BreakpointApi.SetEntry(currentEntry, ref device);
 		SaveRecord();
 	}
 
@@ -439,53 +439,53 @@ public sealed class EntryEditorForm : Form
 		SaveRecord();
 	}
 
-	void ChkAngleOutside_CheckedChanged(object sender, EventArgs e)
+	void ChkMinHideRange_CheckedChanged(object sender, EventArgs e)
 	{
 		if (bInUpdateControls)
 			return;
-		NumAlpha.Enabled=ChkAngleOutside.Checked;
-		if (ChkAngleOutside.Checked)
-			lpLabel.fMinHideRange=(double)NumAlpha.Value;
+		NumMinHideRange.Enabled=ChkMinHideRange.Checked;
+		if (ChkMinHideRange.Checked)
+			lpLabel.fMinHideRange=(double)NumMinHideRange.Value;
 		else
 			lpLabel.fMinHideRange=-999999999.9;
 		SaveRecord();	
 	}
 
-	void NumAlpha_ValueChanged(object sender, EventArgs e)
+	void NumMinHideRange_ValueChanged(object sender, EventArgs e)
 	{
 		if (bInUpdateControls)
 			return;
-		lpLabel.fMinHideRange=(double)NumAlpha.Value;
+		lpLabel.fMinHideRange=(double)NumMinHideRange.Value;
 		SaveRecord();	
 	}
 
-	void ChkShowOnlyIfMouseOverPoi_CheckedChanged(object sender, EventArgs e)
+	void ChkMaxHideRange_CheckedChanged(object sender, EventArgs e)
 	{
 		if (bInUpdateControls)
 			return;
-		NumRadialDist.Enabled=ChkShowOnlyIfMouseOverPoi.Checked;
-		if (ChkShowOnlyIfMouseOverPoi.Checked)
-			lpLabel.fMaxHideRange=(double)NumRadialDist.Value;
+		NumMaxHideRange.Enabled=ChkMaxHideRange.Checked;
+		if (ChkMaxHideRange.Checked)
+			lpLabel.fMaxHideRange=(double)NumMaxHideRange.Value;
 		else
 			lpLabel.fMaxHideRange=999999999.9;
 		SaveRecord();	
 	}
 
-	void NumRadialDist_ValueChanged(object sender, EventArgs e)
+	void NumMaxHideRange_ValueChanged(object sender, EventArgs e)
 	{
 		if (bInUpdateControls)
 			return;
-		lpLabel.fMaxHideRange=(double)NumRadialDist.Value;
+		lpLabel.fMaxHideRange=(double)NumMaxHideRange.Value;
 		SaveRecord();	
 	}
 
-	void ComboOpType_SelectedIndexChanged(object sender, EventArgs e)
+	void ComboAttachType_SelectedIndexChanged(object sender, EventArgs e)
 	{
 		if (bInUpdateControls)
 			return;
 		string strText=string.Empty;
-		if (ComboOpType.SelectedItem != null)
-			strText=ComboOpType.SelectedItem.ToString();
+		if (ComboAttachType.SelectedItem != null)
+			strText=ComboAttachType.SelectedItem.ToString();
 		
 		if (strText == ResourceStrings.LoadStringResource(1183632616))
 			lpLabel.nAttachType=4;
@@ -508,7 +508,7 @@ public sealed class EntryEditorForm : Form
 	{
 		if (bInUpdateControls)
 			return;
-		lpLabel.nAngle=(byte)NumRadialAngle.Value;
+		lpLabel.nHighlight=(byte)NumRadialAngle.Value;
 		SaveRecord();	
 	}
 
@@ -516,7 +516,7 @@ public sealed class EntryEditorForm : Form
 	{
 		if (bInUpdateControls)
 			return;
-		lpLabel.nPitch=(byte)NumPitch.Value;
+		lpLabel.nThickness=(byte)NumPitch.Value;
 		SaveRecord();	
 	}
 
@@ -581,22 +581,22 @@ public sealed class EntryEditorForm : Form
 		this.ChkOnMain = new System.Windows.Forms.CheckBox();
 		this.NumLabelFontSize = new System.Windows.Forms.NumericUpDown();
 		this.label4 = new System.Windows.Forms.Label();
-		this.ObjectList = new System.Windows.Forms.ComboBox();
+		this.ComboFontName = new System.Windows.Forms.ComboBox();
 		this.label3 = new System.Windows.Forms.Label();
 		this.RBAlignLeft = new System.Windows.Forms.RadioButton();
 		this.RBAlignCenter = new System.Windows.Forms.RadioButton();
 		this.RBAlignRight = new System.Windows.Forms.RadioButton();
 		this.ToolTipMain = new System.Windows.Forms.ToolTip(this.components);
-		this.ChkShowOnlyIfMouseOverPoi = new System.Windows.Forms.CheckBox();
-		this.ChkAngleOutside = new System.Windows.Forms.CheckBox();
-		this.NumRadialDist = new System.Windows.Forms.NumericUpDown();
-		this.NumAlpha = new System.Windows.Forms.NumericUpDown();
+		this.ChkMaxHideRange = new System.Windows.Forms.CheckBox();
+		this.ChkMinHideRange = new System.Windows.Forms.CheckBox();
+		this.NumMaxHideRange = new System.Windows.Forms.NumericUpDown();
+		this.NumMinHideRange = new System.Windows.Forms.NumericUpDown();
 		this.ComboAttachTo = new System.Windows.Forms.ComboBox();
 		this.ChkShowItemBackground = new System.Windows.Forms.CheckBox();
 		this.NumRadialAngle = new System.Windows.Forms.NumericUpDown();
 		this.NumPitch = new System.Windows.Forms.NumericUpDown();
 		this.NumLabelHighlightAlpha = new System.Windows.Forms.NumericUpDown();
-		this.ComboOpType = new System.Windows.Forms.ComboBox();
+		this.ComboAttachType = new System.Windows.Forms.ComboBox();
 		this.label6 = new System.Windows.Forms.Label();
 		this.label7 = new System.Windows.Forms.Label();
 		this.PanRendering = new System.Windows.Forms.Panel();
@@ -609,8 +609,8 @@ public sealed class EntryEditorForm : Form
 		this.label8 = new System.Windows.Forms.Label();
 		((System.ComponentModel.ISupportInitialize)(this.EditColor)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.NumLabelFontSize)).BeginInit();
-		((System.ComponentModel.ISupportInitialize)(this.NumRadialDist)).BeginInit();
-		((System.ComponentModel.ISupportInitialize)(this.NumAlpha)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.NumMaxHideRange)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.NumMinHideRange)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.NumRadialAngle)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.NumPitch)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this.NumLabelHighlightAlpha)).BeginInit();
@@ -753,16 +753,16 @@ public sealed class EntryEditorForm : Form
 		this.label4.Text = "Size:";
 		this.label4.TextAlign = System.Drawing.ContentAlignment.TopRight;
 		// 
-		// ObjectList
+		// ComboFontName
 		// 
-		this.ObjectList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-		this.ObjectList.FormattingEnabled = true;
-		this.ObjectList.Location = new System.Drawing.Point(43, 5);
-		this.ObjectList.Name = "ObjectList";
-		this.ObjectList.Size = new System.Drawing.Size(200, 21);
-		this.ObjectList.Sorted = true;
-		this.ObjectList.TabIndex = 60;
-		this.ObjectList.SelectedIndexChanged += new System.EventHandler(this.ObjectList_SelectedIndexChanged);
+		this.ComboFontName.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+		this.ComboFontName.FormattingEnabled = true;
+		this.ComboFontName.Location = new System.Drawing.Point(43, 5);
+		this.ComboFontName.Name = "ComboFontName";
+		this.ComboFontName.Size = new System.Drawing.Size(200, 21);
+		this.ComboFontName.Sorted = true;
+		this.ComboFontName.TabIndex = 60;
+		this.ComboFontName.SelectedIndexChanged += new System.EventHandler(this.ComboFontName_SelectedIndexChanged);
 		// 
 		// label3
 		// 
@@ -811,71 +811,71 @@ public sealed class EntryEditorForm : Form
 		this.RBAlignRight.UseVisualStyleBackColor = true;
 		this.RBAlignRight.CheckedChanged += new System.EventHandler(this.RBAlignRight_CheckedChanged);
 		// 
-		// ChkShowOnlyIfMouseOverPoi
+		// ChkMaxHideRange
 		// 
-		this.ChkShowOnlyIfMouseOverPoi.AutoSize = true;
-		this.ChkShowOnlyIfMouseOverPoi.Location = new System.Drawing.Point(161, 34);
-		this.ChkShowOnlyIfMouseOverPoi.Name = "ChkShowOnlyIfMouseOverPoi";
-		this.ChkShowOnlyIfMouseOverPoi.Size = new System.Drawing.Size(15, 14);
-		this.ChkShowOnlyIfMouseOverPoi.TabIndex = 137;
-		this.ToolTipMain.SetToolTip(this.ChkShowOnlyIfMouseOverPoi, "When the camera is farther away from the Poi than this value, the label will be h" +
+		this.ChkMaxHideRange.AutoSize = true;
+		this.ChkMaxHideRange.Location = new System.Drawing.Point(161, 34);
+		this.ChkMaxHideRange.Name = "ChkMaxHideRange";
+		this.ChkMaxHideRange.Size = new System.Drawing.Size(15, 14);
+		this.ChkMaxHideRange.TabIndex = 137;
+		this.ToolTipMain.SetToolTip(this.ChkMaxHideRange, "When the camera is farther away from the Poi than this value, the label will be h" +
 	"idden.");
-		this.ChkShowOnlyIfMouseOverPoi.UseVisualStyleBackColor = true;
-		this.ChkShowOnlyIfMouseOverPoi.CheckedChanged += new System.EventHandler(this.ChkShowOnlyIfMouseOverPoi_CheckedChanged);
+		this.ChkMaxHideRange.UseVisualStyleBackColor = true;
+		this.ChkMaxHideRange.CheckedChanged += new System.EventHandler(this.ChkMaxHideRange_CheckedChanged);
 		// 
-		// ChkAngleOutside
+		// ChkMinHideRange
 		// 
-		this.ChkAngleOutside.AutoSize = true;
-		this.ChkAngleOutside.Location = new System.Drawing.Point(47, 34);
-		this.ChkAngleOutside.Name = "ChkAngleOutside";
-		this.ChkAngleOutside.Size = new System.Drawing.Size(15, 14);
-		this.ChkAngleOutside.TabIndex = 136;
-		this.ToolTipMain.SetToolTip(this.ChkAngleOutside, "When the angle between the camera and the label\'s plane is smaller than this angl" +
+		this.ChkMinHideRange.AutoSize = true;
+		this.ChkMinHideRange.Location = new System.Drawing.Point(47, 34);
+		this.ChkMinHideRange.Name = "ChkMinHideRange";
+		this.ChkMinHideRange.Size = new System.Drawing.Size(15, 14);
+		this.ChkMinHideRange.TabIndex = 136;
+		this.ToolTipMain.SetToolTip(this.ChkMinHideRange, "When the angle between the camera and the label\'s plane is smaller than this angl" +
 	"e, the label will be hidden");
-		this.ChkAngleOutside.UseVisualStyleBackColor = true;
-		this.ChkAngleOutside.CheckedChanged += new System.EventHandler(this.ChkAngleOutside_CheckedChanged);
+		this.ChkMinHideRange.UseVisualStyleBackColor = true;
+		this.ChkMinHideRange.CheckedChanged += new System.EventHandler(this.ChkMinHideRange_CheckedChanged);
 		// 
-		// NumRadialDist
+		// NumMaxHideRange
 		// 
-		this.NumRadialDist.DecimalPlaces = 2;
-		this.NumRadialDist.Location = new System.Drawing.Point(177, 32);
-		this.NumRadialDist.Maximum = new decimal(new int[] {
+		this.NumMaxHideRange.DecimalPlaces = 2;
+		this.NumMaxHideRange.Location = new System.Drawing.Point(177, 32);
+		this.NumMaxHideRange.Maximum = new decimal(new int[] {
 		99999,
 		0,
 		0,
 		0});
-		this.NumRadialDist.Minimum = new decimal(new int[] {
+		this.NumMaxHideRange.Minimum = new decimal(new int[] {
 		99999,
 		0,
 		0,
 		-2147483648});
-		this.NumRadialDist.Name = "NumRadialDist";
-		this.NumRadialDist.Size = new System.Drawing.Size(64, 20);
-		this.NumRadialDist.TabIndex = 134;
-		this.ToolTipMain.SetToolTip(this.NumRadialDist, "When the camera is farther away from the Poi than this value, the label will be h" +
+		this.NumMaxHideRange.Name = "NumMaxHideRange";
+		this.NumMaxHideRange.Size = new System.Drawing.Size(64, 20);
+		this.NumMaxHideRange.TabIndex = 134;
+		this.ToolTipMain.SetToolTip(this.NumMaxHideRange, "When the camera is farther away from the Poi than this value, the label will be h" +
 	"idden.");
-		this.NumRadialDist.ValueChanged += new System.EventHandler(this.NumRadialDist_ValueChanged);
+		this.NumMaxHideRange.ValueChanged += new System.EventHandler(this.NumMaxHideRange_ValueChanged);
 		// 
-		// NumAlpha
+		// NumMinHideRange
 		// 
-		this.NumAlpha.DecimalPlaces = 2;
-		this.NumAlpha.Location = new System.Drawing.Point(63, 32);
-		this.NumAlpha.Maximum = new decimal(new int[] {
+		this.NumMinHideRange.DecimalPlaces = 2;
+		this.NumMinHideRange.Location = new System.Drawing.Point(63, 32);
+		this.NumMinHideRange.Maximum = new decimal(new int[] {
 		999999999,
 		0,
 		0,
 		0});
-		this.NumAlpha.Minimum = new decimal(new int[] {
+		this.NumMinHideRange.Minimum = new decimal(new int[] {
 		999999999,
 		0,
 		0,
 		-2147483648});
-		this.NumAlpha.Name = "NumAlpha";
-		this.NumAlpha.Size = new System.Drawing.Size(64, 20);
-		this.NumAlpha.TabIndex = 133;
-		this.ToolTipMain.SetToolTip(this.NumAlpha, "When the angle between the camera and the label\'s plane is smaller than this angl" +
+		this.NumMinHideRange.Name = "NumMinHideRange";
+		this.NumMinHideRange.Size = new System.Drawing.Size(64, 20);
+		this.NumMinHideRange.TabIndex = 133;
+		this.ToolTipMain.SetToolTip(this.NumMinHideRange, "When the angle between the camera and the label\'s plane is smaller than this angl" +
 	"e, the label will be hidden");
-		this.NumAlpha.ValueChanged += new System.EventHandler(this.NumAlpha_ValueChanged);
+		this.NumMinHideRange.ValueChanged += new System.EventHandler(this.NumMinHideRange_ValueChanged);
 		// 
 		// ComboAttachTo
 		// 
@@ -967,15 +967,15 @@ public sealed class EntryEditorForm : Form
 		0});
 		this.NumLabelHighlightAlpha.ValueChanged += new System.EventHandler(this.NumLabelHighlightAlpha_ValueChanged);
 		// 
-		// ComboOpType
+		// ComboAttachType
 		// 
-		this.ComboOpType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-		this.ComboOpType.FormattingEnabled = true;
-		this.ComboOpType.Location = new System.Drawing.Point(43, 82);
-		this.ComboOpType.Name = "ComboOpType";
-		this.ComboOpType.Size = new System.Drawing.Size(106, 21);
-		this.ComboOpType.TabIndex = 138;
-		this.ComboOpType.SelectedIndexChanged += new System.EventHandler(this.ComboOpType_SelectedIndexChanged);
+		this.ComboAttachType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+		this.ComboAttachType.FormattingEnabled = true;
+		this.ComboAttachType.Location = new System.Drawing.Point(43, 82);
+		this.ComboAttachType.Name = "ComboAttachType";
+		this.ComboAttachType.Size = new System.Drawing.Size(106, 21);
+		this.ComboAttachType.TabIndex = 138;
+		this.ComboAttachType.SelectedIndexChanged += new System.EventHandler(this.ComboAttachType_SelectedIndexChanged);
 		// 
 		// label6
 		// 
@@ -1001,7 +1001,7 @@ public sealed class EntryEditorForm : Form
 		this.PanRendering.Controls.Add(this.RBAlignCenter);
 		this.PanRendering.Controls.Add(this.RBAlignLeft);
 		this.PanRendering.Controls.Add(this.label3);
-		this.PanRendering.Controls.Add(this.ObjectList);
+		this.PanRendering.Controls.Add(this.ComboFontName);
 		this.PanRendering.Controls.Add(this.label4);
 		this.PanRendering.Controls.Add(this.NumLabelFontSize);
 		this.PanRendering.Controls.Add(this.ChkOnMain);
@@ -1031,11 +1031,11 @@ public sealed class EntryEditorForm : Form
 		this.PanPosition.Controls.Add(this.label8);
 		this.PanPosition.Controls.Add(this.label7);
 		this.PanPosition.Controls.Add(this.NumRadialAngle);
-		this.PanPosition.Controls.Add(this.ComboOpType);
-		this.PanPosition.Controls.Add(this.ChkShowOnlyIfMouseOverPoi);
-		this.PanPosition.Controls.Add(this.ChkAngleOutside);
-		this.PanPosition.Controls.Add(this.NumRadialDist);
-		this.PanPosition.Controls.Add(this.NumAlpha);
+		this.PanPosition.Controls.Add(this.ComboAttachType);
+		this.PanPosition.Controls.Add(this.ChkMaxHideRange);
+		this.PanPosition.Controls.Add(this.ChkMinHideRange);
+		this.PanPosition.Controls.Add(this.NumMaxHideRange);
+		this.PanPosition.Controls.Add(this.NumMinHideRange);
 		this.PanPosition.Controls.Add(this.ComboAttachTo);
 		this.PanPosition.Controls.Add(this.label6);
 		this.PanPosition.Location = new System.Drawing.Point(3, 4);
@@ -1115,8 +1115,8 @@ public sealed class EntryEditorForm : Form
 		this.Load += new System.EventHandler(this.EntryEditorForm_Load);
 		((System.ComponentModel.ISupportInitialize)(this.EditColor)).EndInit();
 		((System.ComponentModel.ISupportInitialize)(this.NumLabelFontSize)).EndInit();
-		((System.ComponentModel.ISupportInitialize)(this.NumRadialDist)).EndInit();
-		((System.ComponentModel.ISupportInitialize)(this.NumAlpha)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.NumMaxHideRange)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.NumMinHideRange)).EndInit();
 		((System.ComponentModel.ISupportInitialize)(this.NumRadialAngle)).EndInit();
 		((System.ComponentModel.ISupportInitialize)(this.NumPitch)).EndInit();
 		((System.ComponentModel.ISupportInitialize)(this.NumLabelHighlightAlpha)).EndInit();

@@ -346,7 +346,7 @@ public sealed class RecordEditorForm
             _nameEdit.Text = Core.CharsToString(info.Name);
             _formatFolder = ResourceStrings.LoadStringResource(1183635525);
             _formatFlags = 0;
-            _currentKind = (EntryKind)info.Kind;
+            _currentKind = info.Kind;
             _kindLabel.Text = Core.BreakpointApi.GetKindName((uint)info.Kind);
 
             switch (_currentKind)
@@ -608,7 +608,7 @@ public sealed class RecordEditorForm
         else
             info.Enabled = 0;
 
-        EntryKind kind = (EntryKind)info.Kind;
+        EntryKind kind = info.Kind;
         if (kind != EntryKind.Blank && kind != EntryKind.VideoClip && kind != EntryKind.StillImage)
         {
             if (_valueCombo.SelectedItem != null)

@@ -174,8 +174,8 @@ public static partial class Core
             }
         }
 
-        // Text, digital value, lap timer, lap list, split timer: background (nOpType 0x80), highlight
-        // (nAngle), outline (nPitch), font (family, size), colour, alignment; dwShowFlags (3D*, Glyph, 2D Map*, Main list)
+        // Text, digital value, lap timer, lap list, split timer: background (nAlignFlags 0x80), highlight
+        // (nHighlight), outline (nThickness), font (family, size), colour, alignment; dwShowFlags (3D*, Glyph, 2D Map*, Main list)
         // name places that a video frame does not have and are not drawn.
         static void Entry(Graphics g, EngineSegment s, EngineSource src, float t, RectangleF box, float k)
         {
@@ -183,16 +183,16 @@ public static partial class Core
             string text = EntryText(s, src, r, t);
             if (text == null)
                 return;
-            if ((r.nOpType & 0x80) != 0)
+            if ((r.nAlignFlags & 0x80) != 0)
                 using (SolidBrush brush = new SolidBrush(Color.FromArgb(128, Color.Black)))
                     g.FillRectangle(brush, box);
-            if (r.nAngle > 0)
-                using (SolidBrush brush = new SolidBrush(Color.FromArgb(Math.Min(255, r.nAngle * 32), Color.Yellow)))
+            if (r.nHighlight > 0)
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(Math.Min(255, r.nHighlight * 32), Color.Yellow)))
                     g.FillRectangle(brush, box);
-            StringAlignment align = (StringAlignment)Math.Min(r.nOpType & 3, 2);
+            StringAlignment align = (StringAlignment)Math.Min(r.nAlignFlags & 3, 2);
             StringAlignment line = s.Info.Type == 76 ? StringAlignment.Near : StringAlignment.Center;
-            string family = CharsToString(r.szStyleName);
-            float o = (r.nPitch - 1) * k;
+            string family = CharsToString(r.szFontName);
+            float o = (r.nThickness - 1) * k;
             if (o > 0)
                 foreach (PointF d in new[] { new PointF(-o, -o), new PointF(o, -o), new PointF(-o, o), new PointF(o, o) })
                     Text(g, text, family, r.nSize * k, FontStyle.Regular, Color.Black, new RectangleF(box.X + d.X, box.Y + d.Y, box.Width, box.Height), align, line);
@@ -203,7 +203,7 @@ public static partial class Core
         // outside the show range.
         static string EntryText(EngineSegment s, EngineSource src, BreakpointApi.EntryRecord r, float t)
         {
-            string text = CharsToString(r.szName), value = "";
+            string text = CharsToString(r.szText), value = "";
             double v = double.NaN;
             if (s.Info.Type == 13)
                 return text;

@@ -70,16 +70,16 @@ public static partial class Core
                     return ToBytes(new ShapeDialog.ShapeParamStruct { Color = 0xFFFFFF, LineWidth = 2 });
                 case 13: case 34: case 75: case 76: case 77:
                     EntryRecord r = (EntryRecord)Blank(typeof(EntryRecord));
-                    StringToChars(type == 13 ? "Text" : type == 34 ? field : type == 75 ? "Lap" : type == 76 ? "Laps" : "Split", ref r.szName);
-                    StringToChars("Microsoft Sans Serif", ref r.szStyleName);
+                    StringToChars(type == 13 ? "Text" : type == 34 ? field : type == 75 ? "Lap" : type == 76 ? "Laps" : "Split", ref r.szText);
+                    StringToChars("Microsoft Sans Serif", ref r.szFontName);
                     StringToChars(type == 34 ? field : "", ref r.szAttachParamString);
                     r.colColor = 0xFFFFFFFF;
                     r.nSize = type == 13 ? 32 : type == 76 ? 20 : 28;
                     r.fMinHideRange = -999999999.0;
                     r.fMaxHideRange = 999999999.0;
-                    r.nOpType = (byte)(type == 13 ? 1 : type == 76 ? 0x80 : 0x81);
+                    r.nAlignFlags = (byte)(type == 13 ? 1 : type == 76 ? 0x80 : 0x81);
                     r.nAttachType = (byte)(type == 13 ? 4 : 2);
-                    r.nPitch = 2;
+                    r.nThickness = 2;
                     return ToBytes(r);
                 case 14:
                     ImageParamDialog.EImageParamStruct image = (ImageParamDialog.EImageParamStruct)Blank(typeof(ImageParamDialog.EImageParamStruct));

@@ -179,7 +179,7 @@ public class PanelTests
             Ui.ClickField(main, "ejectButton");
             Ui.AnswerFile(other);
             Ui.Get<ComboBox>(Objects.Panel<RecordEditorForm>(), "_formatCombo").SelectedItem = "<Browse...>";
-            Assert.Equal(0, Objects.Block<Api.EntryRecord>(0).nOpType & 3);
+            Assert.Equal(0, Objects.Block<Api.EntryRecord>(0).nAlignFlags & 3);
         }
         finally { Ui.Close(main); }
     }
@@ -248,7 +248,7 @@ public class PanelTests
             Assert.Equal("Track map", title);
 
             Objects.Select(main, 0);
-            Assert.True(disabled(Objects.Panel<EntryEditorForm>(), new[] { "label8", "ComboOpType", "label1", "ObjectList", "ChkInWorld", "ChkOnFace", "ChkInMap", "ChkOnMain" }));
+            Assert.True(disabled(Objects.Panel<EntryEditorForm>(), new[] { "label8", "ComboAttachType", "label1", "ComboFontName", "ChkInWorld", "ChkOnFace", "ChkInMap", "ChkOnMain" }));
             Ui.Answer("OK");
             Ui.Handle(Objects.Panel<RecordEditorForm>(), "_ImageButtonClicked");
             Assert.Contains("needs a registered edition", Ui.Shown.Last());
@@ -304,13 +304,13 @@ public class PanelTests
             // limits: a box switches a limit on with its value; off stores the sentinel and greys the value
             Objects.Select(main, 0);
             string shown = Objects.Frame(main);
-            Ui.Get<CheckBox>(Objects.Panel<EntryEditorForm>(), "ChkAngleOutside").Checked = true;
-            Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumAlpha").Value = 60;    // shown from 60 on: 50 is hidden
+            Ui.Get<CheckBox>(Objects.Panel<EntryEditorForm>(), "ChkMinHideRange").Checked = true;
+            Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumMinHideRange").Value = 60;    // shown from 60 on: 50 is hidden
             Assert.Equal(60, Objects.Block<Api.EntryRecord>(0).fMinHideRange);
             Assert.NotEqual(shown, Objects.Frame(main));
-            Ui.Get<CheckBox>(Objects.Panel<EntryEditorForm>(), "ChkAngleOutside").Checked = false;
+            Ui.Get<CheckBox>(Objects.Panel<EntryEditorForm>(), "ChkMinHideRange").Checked = false;
             Assert.True(Objects.Block<Api.EntryRecord>(0).fMinHideRange <= -999999999);
-            Assert.False(Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumAlpha").Enabled);
+            Assert.False(Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumMinHideRange").Enabled);
             Assert.Equal(shown, Objects.Frame(main));
             Ui.Answer(form => { Core.ColorPicker.Color = Color.Red; Ui.Click(form, "OK"); });
             Ui.Handle(Objects.Panel<EntryEditorForm>(), "EditColor_Click");
