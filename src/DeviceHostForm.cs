@@ -106,7 +106,7 @@ public sealed class DeviceHostForm : Form {
         }
 
         if ((soloTrainer != null) && !soloTrainer.IsDisposed && soloTrainer.Visible) {
-            soloTrainer.LoadTrack(currentEntry);
+            soloTrainer.LoadParams(currentEntry);
         }
 
         if ((bestconversationTrainer != null) && !bestconversationTrainer.IsDisposed && bestconversationTrainer.Visible) {
@@ -260,7 +260,7 @@ public sealed class DeviceHostForm : Form {
             soloTrainer.MdiParent = this;
             soloTrainer.Left = 0;
             soloTrainer.Top = currentWindowOffsetZ;
-            soloTrainer.LoadTrack(currentEntry);
+            soloTrainer.LoadParams(currentEntry);
             soloTrainer.Show();
             currentWindowOffsetZ += soloTrainer.Height;
         } else if ((soloTrainer != null) && !soloTrainer.IsDisposed) {

@@ -23,8 +23,8 @@ public sealed partial class ImageParamDialog : Form
     }
 
     private IContainer components;
-    private ComboBox cmbOutputChannel;
-    private Label lblOutputChannel;
+    private ComboBox cmbField;
+    private Label lblField;
     private ComboBox cmbMode;
     private Label lblMode;
     private ToolTip ctlToolTip;
@@ -34,20 +34,20 @@ public sealed partial class ImageParamDialog : Form
     private NumericUpDown nudMinOutput;
     private Label lblInputLow;
     private Label lblInputHigh;
-    private Label lblOutputLow;
-    private Label lblOutputHigh;
+    private Label lblInput;
+    private Label lblOutput;
     private Label lblRange;
     private ComboBox cmbOutputType;
     private Label lblOutputType;
     private Label lblFlash;
     private NumericUpDown nudFlashInterval;
     private Label lblFlashTip;
-    private uint _Device = 0xFFFFFFFF;
+    private uint _Device = uint.MaxValue;
     private bool Initializing = false;
     private MainForm _Main;
     private DeviceHostForm _Host;
     private EImageParamStruct ImageParamData;
-    private Core.BreakpointApi.DeviceInfo DIOConfig;
+    private Core.BreakpointApi.DeviceInfo ObjectInfo;
 
     public ImageParamDialog(MainForm pMain, DeviceHostForm pHost)
     {
@@ -67,8 +67,8 @@ public sealed partial class ImageParamDialog : Form
     private void InitializeComponent()
     {
         this.components = new System.ComponentModel.Container();
-        this.cmbOutputChannel = new System.Windows.Forms.ComboBox();
-        this.lblOutputChannel = new System.Windows.Forms.Label();
+        this.cmbField = new System.Windows.Forms.ComboBox();
+        this.lblField = new System.Windows.Forms.Label();
         this.cmbMode = new System.Windows.Forms.ComboBox();
         this.lblMode = new System.Windows.Forms.Label();
         this.ctlToolTip = new System.Windows.Forms.ToolTip(this.components);
@@ -79,8 +79,8 @@ public sealed partial class ImageParamDialog : Form
         this.cmbOutputType = new System.Windows.Forms.ComboBox();
         this.lblInputLow = new System.Windows.Forms.Label();
         this.lblInputHigh = new System.Windows.Forms.Label();
-        this.lblOutputLow = new System.Windows.Forms.Label();
-        this.lblOutputHigh = new System.Windows.Forms.Label();
+        this.lblInput = new System.Windows.Forms.Label();
+        this.lblOutput = new System.Windows.Forms.Label();
         this.lblRange = new System.Windows.Forms.Label();
         this.lblOutputType = new System.Windows.Forms.Label();
         this.lblFlash = new System.Windows.Forms.Label();
@@ -92,20 +92,20 @@ public sealed partial class ImageParamDialog : Form
         ((System.ComponentModel.ISupportInitialize)(this.nudMinOutput)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this.nudFlashInterval)).BeginInit();
         this.SuspendLayout();
-        this.cmbOutputChannel.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-        this.cmbOutputChannel.FormattingEnabled = true;
-        this.cmbOutputChannel.Location = new System.Drawing.Point(48, 31);
-        this.cmbOutputChannel.Name = "cmbOutputChannel";
-        this.cmbOutputChannel.Size = new System.Drawing.Size(198, 21);
-        this.cmbOutputChannel.TabIndex = 8;
-        this.ctlToolTip.SetToolTip(this.cmbOutputChannel, "Output Channel Name");
-        this.cmbOutputChannel.SelectedIndexChanged += new System.EventHandler(this.cmbOutputChannel_SelectedIndexChanged);
-        this.lblOutputChannel.Location = new System.Drawing.Point(6, 34);
-        this.lblOutputChannel.Name = "lblOutputChannel";
-        this.lblOutputChannel.Size = new System.Drawing.Size(36, 15);
-        this.lblOutputChannel.TabIndex = 7;
-        this.lblOutputChannel.Text = "Pin:";
-        this.lblOutputChannel.TextAlign = System.Drawing.ContentAlignment.TopRight;
+        this.cmbField.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+        this.cmbField.FormattingEnabled = true;
+        this.cmbField.Location = new System.Drawing.Point(48, 31);
+        this.cmbField.Name = "cmbField";
+        this.cmbField.Size = new System.Drawing.Size(198, 21);
+        this.cmbField.TabIndex = 8;
+        this.ctlToolTip.SetToolTip(this.cmbField, "Output Channel Name");
+        this.cmbField.SelectedIndexChanged += new System.EventHandler(this.cmbField_SelectedIndexChanged);
+        this.lblField.Location = new System.Drawing.Point(6, 34);
+        this.lblField.Name = "lblField";
+        this.lblField.Size = new System.Drawing.Size(36, 15);
+        this.lblField.TabIndex = 7;
+        this.lblField.Text = "Pin:";
+        this.lblField.TextAlign = System.Drawing.ContentAlignment.TopRight;
         this.cmbMode.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
         this.cmbMode.FormattingEnabled = true;
         this.cmbMode.Location = new System.Drawing.Point(84, 4);
@@ -208,20 +208,20 @@ public sealed partial class ImageParamDialog : Form
         this.lblInputHigh.TabIndex = 20;
         this.lblInputHigh.Text = "Max";
         this.lblInputHigh.TextAlign = System.Drawing.ContentAlignment.TopCenter;
-        this.lblOutputLow.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-        this.lblOutputLow.Location = new System.Drawing.Point(12, 108);
-        this.lblOutputLow.Name = "lblOutputLow";
-        this.lblOutputLow.Size = new System.Drawing.Size(39, 15);
-        this.lblOutputLow.TabIndex = 21;
-        this.lblOutputLow.Text = "Input:";
-        this.lblOutputLow.TextAlign = System.Drawing.ContentAlignment.TopRight;
-        this.lblOutputHigh.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-        this.lblOutputHigh.Location = new System.Drawing.Point(4, 134);
-        this.lblOutputHigh.Name = "lblOutputHigh";
-        this.lblOutputHigh.Size = new System.Drawing.Size(47, 15);
-        this.lblOutputHigh.TabIndex = 22;
-        this.lblOutputHigh.Text = "Output:";
-        this.lblOutputHigh.TextAlign = System.Drawing.ContentAlignment.TopRight;
+        this.lblInput.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.lblInput.Location = new System.Drawing.Point(12, 108);
+        this.lblInput.Name = "lblInput";
+        this.lblInput.Size = new System.Drawing.Size(39, 15);
+        this.lblInput.TabIndex = 21;
+        this.lblInput.Text = "Input:";
+        this.lblInput.TextAlign = System.Drawing.ContentAlignment.TopRight;
+        this.lblOutput.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+        this.lblOutput.Location = new System.Drawing.Point(4, 134);
+        this.lblOutput.Name = "lblOutput";
+        this.lblOutput.Size = new System.Drawing.Size(47, 15);
+        this.lblOutput.TabIndex = 22;
+        this.lblOutput.Text = "Output:";
+        this.lblOutput.TextAlign = System.Drawing.ContentAlignment.TopRight;
         this.lblRange.Location = new System.Drawing.Point(10, 68);
         this.lblRange.Name = "lblRange";
         this.lblRange.Size = new System.Drawing.Size(128, 15);
@@ -272,8 +272,8 @@ public sealed partial class ImageParamDialog : Form
         this.Controls.Add(this.cmbOutputType);
         this.Controls.Add(this.lblOutputType);
         this.Controls.Add(this.lblRange);
-        this.Controls.Add(this.lblOutputHigh);
-        this.Controls.Add(this.lblOutputLow);
+        this.Controls.Add(this.lblOutput);
+        this.Controls.Add(this.lblInput);
         this.Controls.Add(this.lblInputHigh);
         this.Controls.Add(this.lblInputLow);
         this.Controls.Add(this.nudMaxOutput);
@@ -282,8 +282,8 @@ public sealed partial class ImageParamDialog : Form
         this.Controls.Add(this.nudMinInput);
         this.Controls.Add(this.cmbMode);
         this.Controls.Add(this.lblMode);
-        this.Controls.Add(this.cmbOutputChannel);
-        this.Controls.Add(this.lblOutputChannel);
+        this.Controls.Add(this.cmbField);
+        this.Controls.Add(this.lblField);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
         this.MaximizeBox = false;
         this.MinimizeBox = false;
@@ -318,11 +318,11 @@ public sealed partial class ImageParamDialog : Form
             Core.ErrorReporter.ReportLastError();
             return;
         }
-        DIOConfig = (Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(p, typeof(Core.BreakpointApi.DeviceInfo));
+        ObjectInfo = (Core.BreakpointApi.DeviceInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(p, typeof(Core.BreakpointApi.DeviceInfo));
 
         Initializing = true;
 
-        uint StartLevel = DIOConfig.ChannelIndex;
+        uint SourceIndex = ObjectInfo.ChannelIndex;
         cmbMode.Items.Clear();
         cmbMode.Items.Add("None");
         cmbMode.Items.Add("Image Level");
@@ -345,7 +345,7 @@ public sealed partial class ImageParamDialog : Form
                 cmbMode.SelectedItem = "Image LED (%)";
                 break;
         }
-        ComboBox[] Channels = new ComboBox[] { this.cmbOutputChannel };
+        ComboBox[] Channels = new ComboBox[] { this.cmbField };
 
         foreach (ComboBox C in Channels)
         {
@@ -353,29 +353,29 @@ public sealed partial class ImageParamDialog : Form
             C.Items.Add("- No Assign -");
         }
 
-        if (StartLevel != 0xFF)
+        if (SourceIndex != 0xFF)
         {
-            string Temp;
+            string FieldName;
             for (uint i = 0; i < 128; i++)
             {
-                Temp = Core.FieldResolver.GetFieldName(StartLevel, i, 1);
+                FieldName = Core.FieldResolver.GetFieldName(SourceIndex, i, 1);
                 if (Core.ErrorReporter.GetLastErrorCode() < 0)
                     break;
-                if (Temp == null || Temp.Length < 1)
+                if (FieldName == null || FieldName.Length < 1)
                     continue;
                 foreach (ComboBox C in Channels)
                 {
-                    C.Items.Add(Temp);
+                    C.Items.Add(FieldName);
                 }
             }
         }
         if (ImageParamData.Field[0] == 0)
         {
-            this.cmbOutputChannel.SelectedItem = "- No Assign -";
+            this.cmbField.SelectedItem = "- No Assign -";
         }
         else
         {
-            this.cmbOutputChannel.SelectedItem = Core.CharsToString(ImageParamData.Field);
+            this.cmbField.SelectedItem = Core.CharsToString(ImageParamData.Field);
         }
         Core.SetNumericValue(this.nudMinInput, (decimal)ImageParamData.MinInput);
         Core.SetNumericValue(this.nudMaxInput, (decimal)ImageParamData.MaxInput);
@@ -383,57 +383,57 @@ public sealed partial class ImageParamDialog : Form
         Core.SetNumericValue(this.nudMaxOutput, (decimal)ImageParamData.MaxOutput);
         Core.SetNumericValue(this.nudFlashInterval, (decimal)ImageParamData.FlashInterval / (new decimal(10)));
         Initializing = false;
-        cmbMode_SelectedIndexChanged();
-        ValidateOutputChannel();
+        UpdateModeControls();
+        ValidateField();
     }
 
-    private void cmbMode_SelectedIndexChanged()
+    private void UpdateModeControls()
     {
         bool OriginalInit = Initializing;
         Initializing = true;
-        bool IsValueOutput = false, IsOutputOutput = false, IsOutputChannelOutput = false;
+        bool UsesMinInput = false, UsesMaxInput = false, UsesOutput = false;
         lblInputLow.Text = "Min";
         lblInputHigh.Text = "Max";
-        lblOutputChannel.Visible = true;
-        cmbOutputChannel.Visible = true;
+        lblField.Visible = true;
+        cmbField.Visible = true;
         switch ((InputMode)ImageParamData.Mode)
         {
             default:
-                IsOutputOutput = false;
-                IsOutputChannelOutput = false;
-                IsValueOutput = false;
-                lblOutputChannel.Visible = false;
-                cmbOutputChannel.Visible = false;
+                UsesMaxInput = false;
+                UsesOutput = false;
+                UsesMinInput = false;
+                lblField.Visible = false;
+                cmbField.Visible = false;
                 break;
             case InputMode.ImageLevel:
-                IsValueOutput = true;
-                IsOutputChannelOutput = true;
-                IsOutputOutput = true;
+                UsesMinInput = true;
+                UsesOutput = true;
+                UsesMaxInput = true;
                 break;
             case InputMode.ImagePercent:
-                IsValueOutput = false;
-                IsOutputChannelOutput = true;
-                IsOutputOutput = true;
+                UsesMinInput = false;
+                UsesOutput = true;
+                UsesMaxInput = true;
                 lblInputHigh.Text = "Value:";
                 break;
             case InputMode.ImageLed:
-                IsValueOutput = true;
-                IsOutputChannelOutput = true;
-                IsOutputOutput = false;
+                UsesMinInput = true;
+                UsesOutput = true;
+                UsesMaxInput = false;
                 lblInputLow.Text = "Index:";
                 break;
         }
-        nudMinInput.Enabled = IsValueOutput;
-        lblInputLow.Visible = IsValueOutput;
-        nudMaxInput.Enabled = IsOutputOutput;
-        lblInputHigh.Visible = IsOutputOutput;
-        lblOutputLow.Enabled = (IsValueOutput || IsOutputOutput);
-        lblRange.Enabled = (IsOutputChannelOutput || IsValueOutput || IsOutputOutput);
-        nudMinOutput.Enabled = IsOutputChannelOutput;
-        nudMaxOutput.Enabled = IsOutputChannelOutput;
-        lblOutputHigh.Enabled = IsOutputChannelOutput;
+        nudMinInput.Enabled = UsesMinInput;
+        lblInputLow.Visible = UsesMinInput;
+        nudMaxInput.Enabled = UsesMaxInput;
+        lblInputHigh.Visible = UsesMaxInput;
+        lblInput.Enabled = (UsesMinInput || UsesMaxInput);
+        lblRange.Enabled = (UsesOutput || UsesMinInput || UsesMaxInput);
+        nudMinOutput.Enabled = UsesOutput;
+        nudMaxOutput.Enabled = UsesOutput;
+        lblOutput.Enabled = UsesOutput;
         cmbOutputType.Items.Clear();
-        if (!IsOutputChannelOutput)
+        if (!UsesOutput)
         {
             cmbOutputType.Items.Add("N/A");
         }
@@ -476,29 +476,29 @@ public sealed partial class ImageParamDialog : Form
         Application.DoEvents();
         return;
     }
-    private void ValidateOutputChannel()
+    private void ValidateField()
     {
         bool IsValid = false;
         if (ImageParamData.Field[0] == 0)
         {
             IsValid = false;
         }
-        else if (DIOConfig.ChannelIndex == 0xFF)
+        else if (ObjectInfo.ChannelIndex == 0xFF)
         {
             IsValid = false;
         }
         else
         {
-            uint Index = Core.FieldResolver.FindFieldIndex((uint)DIOConfig.ChannelIndex, Core.CharsToString(ImageParamData.Field));
-            IsValid = Index != 0xFFFFFFFF;
+            uint Index = Core.FieldResolver.FindFieldIndex(ObjectInfo.ChannelIndex, Core.CharsToString(ImageParamData.Field));
+            IsValid = Index != uint.MaxValue;
         }
 
         if (IsValid)
         {
-            lblOutputChannel.ForeColor = SystemColors.ControlText;
+            lblField.ForeColor = SystemColors.ControlText;
             return;
         }
-        lblOutputChannel.ForeColor = Color.Red;
+        lblField.ForeColor = Color.Red;
     }
 
     private void cmbMode_SelectedIndexChanged(object sender, EventArgs e)
@@ -526,18 +526,18 @@ public sealed partial class ImageParamDialog : Form
                 ImageParamData.Mode = (byte)InputMode.ImageLed;
                 break;
         }
-        cmbMode_SelectedIndexChanged();
+        UpdateModeControls();
 
         CommitParameters();
     }
-    private void cmbOutputChannel_SelectedIndexChanged(object sender, EventArgs e)
+    private void cmbField_SelectedIndexChanged(object sender, EventArgs e)
     {
         if (Initializing)
             return;
 
         string NewValue = "";
-        if (cmbOutputChannel.SelectedItem != null)
-            NewValue = cmbOutputChannel.SelectedItem.ToString();
+        if (cmbField.SelectedItem != null)
+            NewValue = cmbField.SelectedItem.ToString();
 
         if (NewValue == "N/A" || NewValue == "- No Assign -")
             ImageParamData.Field[0] = (char)0;
@@ -615,7 +615,7 @@ public sealed partial class ImageParamDialog : Form
         if (Initializing)
             return;
         ImageParamData.FlashInterval = (byte)(this.nudFlashInterval.Value * (new decimal(10)));
-        cmbMode_SelectedIndexChanged();
+        UpdateModeControls();
         CommitParameters();
     }
 
@@ -626,7 +626,7 @@ public sealed partial class ImageParamDialog : Form
 
         Core.BusyState.SaveUndoState();
         _Main.SetModified(true);
-        ValidateOutputChannel();
+        ValidateField();
 
         IntPtr si = Core.StructToHGlobal((ImageParamData));
         Core.BreakpointApi.SetElementParams(_Device, si);

@@ -10,10 +10,10 @@ public sealed class TrackMapForm : Form
 
   MainForm mainForm;
 
-  uint dataIndex = 0xffffffff;
+  uint elementId = uint.MaxValue;
   bool inUpdate = false;
   TrackMapParamStruct ps;
-  Core.BreakpointApi.DeviceInfo ts;
+  Core.BreakpointApi.DeviceInfo info;
 
   private PictureBox pictureBoxMapColor;
   private CheckBox checkBoxMapColor;
@@ -592,21 +592,21 @@ public sealed class TrackMapForm : Form
     }
   }
 
-  public void LoadTrack(uint di)
+  public void LoadParams(uint index)
   {
-    dataIndex = di;
-    IntPtr p1 = Core.BreakpointApi.GetElementParams(dataIndex);
+    elementId = index;
+    IntPtr p1 = Core.BreakpointApi.GetElementParams(elementId);
     if (p1 == IntPtr.Zero) {
       Core.ErrorReporter.ReportLastError();
       return;
     }
     ps = (TrackMapParamStruct)Marshal.PtrToStructure(p1, typeof(TrackMapParamStruct));
-    IntPtr p2 = Core.BreakpointApi.GetDeviceInfo(dataIndex);
+    IntPtr p2 = Core.BreakpointApi.GetDeviceInfo(elementId);
     if (p2 == IntPtr.Zero) {
       Core.ErrorReporter.ReportLastError();
       return;
     }
-    ts = (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(p2, typeof(Core.BreakpointApi.DeviceInfo));
+    info = (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(p2, typeof(Core.BreakpointApi.DeviceInfo));
 
     inUpdate = true;
 
@@ -648,7 +648,7 @@ public sealed class TrackMapForm : Form
     comboBoxLap.Items.Clear();
     comboBoxLap.Items.Add("セクター"); // 0
     comboBoxLap.Items.Add("最速周回"); // 1
-    int max_laps = (int)Core.FieldResolver.ResolveValue((uint)ts.ChannelIndex, 0, 1, 7);
+    int max_laps = (int)Core.FieldResolver.ResolveValue(info.ChannelIndex, 0, 1, 7);
     for (int i = 1; i <= max_laps && i <= 255; i++) {
       comboBoxLap.Items.Add(Convert.ToString(i));
     }
@@ -684,7 +684,7 @@ public sealed class TrackMapForm : Form
     
     Core.SetNumericValue(numericUpDownStartSize, (decimal)ps.StartSize);
 
-    if (ps.StartLineAngle == 65535) {
+    if (ps.StartLineAngle == ushort.MaxValue) {
       checkBoxStartAngle.Checked = false;
       checkBoxStart.Checked = true;
     } else {
@@ -780,7 +780,7 @@ public sealed class TrackMapForm : Form
         ps.StartLineAngle = (ushort)numericUpDownStartLineAngle.Value;
       }
     } else {
-      ps.StartLineAngle = 65535;
+      ps.StartLineAngle = ushort.MaxValue;
     }
 
     if (checkBoxPosColor.Checked) {
@@ -801,7 +801,7 @@ public sealed class TrackMapForm : Form
     }
     
     IntPtr p1 = Core.StructToHGlobal(ps);
-    Core.BreakpointApi.SetElementParams(dataIndex, p1);
+    Core.BreakpointApi.SetElementParams(elementId, p1);
     Marshal.FreeHGlobal(p1);
 
     mainForm.RefreshView();
@@ -815,7 +815,7 @@ public sealed class TrackMapForm : Form
     if (!checkBoxPosHalf.Checked) {
       checkBoxTwice.Checked = false;
     }
-    CheckMapColor();
+    ApplySizeScale();
   }
 
   void checkBoxTwice_CheckedChanged(object sender, EventArgs e)
@@ -826,10 +826,10 @@ public sealed class TrackMapForm : Form
     if (checkBoxTwice.Checked) {
       checkBoxPosHalf.Checked = true;
     }
-    CheckMapColor();
+    ApplySizeScale();
   }
 
-  void CheckMapColor()
+  void ApplySizeScale()
   {
     if (inUpdate) {
       return;
