@@ -41,9 +41,9 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
     private float fMinSetTime;
     private float fMaxSetTime;
     private uint uiMaxIndex;
-    private uint uiLogNum = 0xffffffff;
-    private uint uiOrgPackIndex = 0xffffffff;
-    private uint uiMinIndex = 0xffffffff;
+    private uint uiEntry = uint.MaxValue;
+    private uint uiKeyIndex = uint.MaxValue;
+    private uint uiMinIndex = uint.MaxValue;
 
 	public EditAmountForm()
 	{
@@ -422,33 +422,33 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
         this.PerformLayout();
 	}
 
-    public void Open( uint logNum, uint packIndex )
+    public void Open( uint entry, uint keyIndex )
     {
         Overwritten = false;
         ValueChanged = false;
-        uiLogNum = logNum;
-        uiOrgPackIndex = packIndex;
+        uiEntry = entry;
+        uiKeyIndex = keyIndex;
         bSuppressTextEvent = true;
-        uint totalPts = BreakpointApi.GetKind( uiLogNum );
-        label12.Text = "TIME : " + BreakpointApi.GetDataDesc( uiLogNum ) + ".";
-        label12.Text += ResourceStrings.LoadStringResource( 1183587683 ) + BreakpointApi.GetKindName( totalPts );
+        uint kind = BreakpointApi.GetKind( uiEntry );
+        label12.Text = "TIME : " + BreakpointApi.GetDataDesc( uiEntry ) + ".";
+        label12.Text += ResourceStrings.LoadStringResource( 1183587683 ) + BreakpointApi.GetKindName( kind );
 
         fMinSetTime = 0;
         uiMinIndex = uint.MaxValue;
-        if( uiOrgPackIndex > 0 && uiOrgPackIndex != uint.MaxValue )
-            uiMinIndex = uiOrgPackIndex - 1;
-        fMinSetTime = EntryLookup.GetKeyTime( uiLogNum, uiMinIndex );
+        if( uiKeyIndex > 0 && uiKeyIndex != uint.MaxValue )
+            uiMinIndex = uiKeyIndex - 1;
+        fMinSetTime = EntryLookup.GetKeyTime( uiEntry, uiMinIndex );
 
-        if( uiOrgPackIndex == uint.MaxValue )
+        if( uiKeyIndex == uint.MaxValue )
             lblMaxSetDistance.Text = "BEGINING OF LOG OR A BAD PACK INDEX";
         else
             lblMaxSetDistance.Text = ValueFormatter.FormatTime( fMinSetTime );
 
         fMaxSetTime = 0;
         uiMaxIndex = 0;
-        if( uiOrgPackIndex != uint.MaxValue )
-            uiMaxIndex = uiOrgPackIndex + 1;
-        if( uiMaxIndex >= EntryLookup.GetKeyCount( uiLogNum ) )
+        if( uiKeyIndex != uint.MaxValue )
+            uiMaxIndex = uiKeyIndex + 1;
+        if( uiMaxIndex >= EntryLookup.GetKeyCount( uiEntry ) )
         {
             uiMaxIndex = uint.MaxValue;
             fMaxSetTime = BusyState.GetTiming( 0 );
@@ -456,17 +456,17 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
         }
         else
         {
-            fMaxSetTime = EntryLookup.GetKeyTime( uiLogNum, uiMaxIndex );
+            fMaxSetTime = EntryLookup.GetKeyTime( uiEntry, uiMaxIndex );
             lblCurDistance.Text = ValueFormatter.FormatTime( fMaxSetTime );
         }
-        txtTime.Text = ValueFormatter.FormatTime( EntryLookup.GetKeyTime( uiLogNum, packIndex ) );
+        txtTime.Text = ValueFormatter.FormatTime( EntryLookup.GetKeyTime( uiEntry, keyIndex ) );
 
         CheckBox[] chkboxList = { chkTime, chkN1, chkDispTps, chkDistance, chkDispG, 
             chkDispGear, chkAfr, chkDispN2, chkDispRpm, chkDispTpsBar, chkSpeed, 
             chkDispGpsAcq, chkDispExtra  };
         foreach( CheckBox chk in chkboxList )
         {
-            if( packIndex == uint.MaxValue )
+            if( keyIndex == uint.MaxValue )
             {
                 chk.Enabled = false;
                 chk.Checked = true;
@@ -480,7 +480,7 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
 
         {
             // Load current settings
-            EntryLookup.TariffFlags filter = ( EntryLookup.TariffFlags ) EntryLookup.GetFilter( uiLogNum, packIndex );
+            EntryLookup.TariffFlags filter = ( EntryLookup.TariffFlags ) EntryLookup.GetFilter( uiEntry, keyIndex );
             if( ( filter & EntryLookup.TariffFlags.TIME ) > 0 )
             {
                 chkTime.Checked = true;
@@ -542,25 +542,25 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
 
     private void UpdateLabel()
     {
-        float timeNum = ValueFormatter.ParseTime(txtTime.Text);
-        bool bRefTime = false;
-        if( timeNum <= fMinSetTime || timeNum >= fMaxSetTime )
+        float time = ValueFormatter.ParseTime(txtTime.Text);
+        bool bOutOfRange = false;
+        if( time <= fMinSetTime || time >= fMaxSetTime )
         {
-            bRefTime = true;
+            bOutOfRange = true;
         }
         
-        if( bRefTime == false && uiOrgPackIndex != uint.MaxValue )
+        if( bOutOfRange == false && uiKeyIndex != uint.MaxValue )
         {
-            lblMinSetDistance.Text = ValueFormatter.FormatTime(timeNum - fMinSetTime);
+            lblMinSetDistance.Text = ValueFormatter.FormatTime(time - fMinSetTime);
         }
         else
         {
             lblMinSetDistance.Text = string.Empty;
         }
         
-        if( bRefTime == false )
+        if( bOutOfRange == false )
         {
-            lblDiffToMax.Text = ValueFormatter.FormatTime(fMaxSetTime - timeNum);
+            lblDiffToMax.Text = ValueFormatter.FormatTime(fMaxSetTime - time);
         }
         else
         {
@@ -588,7 +588,7 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
 
 		ValueChanged = false;
 		Overwritten = false;
-		if( fTimeEntered != EntryLookup.GetKeyTime( uiLogNum, uiOrgPackIndex ) )
+		if( fTimeEntered != EntryLookup.GetKeyTime( uiEntry, uiKeyIndex ) )
 		{
 			ValueChanged = true;
 
@@ -609,7 +609,7 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
 				else
 					Overwritten = true;
 			}
-			else if( ( uiOrgPackIndex != uint.MaxValue ) && ( fTimeEntered <= fMinSetTime ) )
+			else if( ( uiKeyIndex != uint.MaxValue ) && ( fTimeEntered <= fMinSetTime ) )
 			{
 				if( uiMinIndex == uint.MaxValue )
 				{
@@ -627,7 +627,7 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
 					Overwritten = true;
 			}
 
-            if( EntryLookup.SetPackTime( uiLogNum, uiOrgPackIndex, fTimeEntered ) != 0 )
+            if( EntryLookup.SetPackTime( uiEntry, uiKeyIndex, fTimeEntered ) != 0 )
             {
                 ErrorReporter.ReportLastError();
             }
@@ -688,7 +688,7 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
 			flt |= EntryLookup.TariffFlags.EXTRA;
 		}
 
-		if( EntryLookup.SetFilter( uiLogNum, uiOrgPackIndex, (uint)flt, 1 ) != 0 )
+		if( EntryLookup.SetFilter( uiEntry, uiKeyIndex, (uint)flt, 1 ) != 0 )
 		{
 			ErrorReporter.ReportLastError();
 		}
@@ -700,13 +700,13 @@ public sealed class EditAmountForm : System.Windows.Forms.Form
     private void txtTime_KeyPress( object sender, KeyPressEventArgs e )
     {
         char pressedKey = e.KeyChar;
-        int nKeys = txtTime.Text.Length;
+        int nChars = txtTime.Text.Length;
         if( pressedKey == 8 )
             return;
 
         if( ( !Char.IsDigit( pressedKey ) ) && pressedKey != '.' && pressedKey != ',' )
         {
-            if( pressedKey != ':' || nKeys <= 0 )
+            if( pressedKey != ':' || nChars <= 0 )
             {
                 e.KeyChar = '\0';
             }

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 public sealed partial class FileUploader
 {
   private bool prvStop;
-  private String prvFunctor;
+  private String prvAccount;
   private String prvCSRF;
   public float progressPercent;
 
@@ -27,10 +27,10 @@ public sealed partial class FileUploader
     return prvTimeout;
   }
 
-  public bool RequestToken(String functor, String cred)
+  public bool RequestToken(String account, String cred)
   {
     bool res = false;
-    prvFunctor = functor;
+    prvAccount = account;
     progressPercent = 0.0f;
 
     try
@@ -38,7 +38,7 @@ public sealed partial class FileUploader
       using (System.Net.WebClient wc = new System.Net.WebClient())
       {
         wc.Headers.Add("User-Agent", "RR2");
-        String response = wc.UploadString(prvServer + "authenticate.php", String.Format("uiface={0}&cred={1}", Uri.EscapeDataString(functor), Uri.EscapeDataString(cred)));
+        String response = wc.UploadString(prvServer + "authenticate.php", String.Format("uiface={0}&cred={1}", Uri.EscapeDataString(account), Uri.EscapeDataString(cred)));
 
         // gotta parse this
         String[] outKVP;
@@ -60,14 +60,14 @@ public sealed partial class FileUploader
     return res;
   }
 
-  private String prepFormData(String functor, String credential, UploadCategory category, String filename, bool append)
+  private String prepFormData(String account, String credential, UploadCategory category, String filename, bool append)
   {
     StringBuilder sb = new StringBuilder("-----------------30254859686796430374008922201");
     sb.Append("\r\n");
     sb.Append("Content-Disposition: form-data; name=\"uiface\"");
     sb.Append("\r\n\r\n");
     sb.Append(ResourceStrings.LoadStringResource(1183608227));
-    sb.AppendFormat("{0}", functor);
+    sb.AppendFormat("{0}", account);
     sb.AppendFormat("\r\n-----------------30254859686796430374008922201\r\nContent-Disposition: form-data; name=\"cred\"\r\n\r\n{0}", credential);
     sb.AppendFormat("\r\n-----------------30254859686796430374008922201\r\nContent-Disposition: form-data; name=\"replace\"\r\n\r\n{0}", ResourceStrings.LoadStringResource(1183608013));
     if (append)
@@ -87,13 +87,13 @@ public sealed partial class FileUploader
     SetTimeout(1);
   }
 
-  public bool Upload(String functor, String credential, UploadCategory category, String filename, bool append, out String msgResponse)
+  public bool Upload(String account, String credential, UploadCategory category, String filename, bool append, out String msgResponse)
   {
     bool ret = false;
     msgResponse = String.Empty;
     progressPercent = 0.0f;
 
-    byte[] hdrData = Encoding.UTF8.GetBytes(prepFormData(functor, credential, category, filename, append));
+    byte[] hdrData = Encoding.UTF8.GetBytes(prepFormData(account, credential, category, filename, append));
     byte[] ftrData = Encoding.UTF8.GetBytes("\r\n-----------------30254859686796430374008922201--\r\n");  //  END OF FORM DATA
 
     FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
@@ -102,7 +102,7 @@ public sealed partial class FileUploader
     long rqLen = hdrData.Length + szFile + ftrData.Length;
 
     System.Net.HttpWebRequest rq = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(
-      String.Format("{0}datasvc.php?uiface={1}", prvServer, Uri.EscapeDataString(prvFunctor)));
+      String.Format("{0}datasvc.php?uiface={1}", prvServer, Uri.EscapeDataString(prvAccount)));
 
     rq.Method = "POST";
     rq.ContentType = String.Format("multipart/form-data; boundary=---------------{0}", "30254859686796430374008922201");
@@ -136,8 +136,8 @@ public sealed partial class FileUploader
             nChunk = (int)(szFile - bytesRead);
           }
 
-          int bytesToRead = fs.Read(buff, 0, nChunk);
-          if (bytesToRead <= 0)
+          int nRead = fs.Read(buff, 0, nChunk);
+          if (nRead <= 0)
           {
             prvStop = true;
             msgResponse = "File Read Error - cannot upload";
@@ -147,8 +147,8 @@ public sealed partial class FileUploader
           }
 
           stream.Flush();
-          stream.Write(buff, 0, bytesToRead);
-          bytesRead += bytesToRead;
+          stream.Write(buff, 0, nRead);
+          bytesRead += nRead;
         }
 
         fs.Close();

@@ -28,11 +28,11 @@ public sealed class MapEditForm : Form
     private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem6;
     private bool m_UpdatingControls;
     private MainForm m_Control;
-    private float m_ScreenZ;
-    private uint m_ScreenDepth = 1;
-    private float m_ScreenScaleRatio = 1.0f;
-    private uint m_CurrZone = 0xffffffff;
-    private uint m_CurrPathStart = 0xffffffff;
+    private float m_ViewStart;
+    private uint m_FirstRow = 1;
+    private float m_PixelsPerSecond = 1.0f;
+    private uint m_CurrEntry = uint.MaxValue;
+    private uint m_CurrKey = uint.MaxValue;
     private int m_ToolTipMouseX;
     private int m_ToolTipMouseY;
     private int m_CachedToolTipMouseX;
@@ -94,7 +94,7 @@ public sealed class MapEditForm : Form
         this.pictureBox1.TabIndex = 18;
         this.pictureBox1.TabStop = false;
         this.pictureBox1.Click += new System.EventHandler(this.pictureBox1_Click);
-        this.pictureBox1.Paint += new System.Windows.Forms.PaintEventHandler(this.MapEditForm_Paint);
+        this.pictureBox1.Paint += new System.Windows.Forms.PaintEventHandler(this.pictureBox1_Paint);
         this.pictureBox1.DoubleClick += new System.EventHandler(this.pictureBox1_DoubleClick);
         this.pictureBox1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pictureBox1_MouseDown);
         this.pictureBox1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pictureBox1_MouseMove);
@@ -332,14 +332,14 @@ public sealed class MapEditForm : Form
         m_UpdatingControls = true;
         Core.PageRenderer.Attach(pictureBox1.Handle, (uint)pictureBox1.Width, (uint)pictureBox1.Height);
         ClearSelection();
-        m_ScreenZ = m_Control.CurrentTime;
-        m_ScreenDepth = 1;
-        m_ScreenScaleRatio = 1.0f;
+        m_ViewStart = m_Control.CurrentTime;
+        m_FirstRow = 1;
+        m_PixelsPerSecond = 1.0f;
         int max = (int)Core.PageRenderer.RowCount();
         if (vScrollBar1.Minimum > max) {
             max = vScrollBar1.Minimum;
         }
-        vScrollBar1.Value = (int)m_ScreenDepth;
+        vScrollBar1.Value = (int)m_FirstRow;
         vScrollBar1.Maximum = max;
         ResetHScroll();
         button3_Click(null, null);
@@ -353,9 +353,9 @@ public sealed class MapEditForm : Form
 
     public void ClearSelection()
     {
-        m_CurrZone = uint.MaxValue;
-        m_CurrPathStart = uint.MaxValue;
-        Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
+        m_CurrEntry = uint.MaxValue;
+        m_CurrKey = uint.MaxValue;
+        Core.PageRenderer.Select(m_CurrEntry, m_CurrKey);
     }
 
     public void RefreshLayout()
@@ -369,8 +369,8 @@ public sealed class MapEditForm : Form
         }
         if (vScrollBar1.Value > max) {
             vScrollBar1.Value = max;
-            m_ScreenDepth = (uint)vScrollBar1.Value;
-            Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+            m_FirstRow = (uint)vScrollBar1.Value;
+            Core.PageRenderer.SetView(m_ViewStart, m_FirstRow, m_PixelsPerSecond);
         }
         vScrollBar1.Maximum = max;
         ResetHScroll();
@@ -385,7 +385,7 @@ public sealed class MapEditForm : Form
 
         int pos;
         if (max > 0.0f) {
-            pos = (int)(m_ScreenZ / max * hScrollBar1.Maximum);
+            pos = (int)(m_ViewStart / max * hScrollBar1.Maximum);
         } else {
             pos = 0;
         }
@@ -408,7 +408,7 @@ public sealed class MapEditForm : Form
         e.Cancel = true;
     }
 
-    private void MapEditForm_Paint(object sender, PaintEventArgs e)
+    private void pictureBox1_Paint(object sender, PaintEventArgs e)
     {
         Core.PageRenderer.Redraw(1u);
     }
@@ -425,7 +425,7 @@ public sealed class MapEditForm : Form
         hScrollBar1.Left = pictureBox1.Left;
         hScrollBar1.Width = pictureBox1.Width;
         Core.PageRenderer.Attach(pictureBox1.Handle, (uint)pictureBox1.Width, (uint)pictureBox1.Height);
-        Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+        Core.PageRenderer.SetView(m_ViewStart, m_FirstRow, m_PixelsPerSecond);
     }
 
     private void vScrollBar1_Scroll(object sender, ScrollEventArgs e)
@@ -433,8 +433,8 @@ public sealed class MapEditForm : Form
         if (m_UpdatingControls) {
             return;
         }
-        m_ScreenDepth = (uint)vScrollBar1.Value;
-        Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+        m_FirstRow = (uint)vScrollBar1.Value;
+        Core.PageRenderer.SetView(m_ViewStart, m_FirstRow, m_PixelsPerSecond);
     }
 
     private void hScrollBar1_Scroll(object sender, ScrollEventArgs e)
@@ -443,13 +443,13 @@ public sealed class MapEditForm : Form
             return;
         }
         float max = Core.BusyState.GetTiming(0);
-        m_ScreenZ = hScrollBar1.Value / (float)hScrollBar1.Maximum * max;
-        if (m_ScreenZ < 0.0f) {
-            m_ScreenZ = 0.0f;
-        } else if (m_ScreenZ > max) {
-            m_ScreenZ = max;
+        m_ViewStart = hScrollBar1.Value / (float)hScrollBar1.Maximum * max;
+        if (m_ViewStart < 0.0f) {
+            m_ViewStart = 0.0f;
+        } else if (m_ViewStart > max) {
+            m_ViewStart = max;
         }
-        Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+        Core.PageRenderer.SetView(m_ViewStart, m_FirstRow, m_PixelsPerSecond);
     }
 
     private void button1_Click(object sender, EventArgs e)
@@ -457,8 +457,8 @@ public sealed class MapEditForm : Form
         if (m_UpdatingControls) {
             return;
         }
-        m_ScreenScaleRatio *= 2.0f;
-        Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+        m_PixelsPerSecond *= 2.0f;
+        Core.PageRenderer.SetView(m_ViewStart, m_FirstRow, m_PixelsPerSecond);
     }
 
     private void button2_Click(object sender, EventArgs e)
@@ -466,24 +466,24 @@ public sealed class MapEditForm : Form
         if (m_UpdatingControls) {
             return;
         }
-        m_ScreenScaleRatio /= 2.0f;
-        Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+        m_PixelsPerSecond /= 2.0f;
+        Core.PageRenderer.SetView(m_ViewStart, m_FirstRow, m_PixelsPerSecond);
     }
 
     private void button3_Click(object sender, EventArgs e)
     {
         float max = Core.BusyState.GetTiming(0);
         if (max > 0.1f) {
-            m_ScreenScaleRatio = 300.0f / max;
+            m_PixelsPerSecond = 300.0f / max;
         } else {
-            m_ScreenScaleRatio = 1.0f;
+            m_PixelsPerSecond = 1.0f;
         }
         bool old_updating = m_UpdatingControls;
         m_UpdatingControls = true;
-        m_ScreenZ = 0.0f;
+        m_ViewStart = 0.0f;
         ResetHScroll();
         m_UpdatingControls = old_updating;
-        Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+        Core.PageRenderer.SetView(m_ViewStart, m_FirstRow, m_PixelsPerSecond);
     }
 
     private void pictureBox1_MouseMove(object sender, MouseEventArgs e)
@@ -494,15 +494,15 @@ public sealed class MapEditForm : Form
         if (e.Delta != 0 && m_UpdatingControls == false) { // mouse wheel
             m_UpdatingControls = true;
             if (e.Delta < 0) {
-                if (m_ScreenDepth < vScrollBar1.Maximum) {
-                    m_ScreenDepth++;
+                if (m_FirstRow < vScrollBar1.Maximum) {
+                    m_FirstRow++;
                 }
-            } else if (m_ScreenDepth > vScrollBar1.Minimum) {
-                m_ScreenDepth--;
+            } else if (m_FirstRow > vScrollBar1.Minimum) {
+                m_FirstRow--;
             }
-            vScrollBar1.Value = (int)m_ScreenDepth;
+            vScrollBar1.Value = (int)m_FirstRow;
             m_UpdatingControls = false;
-            Core.PageRenderer.SetView(m_ScreenZ, m_ScreenDepth, m_ScreenScaleRatio);
+            Core.PageRenderer.SetView(m_ViewStart, m_FirstRow, m_PixelsPerSecond);
         }
 
         if (sender != pictureBox1) {
@@ -527,26 +527,26 @@ public sealed class MapEditForm : Form
 
     private void pictureBox1_MouseDown(object sender, MouseEventArgs e)
     {
-        float new_z = -1.0f;
-        if (Core.PageRenderer.HitTest((uint)e.X, (uint)e.Y, ref m_CurrZone, ref m_CurrPathStart, ref new_z) < 0) {
-            m_CurrZone = uint.MaxValue;
-            m_CurrPathStart = uint.MaxValue;
-            Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
+        float clicked_time = -1.0f;
+        if (Core.PageRenderer.HitTest((uint)e.X, (uint)e.Y, ref m_CurrEntry, ref m_CurrKey, ref clicked_time) < 0) {
+            m_CurrEntry = uint.MaxValue;
+            m_CurrKey = uint.MaxValue;
+            Core.PageRenderer.Select(m_CurrEntry, m_CurrKey);
             return;
         }
-        Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
+        Core.PageRenderer.Select(m_CurrEntry, m_CurrKey);
 
-        if (new_z >= 0.0f) {
-            float max_z = Core.BusyState.GetTiming(0);
-            if (new_z > max_z) {
-                new_z = max_z;
+        if (clicked_time >= 0.0f) {
+            float project_length = Core.BusyState.GetTiming(0);
+            if (clicked_time > project_length) {
+                clicked_time = project_length;
             }
             Core.PlaybackEngine.Stop();
-            m_Control.CurrentTime = new_z;
+            m_Control.CurrentTime = clicked_time;
             m_Control.RefreshView();
         }
-        if (m_CurrZone != uint.MaxValue) {
-            m_Control.SelectEntry(m_CurrZone);
+        if (m_CurrEntry != uint.MaxValue) {
+            m_Control.SelectEntry(m_CurrEntry);
             Select();
         }
     }
@@ -557,7 +557,7 @@ public sealed class MapEditForm : Form
 
     private void pictureBox1_DoubleClick(object sender, EventArgs e)
     {
-        if (m_CurrZone != uint.MaxValue) {
+        if (m_CurrEntry != uint.MaxValue) {
             m_Control.ShowDetails(null, null);
         }
     }
@@ -568,10 +568,10 @@ public sealed class MapEditForm : Form
 
     private void UpdateToolTip()
     {
-        float value = -1.0f;
+        float time = -1.0f;
         uint entry = uint.MaxValue;
-        uint index = uint.MaxValue;
-        if (!checkBox1.Checked || Core.PageRenderer.HitTest((uint)m_ToolTipMouseX, (uint)m_ToolTipMouseY, ref entry, ref index, ref value) < 0) {
+        uint key = uint.MaxValue;
+        if (!checkBox1.Checked || Core.PageRenderer.HitTest((uint)m_ToolTipMouseX, (uint)m_ToolTipMouseY, ref entry, ref key, ref time) < 0) {
             if (toolTip2.Active) {
                 toolTip2.Hide(pictureBox1);
                 toolTip2.Active = false;
@@ -580,12 +580,12 @@ public sealed class MapEditForm : Form
         }
 
         string line_end = ResourceStrings.LoadStringResource(1183587700);
-        string text = ResourceStrings.LoadStringResource(1183598528) + Core.ValueFormatter.FormatTime(value) + line_end;
+        string text = ResourceStrings.LoadStringResource(1183598528) + Core.ValueFormatter.FormatTime(time) + line_end;
         if (entry != uint.MaxValue) {
-            float start = Core.EntryLookup.GetKeyTime(entry, index);
+            float start = Core.EntryLookup.GetKeyTime(entry, key);
             string start_text = Core.ValueFormatter.FormatTime(start);
 
-            uint next = (index == uint.MaxValue) ? 0u : index + 1;
+            uint next = (key == uint.MaxValue) ? 0u : key + 1;
             float end;
             string end_text;
             if (next >= Core.EntryLookup.GetKeyCount(entry)) {
@@ -597,30 +597,30 @@ public sealed class MapEditForm : Form
             }
             float length = end - start;
 
-            uint device = Core.EntryLookup.GetKeySource(entry, index);
-            string device_name = string.Empty;
-            uint device_type = 0;
-            string device_type_name = string.Empty;
-            float device_rate = 0.0f;
-            if (device != 255) {
-                device_name = Core.DeviceTable.GetName(device);
-                device_type = Core.DeviceTable.GetChannelKind(device);
-                device_type_name = Core.DeviceTable.KindNames[device_type];
-                device_rate = Core.DeviceTable.GetSampleInterval(device);
+            uint source = Core.EntryLookup.GetKeySource(entry, key);
+            string source_name = string.Empty;
+            uint source_kind = 0;
+            string source_kind_name = string.Empty;
+            float sample_interval = 0.0f;
+            if (source != 255) {
+                source_name = Core.DeviceTable.GetName(source);
+                source_kind = Core.DeviceTable.GetChannelKind(source);
+                source_kind_name = Core.DeviceTable.KindNames[source_kind];
+                sample_interval = Core.DeviceTable.GetSampleInterval(source);
             }
 
-            uint group = Core.BreakpointApi.GetKind(entry);
-            string group_name = Core.BreakpointApi.GetKindName(group);
+            uint kind = Core.BreakpointApi.GetKind(entry);
+            string kind_name = Core.BreakpointApi.GetKindName(kind);
 
             text += ResourceStrings.LoadStringResource(1183598549) + Core.BreakpointApi.GetDataDesc(entry) + line_end;
             text += ResourceStrings.LoadStringResource(1183598566) + start_text +
                 ResourceStrings.LoadStringResource(1183636665) + end_text + line_end;
             text += ResourceStrings.LoadStringResource(1183587471) + Core.ValueFormatter.FormatTime(length) + line_end;
-            text += ResourceStrings.LoadStringResource(1183598582) + group_name + line_end;
-            if (device_type != 0) {
-                text += device_type_name + ResourceStrings.LoadStringResource(1183598338) + device_name + line_end;
-                if (device_rate > 0.0f) {
-                    text += ResourceStrings.LoadStringResource(1183598357) + Core.ValueFormatter.FormatTime(device_rate) + line_end;
+            text += ResourceStrings.LoadStringResource(1183598582) + kind_name + line_end;
+            if (source_kind != 0) {
+                text += source_kind_name + ResourceStrings.LoadStringResource(1183598338) + source_name + line_end;
+                if (sample_interval > 0.0f) {
+                    text += ResourceStrings.LoadStringResource(1183598357) + Core.ValueFormatter.FormatTime(sample_interval) + line_end;
                 }
             }
         }
@@ -650,7 +650,7 @@ public sealed class MapEditForm : Form
 
     private void button5_Click(object sender, EventArgs e)
     {
-        if (m_CurrZone == uint.MaxValue) {
+        if (m_CurrEntry == uint.MaxValue) {
             MessageBox.Show(ResourceStrings.LoadStringResource(1183598380),
                 m_Control.AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
@@ -659,7 +659,7 @@ public sealed class MapEditForm : Form
         Core.PlaybackEngine.Stop();
 
         bool cancelled = false;
-        string centreZ_text = m_Control.PromptInput(
+        string time_text = m_Control.PromptInput(
             ResourceStrings.LoadStringResource(1183636701),
             ResourceStrings.LoadStringResource(1183637420),
             ResourceStrings.LoadStringResource(1183636559),
@@ -668,9 +668,9 @@ public sealed class MapEditForm : Form
         if (cancelled) {
             return;
         }
-        float relative_z = Core.ValueFormatter.ParseTime(centreZ_text);
+        float key_time = Core.ValueFormatter.ParseTime(time_text);
 
-        if (relative_z <= Core.EntryLookup.GetKeyTime(m_CurrZone, uint.MaxValue)) {
+        if (key_time <= Core.EntryLookup.GetKeyTime(m_CurrEntry, uint.MaxValue)) {
             MessageBox.Show(ResourceStrings.LoadStringResource(1183636581),
                 ResourceStrings.LoadStringResource(1183637420), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
@@ -678,19 +678,19 @@ public sealed class MapEditForm : Form
 
         m_Control.SetModified(true);
         Core.BusyState.SaveUndoState();
-        uint new_zone = Core.EntryLookup.AddKey(m_CurrZone, relative_z);
+        uint new_key = Core.EntryLookup.AddKey(m_CurrEntry, key_time);
         Core.ErrorReporter.ReportLastError();
-        if (new_zone == uint.MaxValue) {
+        if (new_key == uint.MaxValue) {
             // fail
             return;
         }
         // activate only if successful
-        m_CurrPathStart = new_zone;
-        Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
-        m_Control.CurrentTime = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart);
+        m_CurrKey = new_key;
+        Core.PageRenderer.Select(m_CurrEntry, m_CurrKey);
+        m_Control.CurrentTime = Core.EntryLookup.GetKeyTime(m_CurrEntry, m_CurrKey);
         m_Control.RefreshView();
-        m_Control.SelectEntry(m_CurrZone);
-        if (m_CurrZone != uint.MaxValue) {
+        m_Control.SelectEntry(m_CurrEntry);
+        if (m_CurrEntry != uint.MaxValue) {
             m_Control.ShowDetails(null, null);
         }
         Select();
@@ -698,7 +698,7 @@ public sealed class MapEditForm : Form
 
     private void button6_Click(object sender, EventArgs e)
     {
-        if (m_CurrZone == uint.MaxValue) {
+        if (m_CurrEntry == uint.MaxValue) {
             MessageBox.Show(ResourceStrings.LoadStringResource(1183598445),
                 m_Control.AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
@@ -707,31 +707,31 @@ public sealed class MapEditForm : Form
         Core.PlaybackEngine.Stop();
         m_Control.SetModified(true);
         Core.BusyState.SaveUndoState();
-        EditAmountForm ExportForm = new EditAmountForm();
-        AddOwnedForm(ExportForm);
-        ExportForm.Open(m_CurrZone, m_CurrPathStart);
-        DialogResult result = ExportForm.ShowDialog();
+        EditAmountForm key_form = new EditAmountForm();
+        AddOwnedForm(key_form);
+        key_form.Open(m_CurrEntry, m_CurrKey);
+        DialogResult result = key_form.ShowDialog();
         if (result == DialogResult.OK) {
-            if (ExportForm.ValueChanged) {
-                if (ExportForm.Overwritten) {
-                    m_CurrZone = uint.MaxValue;
-                    m_CurrPathStart = uint.MaxValue;
-                    Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
+            if (key_form.ValueChanged) {
+                if (key_form.Overwritten) {
+                    m_CurrEntry = uint.MaxValue;
+                    m_CurrKey = uint.MaxValue;
+                    Core.PageRenderer.Select(m_CurrEntry, m_CurrKey);
                 } else {
                     Core.PageRenderer.Redraw(1u);
-                    m_Control.CurrentTime = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart);
+                    m_Control.CurrentTime = Core.EntryLookup.GetKeyTime(m_CurrEntry, m_CurrKey);
                 }
             }
             m_Control.RefreshView();
-            m_Control.SelectEntry(m_CurrZone);
+            m_Control.SelectEntry(m_CurrEntry);
             Select();
         }
-        ExportForm.Dispose();
+        key_form.Dispose();
     }
 
     private void button8_Click(object sender, EventArgs e)
     {
-        if (m_CurrZone == uint.MaxValue) {
+        if (m_CurrEntry == uint.MaxValue) {
             MessageBox.Show(ResourceStrings.LoadStringResource(1183598380),
                 m_Control.AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
@@ -752,18 +752,18 @@ public sealed class MapEditForm : Form
         float amount = Core.ValueFormatter.ParseTime(amount_text);
 
         if (amount < 0.0f) {
-            float new_start = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart) + amount;
+            float new_start = Core.EntryLookup.GetKeyTime(m_CurrEntry, m_CurrKey) + amount;
             uint prev_index = uint.MaxValue;
-            if (m_CurrPathStart > 0) {
-                prev_index = m_CurrPathStart - 1;
+            if (m_CurrKey > 0) {
+                prev_index = m_CurrKey - 1;
             }
-            float prev_start = Core.EntryLookup.GetKeyTime(m_CurrZone, prev_index);
+            float prev_start = Core.EntryLookup.GetKeyTime(m_CurrEntry, prev_index);
             if (new_start < 0.0f) {
                 MessageBox.Show(ResourceStrings.LoadStringResource(1183611298),
                     ResourceStrings.LoadStringResource(1183598177), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
-            if (m_CurrPathStart != uint.MaxValue && new_start <= prev_start) {
+            if (m_CurrKey != uint.MaxValue && new_start <= prev_start) {
                 MessageBox.Show(ResourceStrings.LoadStringResource(1183611374),
                     ResourceStrings.LoadStringResource(1183598177), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -772,27 +772,27 @@ public sealed class MapEditForm : Form
 
         m_Control.SetModified(true);
         Core.BusyState.SaveUndoState();
-        if (Core.EntryLookup.ShiftKey(m_CurrZone, m_CurrPathStart, amount) != 0) {
+        if (Core.EntryLookup.ShiftKey(m_CurrEntry, m_CurrKey, amount) != 0) {
             Core.ErrorReporter.ReportLastError();
         }
-        m_Control.CurrentTime = Core.EntryLookup.GetKeyTime(m_CurrZone, m_CurrPathStart);
+        m_Control.CurrentTime = Core.EntryLookup.GetKeyTime(m_CurrEntry, m_CurrKey);
         m_Control.RefreshView();
-        m_Control.SelectEntry(m_CurrZone);
+        m_Control.SelectEntry(m_CurrEntry);
         Select();
     }
 
     private void button7_Click(object sender, EventArgs e)
     {
-        if (m_CurrZone == uint.MaxValue) {
+        if (m_CurrEntry == uint.MaxValue) {
             MessageBox.Show(ResourceStrings.LoadStringResource(1183598445),
                 m_Control.AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return;
         }
 
         Core.PlaybackEngine.Stop();
-        if (m_CurrPathStart == uint.MaxValue) {
+        if (m_CurrKey == uint.MaxValue) {
             DialogResult result = MessageBox.Show(ResourceStrings.LoadStringResource(1183611187) +
-                Core.BreakpointApi.GetDataDesc(m_CurrZone) + ResourceStrings.LoadStringResource(1183611018),
+                Core.BreakpointApi.GetDataDesc(m_CurrEntry) + ResourceStrings.LoadStringResource(1183611018),
                 ResourceStrings.LoadStringResource(1183611050), MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question);
             if (result != DialogResult.Yes) {
@@ -800,16 +800,16 @@ public sealed class MapEditForm : Form
             }
             m_Control.SetModified(true);
             Core.BusyState.SaveUndoState();
-            if (Core.BreakpointApi.Remove(m_CurrZone, 1) != 0) {
+            if (Core.BreakpointApi.Remove(m_CurrEntry, 1) != 0) {
                 Core.ErrorReporter.ReportLastError();
             }
 
             m_Control.ReloadEntryList(uint.MaxValue);
-            m_CurrZone = uint.MaxValue;
-            m_CurrPathStart = uint.MaxValue;
+            m_CurrEntry = uint.MaxValue;
+            m_CurrKey = uint.MaxValue;
         } else {
             DialogResult result = MessageBox.Show(ResourceStrings.LoadStringResource(1183611087) +
-                Core.BreakpointApi.GetDataDesc(m_CurrZone) + ResourceStrings.LoadStringResource(1183611102),
+                Core.BreakpointApi.GetDataDesc(m_CurrEntry) + ResourceStrings.LoadStringResource(1183611102),
                 ResourceStrings.LoadStringResource(1183637347), MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question);
             if (result != DialogResult.Yes) {
@@ -817,19 +817,19 @@ public sealed class MapEditForm : Form
             }
             m_Control.SetModified(true);
             Core.BusyState.SaveUndoState();
-            if (Core.EntryLookup.RemoveKey(m_CurrZone, m_CurrPathStart) != 0) {
+            if (Core.EntryLookup.RemoveKey(m_CurrEntry, m_CurrKey) != 0) {
                 Core.ErrorReporter.ReportLastError();
             }
 
-            if (m_CurrPathStart == 0) {
-                m_CurrPathStart = uint.MaxValue;
+            if (m_CurrKey == 0) {
+                m_CurrKey = uint.MaxValue;
             } else {
-                m_CurrPathStart--;
+                m_CurrKey--;
             }
         }
-        Core.PageRenderer.Select(m_CurrZone, m_CurrPathStart);
+        Core.PageRenderer.Select(m_CurrEntry, m_CurrKey);
         m_Control.RefreshView();
-        m_Control.SelectEntry(m_CurrZone);
+        m_Control.SelectEntry(m_CurrEntry);
         Select();
     }
 

@@ -68,15 +68,15 @@ public sealed class TimeGraphSettingsForm : Form {
   graphParams = (TimeGraphParamStruct)Marshal.PtrToStructure(paramsPtr, typeof(TimeGraphParamStruct));
   deviceInfo = (Core.BreakpointApi.DeviceInfo)Marshal.PtrToStructure(infoPtr, typeof(Core.BreakpointApi.DeviceInfo));
   isLoading = true;
-  uint sourceType = deviceInfo.ChannelIndex;
+  uint source = deviceInfo.ChannelIndex;
   ComboBox[] fieldBoxes = new ComboBox[] { cbField };
   foreach (ComboBox box in fieldBoxes) {
    box.Items.Clear();
    box.Items.Add(ResourceStrings.LoadStringResource(1183627446));
   }
-  if (sourceType != 255u) {
+  if (source != 255u) {
    for (uint index = 0u; index < 128u; index++) {
-    string fieldName = Core.FieldResolver.GetFieldName(sourceType, index, 1u);
+    string fieldName = Core.FieldResolver.GetFieldName(source, index, 1u);
     if (Core.ErrorReporter.GetLastErrorCode() < 0) {
      break;
     }
