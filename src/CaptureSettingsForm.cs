@@ -12,7 +12,7 @@ public sealed class CaptureSettingsForm : Form
     private Label label_qualityLabel;
     private GroupBox groupBox_videoSystem;
     private GroupBox groupBox_frameRate;
-    private RadioButton radioButton_frameRate_1_5;
+    private RadioButton radioButton_frameRate_5;
     private RadioButton radioButton_frameRate_10;
     private RadioButton radioButton_frameRate_15;
     private RadioButton radioButton_frameRate_20;
@@ -38,7 +38,7 @@ public sealed class CaptureSettingsForm : Form
     private RadioButton radioButton_720_404_16_9;
     private RadioButton radioButton_840_472_16_9;
     private RadioButton radioButton_600_400_3_2;
-    private RadioButton radioButton_840_560_4_3;
+    private RadioButton radioButton_840_560_3_2;
     private RadioButton radioButton_960_640_3_2;
     private RadioButton radioButton_996_560_16_9;
     private RadioButton radioButton_1136_640_16_9;
@@ -60,11 +60,11 @@ public sealed class CaptureSettingsForm : Form
     private CheckBox checkBox_saveWavSeparately;
     private CheckBox checkBox_saveXsfSeparately;
     private Label label_warningTvAspectMismatch;
-    private MainForm ikon;
+    private MainForm mainForm;
 
     public CaptureSettingsForm(MainForm mainForm)
     {
-        ikon = mainForm;
+        this.mainForm = mainForm;
         InitializeComponent();
     }
 
@@ -95,7 +95,7 @@ public sealed class CaptureSettingsForm : Form
         this.radioButton_960_640_3_2 = new System.Windows.Forms.RadioButton();
         this.radioButton_1000_720_4_3 = new System.Windows.Forms.RadioButton();
         this.radioButton_996_560_16_9 = new System.Windows.Forms.RadioButton();
-        this.radioButton_840_560_4_3 = new System.Windows.Forms.RadioButton();
+        this.radioButton_840_560_3_2 = new System.Windows.Forms.RadioButton();
         this.radioButton_852_640_4_3 = new System.Windows.Forms.RadioButton();
         this.label_videoSizePaf = new System.Windows.Forms.Label();
         this.label_videoSizeSquash = new System.Windows.Forms.Label();
@@ -124,7 +124,7 @@ public sealed class CaptureSettingsForm : Form
         this.radioButton_frameRate_20 = new System.Windows.Forms.RadioButton();
         this.radioButton_frameRate_15 = new System.Windows.Forms.RadioButton();
         this.radioButton_frameRate_10 = new System.Windows.Forms.RadioButton();
-        this.radioButton_frameRate_1_5 = new System.Windows.Forms.RadioButton();
+        this.radioButton_frameRate_5 = new System.Windows.Forms.RadioButton();
         this.checkBox_saveWavSeparately = new System.Windows.Forms.CheckBox();
         this.checkBox_saveXsfSeparately = new System.Windows.Forms.CheckBox();
         this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
@@ -195,7 +195,7 @@ public sealed class CaptureSettingsForm : Form
         this.groupBox_videoSystem.Controls.Add(this.radioButton_960_640_3_2);
         this.groupBox_videoSystem.Controls.Add(this.radioButton_1000_720_4_3);
         this.groupBox_videoSystem.Controls.Add(this.radioButton_996_560_16_9);
-        this.groupBox_videoSystem.Controls.Add(this.radioButton_840_560_4_3);
+        this.groupBox_videoSystem.Controls.Add(this.radioButton_840_560_3_2);
         this.groupBox_videoSystem.Controls.Add(this.radioButton_852_640_4_3);
         this.groupBox_videoSystem.Controls.Add(this.label_videoSizePaf);
         this.groupBox_videoSystem.Controls.Add(this.label_videoSizeSquash);
@@ -269,16 +269,16 @@ public sealed class CaptureSettingsForm : Form
         this.radioButton_996_560_16_9.Text = "996x560";
         this.radioButton_996_560_16_9.UseVisualStyleBackColor = true;
         // 
-        // radioButton_840_560_4_3
+        // radioButton_840_560_3_2
         // 
-        this.radioButton_840_560_4_3.AutoSize = true;
-        this.radioButton_840_560_4_3.Location = new System.Drawing.Point(99, 185);
-        this.radioButton_840_560_4_3.Name = "radioButton_840_560_4_3";
-        this.radioButton_840_560_4_3.Size = new System.Drawing.Size(72, 17);
-        this.radioButton_840_560_4_3.TabIndex = 14;
-        this.radioButton_840_560_4_3.TabStop = true;
-        this.radioButton_840_560_4_3.Text = "840x560";
-        this.radioButton_840_560_4_3.UseVisualStyleBackColor = true;
+        this.radioButton_840_560_3_2.AutoSize = true;
+        this.radioButton_840_560_3_2.Location = new System.Drawing.Point(99, 185);
+        this.radioButton_840_560_3_2.Name = "radioButton_840_560_3_2";
+        this.radioButton_840_560_3_2.Size = new System.Drawing.Size(72, 17);
+        this.radioButton_840_560_3_2.TabIndex = 14;
+        this.radioButton_840_560_3_2.TabStop = true;
+        this.radioButton_840_560_3_2.Text = "840x560";
+        this.radioButton_840_560_3_2.UseVisualStyleBackColor = true;
         // 
         // radioButton_852_640_4_3
         // 
@@ -523,7 +523,7 @@ public sealed class CaptureSettingsForm : Form
         this.groupBox_frameRate.Controls.Add(this.radioButton_frameRate_20);
         this.groupBox_frameRate.Controls.Add(this.radioButton_frameRate_15);
         this.groupBox_frameRate.Controls.Add(this.radioButton_frameRate_10);
-        this.groupBox_frameRate.Controls.Add(this.radioButton_frameRate_1_5);
+        this.groupBox_frameRate.Controls.Add(this.radioButton_frameRate_5);
         this.groupBox_frameRate.Location = new System.Drawing.Point(306, 35);
         this.groupBox_frameRate.Name = "groupBox_frameRate";
         this.groupBox_frameRate.Size = new System.Drawing.Size(116, 170);
@@ -583,15 +583,15 @@ public sealed class CaptureSettingsForm : Form
         this.radioButton_frameRate_10.Text = "10 FPS";
         this.radioButton_frameRate_10.UseVisualStyleBackColor = true;
         // 
-        // radioButton_frameRate_1_5
+        // radioButton_frameRate_5
         // 
-        this.radioButton_frameRate_1_5.AutoSize = true;
-        this.radioButton_frameRate_1_5.Location = new System.Drawing.Point(22, 24);
-        this.radioButton_frameRate_1_5.Name = "radioButton_frameRate_1_5";
-        this.radioButton_frameRate_1_5.Size = new System.Drawing.Size(54, 17);
-        this.radioButton_frameRate_1_5.TabIndex = 0;
-        this.radioButton_frameRate_1_5.Text = "5 FPS";
-        this.radioButton_frameRate_1_5.UseVisualStyleBackColor = true;
+        this.radioButton_frameRate_5.AutoSize = true;
+        this.radioButton_frameRate_5.Location = new System.Drawing.Point(22, 24);
+        this.radioButton_frameRate_5.Name = "radioButton_frameRate_5";
+        this.radioButton_frameRate_5.Size = new System.Drawing.Size(54, 17);
+        this.radioButton_frameRate_5.TabIndex = 0;
+        this.radioButton_frameRate_5.Text = "5 FPS";
+        this.radioButton_frameRate_5.UseVisualStyleBackColor = true;
         // 
         // checkBox_saveWavSeparately
         // 
@@ -795,7 +795,7 @@ public void LoadSettingsIntoControls()
 	
 	
 	// overall quality	
-	switch ((Core.ImageBuffer)ikon.PreviewQuality)
+	switch ((Core.ImageBuffer)mainForm.PreviewQuality)
 	{
 		case Core.ImageBuffer.RENDER_QUALITY_AWFUL:
 			hScrollBar_quality.Value = 0;
@@ -829,28 +829,28 @@ public void LoadSettingsIntoControls()
 	
 	
 	// frame rate
-	if (ikon.FrameRate <= 5.1F)
+	if (mainForm.FrameRate <= 5.1F)
 	{
-		radioButton_frameRate_1_5.Checked = true;
+		radioButton_frameRate_5.Checked = true;
 	}
-	else if (ikon.FrameRate <= 10.1F)
+	else if (mainForm.FrameRate <= 10.1F)
 	{
 		radioButton_frameRate_10.Checked = true;
 	}
 	
-	else if (ikon.FrameRate <= 15.1F)
+	else if (mainForm.FrameRate <= 15.1F)
 	{
 		radioButton_frameRate_15.Checked = true;
 		
 	}
 	
-	else if (ikon.FrameRate <= 20.1F)
+	else if (mainForm.FrameRate <= 20.1F)
 	{
 		radioButton_frameRate_20.Checked = true;
 		
 	}
 	
-	else if (ikon.FrameRate <= 24.1F)
+	else if (mainForm.FrameRate <= 24.1F)
 	{
 		radioButton_frameRate_24.Checked = true;
 		
@@ -866,124 +866,124 @@ public void LoadSettingsIntoControls()
 	// Video system
 	
 	// 4:3
-	if (ikon.VideoWidth == 160 && ikon.VideoHeight == 120)
+	if (mainForm.VideoWidth == 160 && mainForm.VideoHeight == 120)
 	{
 		radioButton_160_120_4_3.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 240 && ikon.VideoHeight == 180)
+	else if (mainForm.VideoWidth == 240 && mainForm.VideoHeight == 180)
 	{
 		radioButton_240_180_4_3.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 320 && ikon.VideoHeight == 240)
+	else if (mainForm.VideoWidth == 320 && mainForm.VideoHeight == 240)
 	{
 		radioButton_320_240_4_3.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 512 && ikon.VideoHeight == 384)
+	else if (mainForm.VideoWidth == 512 && mainForm.VideoHeight == 384)
 	{
 		radioButton_512_384_4_3.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 640 && ikon.VideoHeight == 480)
+	else if (mainForm.VideoWidth == 640 && mainForm.VideoHeight == 480)
 	{
 		radioButton_640_480_4_3.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 768 && ikon.VideoHeight == 576)
+	else if (mainForm.VideoWidth == 768 && mainForm.VideoHeight == 576)
 	{
 		radioButton_768_576_4_3.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 852 && ikon.VideoHeight == 640)
+	else if (mainForm.VideoWidth == 852 && mainForm.VideoHeight == 640)
 	{
 		radioButton_852_640_4_3.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 1000 && ikon.VideoHeight == 720)
+	else if (mainForm.VideoWidth == 1000 && mainForm.VideoHeight == 720)
 	{
 		radioButton_1000_720_4_3.Checked = true;
 	}
 	
 	// 3:2
-	else if (ikon.VideoWidth == 180 && ikon.VideoHeight == 120)
+	else if (mainForm.VideoWidth == 180 && mainForm.VideoHeight == 120)
 	{
 		radioButton_180_120_3_2.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 270 && ikon.VideoHeight == 180)
+	else if (mainForm.VideoWidth == 270 && mainForm.VideoHeight == 180)
 	{
 		radioButton_270_180_3_2.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 360 && ikon.VideoHeight == 240)
+	else if (mainForm.VideoWidth == 360 && mainForm.VideoHeight == 240)
 	{
 		radioButton_360_240_3_2.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 480 && ikon.VideoHeight == 320)
+	else if (mainForm.VideoWidth == 480 && mainForm.VideoHeight == 320)
 	{
 		radioButton_480_320_3_2.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 600 && ikon.VideoHeight == 400)
+	else if (mainForm.VideoWidth == 600 && mainForm.VideoHeight == 400)
 	{
 		radioButton_600_400_3_2.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 720 && ikon.VideoHeight == 480)
+	else if (mainForm.VideoWidth == 720 && mainForm.VideoHeight == 480)
 	{
 		radioButton_720_480_3_2.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 840 && ikon.VideoHeight == 560)
+	else if (mainForm.VideoWidth == 840 && mainForm.VideoHeight == 560)
 	{
-		radioButton_840_560_4_3.Checked = true;
+		radioButton_840_560_3_2.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 960 && ikon.VideoHeight == 640)
+	else if (mainForm.VideoWidth == 960 && mainForm.VideoHeight == 640)
 	{
 		radioButton_960_640_3_2.Checked = true;
 	}
 	
 	// 16:9
-	else if (ikon.VideoWidth == 160 && ikon.VideoHeight == 90)
+	else if (mainForm.VideoWidth == 160 && mainForm.VideoHeight == 90)
 	{
 		radioButton_160_90_16_9.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 320 && ikon.VideoHeight == 180)
+	else if (mainForm.VideoWidth == 320 && mainForm.VideoHeight == 180)
 	{
 		radioButton_320_180_16_9.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 480 && ikon.VideoHeight == 270)
+	else if (mainForm.VideoWidth == 480 && mainForm.VideoHeight == 270)
 	{
 		radioButton_480_270_16_9.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 640 && ikon.VideoHeight == 360)
+	else if (mainForm.VideoWidth == 640 && mainForm.VideoHeight == 360)
 	{
 		radioButton_640_360_16_9.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 720 && ikon.VideoHeight == 404)
+	else if (mainForm.VideoWidth == 720 && mainForm.VideoHeight == 404)
 	{
 		radioButton_720_404_16_9.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 840 && ikon.VideoHeight == 472)
+	else if (mainForm.VideoWidth == 840 && mainForm.VideoHeight == 472)
 	{
 		radioButton_840_472_16_9.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 996 && ikon.VideoHeight == 560)
+	else if (mainForm.VideoWidth == 996 && mainForm.VideoHeight == 560)
 	{
 		radioButton_996_560_16_9.Checked = true;
 	}
 	
-	else if (ikon.VideoWidth == 1136 && ikon.VideoHeight == 640)
+	else if (mainForm.VideoWidth == 1136 && mainForm.VideoHeight == 640)
 	{
 		radioButton_1136_640_16_9.Checked = true;
 	}
@@ -995,7 +995,7 @@ public void LoadSettingsIntoControls()
 	
 	
 	// sample rate
-	switch (ikon.SampleRate)
+	switch (mainForm.SampleRate)
 	{
 		case 8000:
 			radioButton_sampleRate_8000.Checked = true;
@@ -1023,7 +1023,7 @@ public void LoadSettingsIntoControls()
 	}
 	
 	// sample format
-	switch ((Core.AudioChannelMode)ikon.SampleFormat)
+	switch ((Core.AudioChannelMode)mainForm.SampleFormat)
 	{
 		case Core.AudioChannelMode.SAMPLE_FORMAT_8:
 			radioButton_sampleFormat_8.Checked = true;
@@ -1043,8 +1043,8 @@ public void LoadSettingsIntoControls()
 			break;
 	}
 	
-	checkBox_saveWavSeparately.Checked = ikon.SaveWavSeparately;
-	checkBox_saveXsfSeparately.Checked = ikon.SaveXsfSeparately;
+	checkBox_saveWavSeparately.Checked = mainForm.SaveWavSeparately;
+	checkBox_saveXsfSeparately.Checked = mainForm.SaveXsfSeparately;
 	hScrollBar_quality_ValueChanged(null, null);
 	
 	
@@ -1210,7 +1210,7 @@ public void LoadSettingsIntoControls()
 				temp_buffer_height = 480;
 			}
 			
-			else if (radioButton_840_560_4_3.Checked)
+			else if (radioButton_840_560_3_2.Checked)
 			{
 				temp_buffer_width = 840;
 				temp_buffer_height = 560;
@@ -1312,7 +1312,7 @@ public void LoadSettingsIntoControls()
 			
 			float temp_frameRate;
 			
-			if (radioButton_frameRate_1_5.Checked)
+			if (radioButton_frameRate_5.Checked)
 			{
 				temp_frameRate = 5F;
 			}
@@ -1406,7 +1406,7 @@ public void LoadSettingsIntoControls()
 			AppHelper.WriteRegistryInt("VideoSystemHeight", (int)temp_buffer_height);
 			
 			AppHelper.WriteRegistryInt("SampleRateSavedState", (int)temp_sampleRate);
-			AppHelper.WriteRegistryInt("SampleFormatSavedState", (int)(uint)temp_sampleFormat);
+			AppHelper.WriteRegistryInt("SampleFormatSavedState", (int)temp_sampleFormat);
 			
 			if (save_wav_separately_local)
 			{
@@ -1428,18 +1428,18 @@ public void LoadSettingsIntoControls()
 				AppHelper.WriteRegistryInt("SaveXsfSeparately", 0);
 			}
 			
-			ikon.FrameRate = temp_frameRate;
-			ikon.PreviewQuality = temp_bufferQuality;
+			mainForm.FrameRate = temp_frameRate;
+			mainForm.PreviewQuality = temp_bufferQuality;
 			
-			ikon.SampleRate = temp_sampleRate;
-			ikon.SampleFormat = (uint)temp_sampleFormat;
+			mainForm.SampleRate = temp_sampleRate;
+			mainForm.SampleFormat = (uint)temp_sampleFormat;
 			
-			ikon.SaveWavSeparately = save_wav_separately_local;
-			ikon.SaveXsfSeparately = save_xsf_separately_local;
+			mainForm.SaveWavSeparately = save_wav_separately_local;
+			mainForm.SaveXsfSeparately = save_xsf_separately_local;
 		
 			Cursor.Current = Cursors.WaitCursor;
 
-			ikon.ResizeCanvas(temp_buffer_width, temp_buffer_height);
+			mainForm.ResizeCanvas(temp_buffer_width, temp_buffer_height);
 			
 			Cursor.Current = Cursors.Default;
 			
