@@ -20,8 +20,8 @@ public sealed partial class ExportForm2 : Form {
 	private System.Windows.Forms.ComboBox texcoordsComboBox;
 	private System.Windows.Forms.Label colorModeLabel;
 	private System.Windows.Forms.ComboBox colorModeComboBox;
-	private System.Windows.Forms.Label detailLabel;
-	private System.Windows.Forms.NumericUpDown detailNumberControl;
+	private System.Windows.Forms.Label qualityLabel;
+	private System.Windows.Forms.NumericUpDown qualityNumberControl;
 	private System.Windows.Forms.ToolTip toolTip1;
 
 	private System.Windows.Forms.GroupBox appearanceGroupBox;
@@ -41,14 +41,14 @@ public sealed partial class ExportForm2 : Form {
 	private System.Windows.Forms.Label cameraLookFromLabel;
 	private System.Windows.Forms.Button okButton;
 	private System.Windows.Forms.Button cancelButton;
-	private System.Windows.Forms.SaveFileDialog saveAreaScreenshotDialog;
+	private System.Windows.Forms.SaveFileDialog saveVideoDialog;
 	private System.Windows.Forms.Label renderModLabel;
 	private System.Windows.Forms.Label mode5;
 	private System.Windows.Forms.Label mode2;
 	private System.Windows.Forms.Label mode3;
 	private System.Windows.Forms.Label mode4;
 	private System.Windows.Forms.GroupBox effectsGroupBox;
-	private System.Windows.Forms.CheckBox bloomCheckBox;
+	private System.Windows.Forms.CheckBox openWhenDoneCheckBox;
 	private System.Windows.Forms.RadioButton bloomThresholdModeBox;
 	private System.Windows.Forms.RadioButton bloomFactorModeBox;
 	private System.Windows.Forms.TextBox bloomFactorBox;
@@ -93,13 +93,13 @@ public sealed partial class ExportForm2 : Form {
 		components = new System.ComponentModel.Container();
 		resolutionLabel = new Label();
 		resolutionComboBox = new ComboBox();
-		detailLabel = new Label();
-		detailNumberControl = new NumericUpDown();
-		bloomCheckBox = new CheckBox();
+		qualityLabel = new Label();
+		qualityNumberControl = new NumericUpDown();
+		openWhenDoneCheckBox = new CheckBox();
 		okButton = new Button();
 		cancelButton = new Button();
-		saveAreaScreenshotDialog = new SaveFileDialog();
-		((System.ComponentModel.ISupportInitialize)detailNumberControl).BeginInit();
+		saveVideoDialog = new SaveFileDialog();
+		((System.ComponentModel.ISupportInitialize)qualityNumberControl).BeginInit();
 		SuspendLayout();
 		resolutionLabel.Location = new Point(12, 15);
 		resolutionLabel.Size = new Size(90, 17);
@@ -108,18 +108,18 @@ public sealed partial class ExportForm2 : Form {
 		resolutionComboBox.Location = new Point(105, 12);
 		resolutionComboBox.Size = new Size(155, 21);
 		resolutionComboBox.TabIndex = 0;
-		detailLabel.Location = new Point(12, 41);
-		detailLabel.Size = new Size(90, 17);
-		detailLabel.Text = "Quality (0-5):";
-		detailNumberControl.Location = new Point(105, 39);
-		detailNumberControl.Maximum = 5;
-		detailNumberControl.Size = new Size(50, 20);
-		detailNumberControl.TabIndex = 1;
-		bloomCheckBox.Location = new Point(12, 65);
-		bloomCheckBox.Size = new Size(248, 20);
-		bloomCheckBox.TabIndex = 2;
-		bloomCheckBox.Text = "Open the video when done";
-		bloomCheckBox.UseVisualStyleBackColor = true;
+		qualityLabel.Location = new Point(12, 41);
+		qualityLabel.Size = new Size(90, 17);
+		qualityLabel.Text = "Quality (0-5):";
+		qualityNumberControl.Location = new Point(105, 39);
+		qualityNumberControl.Maximum = 5;
+		qualityNumberControl.Size = new Size(50, 20);
+		qualityNumberControl.TabIndex = 1;
+		openWhenDoneCheckBox.Location = new Point(12, 65);
+		openWhenDoneCheckBox.Size = new Size(248, 20);
+		openWhenDoneCheckBox.TabIndex = 2;
+		openWhenDoneCheckBox.Text = "Open the video when done";
+		openWhenDoneCheckBox.UseVisualStyleBackColor = true;
 		okButton.Location = new Point(104, 95);
 		okButton.Size = new Size(75, 23);
 		okButton.TabIndex = 3;
@@ -132,15 +132,15 @@ public sealed partial class ExportForm2 : Form {
 		cancelButton.TabIndex = 4;
 		cancelButton.Text = "Cancel";
 		cancelButton.UseVisualStyleBackColor = true;
-		saveAreaScreenshotDialog.DefaultExt = "avi";
+		saveVideoDialog.DefaultExt = "avi";
 		AcceptButton = okButton;
 		CancelButton = cancelButton;
 		ClientSize = new Size(272, 130);
 		Controls.Add(cancelButton);
 		Controls.Add(okButton);
-		Controls.Add(bloomCheckBox);
-		Controls.Add(detailNumberControl);
-		Controls.Add(detailLabel);
+		Controls.Add(openWhenDoneCheckBox);
+		Controls.Add(qualityNumberControl);
+		Controls.Add(qualityLabel);
 		Controls.Add(resolutionComboBox);
 		Controls.Add(resolutionLabel);
 		FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -150,7 +150,7 @@ public sealed partial class ExportForm2 : Form {
 		ShowInTaskbar = false;
 		StartPosition = FormStartPosition.CenterParent;
 		Text = "Render video";
-		((System.ComponentModel.ISupportInitialize)detailNumberControl).EndInit();
+		((System.ComponentModel.ISupportInitialize)qualityNumberControl).EndInit();
 		ResumeLayout(false);
 	}
 
@@ -159,21 +159,21 @@ public sealed partial class ExportForm2 : Form {
 		resolutionComboBox.Items.Add(env.VideoWidth + " x " + env.VideoHeight + " (project)");
 		resolutionComboBox.Items.AddRange(new object[] { "640 x 480", "720 x 480", "1280 x 720", "1920 x 1080" });
 		resolutionComboBox.SelectedIndex = 0;
-		detailNumberControl.Value = (uint)ImageBuffer.RENDER_QUALITY_ULTRA;
-		saveAreaScreenshotDialog.Filter = showImgOpts ? "AVI video (*.avi)|*.avi|PNG image sequence (*.png)|*.png" : "AVI video (*.avi)|*.avi";
-		saveAreaScreenshotDialog.InitialDirectory = AppHelper.FindExistingFolder(ResourceStrings.LoadStringResource(1183613872));
+		qualityNumberControl.Value = (uint)ImageBuffer.RENDER_QUALITY_ULTRA;
+		saveVideoDialog.Filter = showImgOpts ? "AVI video (*.avi)|*.avi|PNG image sequence (*.png)|*.png" : "AVI video (*.avi)|*.avi";
+		saveVideoDialog.InitialDirectory = AppHelper.FindExistingFolder(ResourceStrings.LoadStringResource(1183613872));
 	}
 
 	private void okButton_Click(object sender, System.EventArgs e) {
-		if (saveAreaScreenshotDialog.ShowDialog(this) != DialogResult.OK) {
+		if (saveVideoDialog.ShowDialog(this) != DialogResult.OK) {
 			return;
 		}
-		AppHelper.StoreRegistryString(ResourceStrings.LoadStringResource(1183613872), Path.GetDirectoryName(saveAreaScreenshotDialog.FileName));
+		AppHelper.StoreRegistryString(ResourceStrings.LoadStringResource(1183613872), Path.GetDirectoryName(saveVideoDialog.FileName));
 		string[] size = resolutionComboBox.Text.Split(' ');
 		resXFinal = uint.Parse(size[0]);
 		resYFinal = uint.Parse(size[2]);
 		Cursor = Cursors.WaitCursor;
-		int result = Core.PlaybackEngine.ExportVideo(saveAreaScreenshotDialog.FileName, resXFinal, resYFinal, env.FrameRate, (uint)detailNumberControl.Value, env.SampleFormat, env.SampleRate, showImgOpts && saveAreaScreenshotDialog.FilterIndex == 2, bloomCheckBox.Checked);
+		int result = Core.PlaybackEngine.ExportVideo(saveVideoDialog.FileName, resXFinal, resYFinal, env.FrameRate, (uint)qualityNumberControl.Value, env.SampleFormat, env.SampleRate, showImgOpts && saveVideoDialog.FilterIndex == 2, openWhenDoneCheckBox.Checked);
 		Cursor = Cursors.Default;
 		if (result != 0) {
 			ErrorReporter.ReportLastError();

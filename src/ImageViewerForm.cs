@@ -9,16 +9,16 @@ public sealed partial class ImageViewerForm : Form {
 	private System.Windows.Forms.PictureBox playPictureBox;
 	private System.Windows.Forms.Button backButton;
 	private System.Windows.Forms.Button fwdButton;
-	private System.Windows.Forms.Button stopButton1;
-	private System.Windows.Forms.Button renderButton;
+	private System.Windows.Forms.Button stopButton;
+	private System.Windows.Forms.Button saveButton;
 	private System.Windows.Forms.Button playButton;
 
 	private System.Windows.Forms.ToolTip toolTip1;
 
 	private System.Windows.Forms.OpenFileDialog openModelDialog;
-	private System.Windows.Forms.SaveFileDialog saveMovieDialog;
+	private System.Windows.Forms.SaveFileDialog saveObjectDialog;
 	private System.Windows.Forms.CheckBox toggleShadowsCheckBox;
-	private System.Windows.Forms.Label playFPS;
+	private System.Windows.Forms.Label playTimeLabel;
 	private System.Windows.Forms.Timer playTimer;
 	private System.Windows.Forms.CheckBox omitShadowCheckBox;
 	private uint resX = uint.MaxValue;
@@ -55,12 +55,12 @@ public sealed partial class ImageViewerForm : Form {
 		playPictureBox = new PictureBox();
 		backButton = new Button();
 		playButton = new Button();
-		stopButton1 = new Button();
+		stopButton = new Button();
 		fwdButton = new Button();
-		playFPS = new Label();
-		renderButton = new Button();
+		playTimeLabel = new Label();
+		saveButton = new Button();
 		toolTip1 = new ToolTip(components);
-		saveMovieDialog = new SaveFileDialog();
+		saveObjectDialog = new SaveFileDialog();
 		playTimer = new System.Windows.Forms.Timer(components);
 		((System.ComponentModel.ISupportInitialize)playPictureBox).BeginInit();
 		SuspendLayout();
@@ -81,12 +81,12 @@ public sealed partial class ImageViewerForm : Form {
 		playButton.Text = "Play";
 		playButton.UseVisualStyleBackColor = true;
 		playButton.Click += new System.EventHandler(playButton_Click);
-		stopButton1.Location = new Point(110, 320);
-		stopButton1.Size = new Size(60, 23);
-		stopButton1.TabIndex = 2;
-		stopButton1.Text = "Stop";
-		stopButton1.UseVisualStyleBackColor = true;
-		stopButton1.Click += new System.EventHandler(stopButton1_Click);
+		stopButton.Location = new Point(110, 320);
+		stopButton.Size = new Size(60, 23);
+		stopButton.TabIndex = 2;
+		stopButton.Text = "Stop";
+		stopButton.UseVisualStyleBackColor = true;
+		stopButton.Click += new System.EventHandler(stopButton_Click);
 		fwdButton.Location = new Point(174, 320);
 		fwdButton.Size = new Size(30, 23);
 		fwdButton.TabIndex = 3;
@@ -94,24 +94,24 @@ public sealed partial class ImageViewerForm : Form {
 		toolTip1.SetToolTip(fwdButton, "Forward one frame");
 		fwdButton.UseVisualStyleBackColor = true;
 		fwdButton.Click += new System.EventHandler(fwdButton_Click);
-		playFPS.Location = new Point(212, 325);
-		playFPS.Size = new Size(110, 17);
-		renderButton.Location = new Point(337, 320);
-		renderButton.Size = new Size(75, 23);
-		renderButton.TabIndex = 4;
-		renderButton.Text = "Save...";
-		toolTip1.SetToolTip(renderButton, "Save this object at this time as an image or its values");
-		renderButton.UseVisualStyleBackColor = true;
-		renderButton.Click += new System.EventHandler(renderButton_Click);
-		saveMovieDialog.DefaultExt = ResourceStrings.LoadStringResource(1183627607);
-		saveMovieDialog.Filter = ResourceStrings.LoadStringResource(1183590808);
+		playTimeLabel.Location = new Point(212, 325);
+		playTimeLabel.Size = new Size(110, 17);
+		saveButton.Location = new Point(337, 320);
+		saveButton.Size = new Size(75, 23);
+		saveButton.TabIndex = 4;
+		saveButton.Text = "Save...";
+		toolTip1.SetToolTip(saveButton, "Save this object at this time as an image or its values");
+		saveButton.UseVisualStyleBackColor = true;
+		saveButton.Click += new System.EventHandler(saveButton_Click);
+		saveObjectDialog.DefaultExt = ResourceStrings.LoadStringResource(1183627607);
+		saveObjectDialog.Filter = ResourceStrings.LoadStringResource(1183590808);
 		playTimer.Interval = 33;
 		playTimer.Tick += new System.EventHandler(playTimer_Tick);
 		ClientSize = new Size(424, 355);
-		Controls.Add(renderButton);
-		Controls.Add(playFPS);
+		Controls.Add(saveButton);
+		Controls.Add(playTimeLabel);
 		Controls.Add(fwdButton);
-		Controls.Add(stopButton1);
+		Controls.Add(stopButton);
 		Controls.Add(playButton);
 		Controls.Add(backButton);
 		Controls.Add(playPictureBox);
@@ -142,7 +142,7 @@ public sealed partial class ImageViewerForm : Form {
 	private void ShowFrame() {
 		Preview.SetTime(previewId, time);
 		Preview.Draw(previewId);
-		playFPS.Text = ValueFormatter.FormatTime(time);
+		playTimeLabel.Text = ValueFormatter.FormatTime(time);
 	}
 
 	private void playTimer_Tick(object sender, System.EventArgs e) {
@@ -157,7 +157,7 @@ public sealed partial class ImageViewerForm : Form {
 		playTimer.Start();
 	}
 
-	private void stopButton1_Click(object sender, System.EventArgs e) {
+	private void stopButton_Click(object sender, System.EventArgs e) {
 		playTimer.Stop();
 	}
 
@@ -173,9 +173,9 @@ public sealed partial class ImageViewerForm : Form {
 		ShowFrame();
 	}
 
-	private void renderButton_Click(object sender, System.EventArgs e) {
+	private void saveButton_Click(object sender, System.EventArgs e) {
 		playTimer.Stop();
-		if (saveMovieDialog.ShowDialog(this) == DialogResult.OK && BreakpointApi.Export(entry, time, saveMovieDialog.FileName) != 0) {
+		if (saveObjectDialog.ShowDialog(this) == DialogResult.OK && BreakpointApi.Export(entry, time, saveObjectDialog.FileName) != 0) {
 			ErrorReporter.ReportLastError();
 		}
 	}

@@ -8,14 +8,14 @@ public sealed partial class SliderForm : Form {
 	private System.ComponentModel.IContainer components;
 	private System.Windows.Forms.GroupBox scalingGroupBox;
 	private System.Windows.Forms.Label label1;
-	private System.Windows.Forms.HScrollBar RenderArea_ScrollBar;
+	private System.Windows.Forms.HScrollBar scaleScrollBar;
 	private System.Windows.Forms.Label percentLabel;
 	private System.Windows.Forms.Label finalResLabel;
 	private System.Windows.Forms.CheckBox antialisingCheckBox;
 	private System.Windows.Forms.NumericUpDown antialisingSamplesNumericUpDown;
 	private System.Windows.Forms.ToolTip toolTip1;
 
-	private int lastControlValue;
+	private int lastScaleValue;
 	private bool overMax;
 
 	private MainForm env;
@@ -42,24 +42,24 @@ public sealed partial class SliderForm : Form {
 
 	private void InitializeComponent() {
 		scalingGroupBox = new GroupBox();
-		RenderArea_ScrollBar = new HScrollBar();
+		scaleScrollBar = new HScrollBar();
 		percentLabel = new Label();
 		finalResLabel = new Label();
 		scalingGroupBox.SuspendLayout();
 		SuspendLayout();
 		scalingGroupBox.Controls.Add(finalResLabel);
 		scalingGroupBox.Controls.Add(percentLabel);
-		scalingGroupBox.Controls.Add(RenderArea_ScrollBar);
+		scalingGroupBox.Controls.Add(scaleScrollBar);
 		scalingGroupBox.Location = new Point(3, 0);
 		scalingGroupBox.Size = new Size(252, 62);
 		scalingGroupBox.Text = "Scale";
-		RenderArea_ScrollBar.LargeChange = 10;
-		RenderArea_ScrollBar.Location = new Point(8, 18);
-		RenderArea_ScrollBar.Maximum = 209;
-		RenderArea_ScrollBar.Minimum = 1;
-		RenderArea_ScrollBar.Size = new Size(180, 17);
-		RenderArea_ScrollBar.Value = 100;
-		RenderArea_ScrollBar.ValueChanged += new System.EventHandler(RenderArea_ScrollBar_ValueChanged);
+		scaleScrollBar.LargeChange = 10;
+		scaleScrollBar.Location = new Point(8, 18);
+		scaleScrollBar.Maximum = 209;
+		scaleScrollBar.Minimum = 1;
+		scaleScrollBar.Size = new Size(180, 17);
+		scaleScrollBar.Value = 100;
+		scaleScrollBar.ValueChanged += new System.EventHandler(scaleScrollBar_ValueChanged);
 		percentLabel.Location = new Point(192, 20);
 		percentLabel.Size = new Size(55, 15);
 		finalResLabel.Location = new Point(8, 40);
@@ -91,14 +91,14 @@ public sealed partial class SliderForm : Form {
 		BreakpointApi.DeviceInfo info = (BreakpointApi.DeviceInfo)Marshal.PtrToStructure(ptr, typeof(BreakpointApi.DeviceInfo));
 		entryType = info.Type;
 		loading = true;
-		RenderArea_ScrollBar.Value = entryType == 10 ? Math.Max(1, Math.Min(200, (int)Math.Round(info.fWidth))) : 100;
+		scaleScrollBar.Value = entryType == 10 ? Math.Max(1, Math.Min(200, (int)Math.Round(info.fWidth))) : 100;
 		loading = false;
-		lastControlValue = RenderArea_ScrollBar.Value;
+		lastScaleValue = scaleScrollBar.Value;
 		ShowValues(info);
 	}
 
 	private void ShowValues(BreakpointApi.DeviceInfo info) {
-		percentLabel.Text = RenderArea_ScrollBar.Value + " %";
+		percentLabel.Text = scaleScrollBar.Value + " %";
 		finalResLabel.Text = entryType == 10 ? (int)(info.fWidth * env.VideoWidth / 100) + " x " + (int)(info.fHeight * env.VideoHeight / 100) + " pixels" : "";
 	}
 
@@ -109,7 +109,7 @@ public sealed partial class SliderForm : Form {
 		info.fHeight *= factor;
 	}
 
-	private void RenderArea_ScrollBar_ValueChanged(object sender, System.EventArgs e) {
+	private void scaleScrollBar_ValueChanged(object sender, System.EventArgs e) {
 		if (loading) {
 			return;
 		}
@@ -119,10 +119,10 @@ public sealed partial class SliderForm : Form {
 		float centerX = info.fLeft + info.fWidth / 2;
 		float centerY = info.fTop + info.fHeight / 2;
 		if (entryType == 10) {
-			ScaleBox(ref info, RenderArea_ScrollBar.Value / info.fWidth, centerX, centerY);
+			ScaleBox(ref info, scaleScrollBar.Value / info.fWidth, centerX, centerY);
 			BreakpointApi.SetEntry(entry, ref info);
 		} else {
-			float factor = (float)RenderArea_ScrollBar.Value / lastControlValue;
+			float factor = (float)scaleScrollBar.Value / lastScaleValue;
 			for (uint i = 0; i < BreakpointApi.Count(); i++) {
 				BreakpointApi.DeviceInfo child = MainForm.GetInfo(i);
 				if (child.Parent == entry) {
@@ -131,7 +131,7 @@ public sealed partial class SliderForm : Form {
 				}
 			}
 		}
-		lastControlValue = RenderArea_ScrollBar.Value;
+		lastScaleValue = scaleScrollBar.Value;
 		ShowValues(info);
 		env.RefreshView();
 		if (entryType == 10) {

@@ -10,14 +10,14 @@ using System.IO;
 /// </summary>
 public sealed class ThumbnailPickerForm : Form
 {
-    uint m_textType = 255;
+    uint m_source = 255;
     uint m_fileType;
-    MainForm m_camera;
+    MainForm m_mainForm;
     bool m_updating;
     uint[] m_LargePreview = new uint[15];
     uint m_LargeImages;
-    string[] m_RatriPath = new string[15];
-    string[] m_RatriCaption = new string[15];
+    string[] m_templatePaths = new string[15];
+    string[] m_templateCaptions = new string[15];
     bool m_checkSize = true;
     bool m_checkVisible;
 
@@ -44,14 +44,14 @@ public sealed class ThumbnailPickerForm : Form
     private System.Windows.Forms.PictureBox pb21;
     private System.Windows.Forms.Label label31;
     private System.Windows.Forms.PictureBox pb23;
-    private System.Windows.Forms.Button buttonCaption;
+    private System.Windows.Forms.Button buttonBrowse;
     private System.Windows.Forms.Button buttonCancel;
     private System.Windows.Forms.CheckBox Caption;
     private System.Windows.Forms.OpenFileDialog browseDialog;
     private System.Windows.Forms.Timer timerAnimation;
     private System.Windows.Forms.ToolTip toolTip;
     private System.Windows.Forms.Label labelSelect;
-    private System.Windows.Forms.Button buttonCustom;
+    private System.Windows.Forms.Button buttonAbout;
     private System.Windows.Forms.PictureBox pb9;
     private System.Windows.Forms.Label labelbr1;
     private System.Windows.Forms.Label labelot1;
@@ -62,9 +62,9 @@ public sealed class ThumbnailPickerForm : Form
     private System.Windows.Forms.PictureBox pb29;
     private System.Windows.Forms.VScrollBar vScrollBar1;
 
-    public ThumbnailPickerForm(MainForm camera)
+    public ThumbnailPickerForm(MainForm mainForm)
     {
-        m_camera = camera;
+        m_mainForm = mainForm;
 
         // Required for Windows Form Designer support
         InitializeComponent();
@@ -73,10 +73,10 @@ public sealed class ThumbnailPickerForm : Form
         this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
     }
 
-    public void ConfigureMode(uint fileType, uint textType)
+    public void ConfigureMode(uint fileType, uint source)
     {
         m_fileType = fileType;
-        m_textType = textType;
+        m_source = source;
         m_updating = true;
 
         switch (m_fileType)
@@ -85,26 +85,26 @@ public sealed class ThumbnailPickerForm : Form
                 this.Text = "Surface Details";
                 labelSelect.Text = "Select Surface Detail";
                 Caption.Visible = false;
-                buttonCaption.Text = "No Caption";
+                buttonBrowse.Text = "No Caption";
                 buttonCancel.Text = "Delete Detail";
-                buttonCustom.Visible = false;
+                buttonAbout.Visible = false;
                 break;
             case 1:
             case 3:
                 this.Text = "Background Details";
                 labelSelect.Text = "Background Details";
                 Caption.Visible = false;
-                buttonCaption.Text = "No Caption";
+                buttonBrowse.Text = "No Caption";
                 buttonCancel.Text = "Delete Detail";
-                buttonCustom.Visible = false;
+                buttonAbout.Visible = false;
                 break;
             default:
                 this.Text = "Camera Track";
                 labelSelect.Text = "Select Track or Custom Track";
                 Caption.Visible = true;
-                buttonCaption.Text = "Tracks";
+                buttonBrowse.Text = "Tracks";
                 buttonCancel.Text = "Delete";
-                buttonCustom.Visible = true;
+                buttonAbout.Visible = true;
                 break;
         }
 
@@ -167,14 +167,14 @@ public sealed class ThumbnailPickerForm : Form
         }
         vScrollBar1.Maximum = maxVal;
 
-        int BackImg = vScrollBar1.Value * 15;
-        if ((BackImg + 15) > detailCount)
+        int firstIndex = vScrollBar1.Value * 15;
+        if ((firstIndex + 15) > detailCount)
         {
-            BackImg = detailCount - 15;
+            firstIndex = detailCount - 15;
         }
-        if (BackImg < 0)
+        if (firstIndex < 0)
         {
-            BackImg = 0;
+            firstIndex = 0;
         }
 
         m_updating = updated;
@@ -185,7 +185,7 @@ public sealed class ThumbnailPickerForm : Form
         int i = 0;
         while (m_LargeImages < 15)
         {
-            int pos = i + BackImg;
+            int pos = i + firstIndex;
 
             if (pos < file.Length && pos >= 0)
             {
@@ -229,8 +229,8 @@ public sealed class ThumbnailPickerForm : Form
                     module = module.Replace('_', ' ');
                     module = module.Replace("xxx", "???");
                     lb[m_LargeImages].Text = module;
-                    m_RatriCaption[m_LargeImages] = module;
-                    m_RatriPath[m_LargeImages] = path;
+                    m_templateCaptions[m_LargeImages] = module;
+                    m_templatePaths[m_LargeImages] = path;
                     m_LargeImages++;
                 }
             }
@@ -240,8 +240,8 @@ public sealed class ThumbnailPickerForm : Form
                 lb[m_LargeImages].Enabled = false;
                 m_LargePreview[m_LargeImages] = uint.MaxValue;
                 lb[m_LargeImages].Text = "";
-                m_RatriCaption[m_LargeImages] = "";
-                m_RatriPath[m_LargeImages] = "";
+                m_templateCaptions[m_LargeImages] = "";
+                m_templatePaths[m_LargeImages] = "";
                 m_LargeImages++;
             }
             i++;
@@ -333,7 +333,7 @@ public sealed class ThumbnailPickerForm : Form
         }
         Cursor.Current = Cursors.WaitCursor;
         int result = Core.FileIo.Load(browseDialog.FileName, 255, 0);
-        bool oldType = false;
+        bool openedAsProject = false;
         if (result >= 0)
         {
             Core.FileIo.Close();
@@ -341,16 +341,16 @@ public sealed class ThumbnailPickerForm : Form
         else if (m_fileType == 0)
         {
             result = Core.BusyState.Open(browseDialog.FileName);
-            oldType = true;
+            openedAsProject = true;
         }
         Cursor.Current = Cursors.Default;
 
         if (result < 0) //Corrupt File
         {
             Core.ErrorReporter.ReportLastError();
-            if (oldType == true)
+            if (openedAsProject == true)
             {
-                m_camera.SetCurrentFile(string.Empty);
+                m_mainForm.SetCurrentFile(string.Empty);
             }
 
             return;
@@ -359,25 +359,25 @@ public sealed class ThumbnailPickerForm : Form
         {
             Core.ErrorReporter.ReportLastError();
         }
-        if (oldType == true)
+        if (openedAsProject == true)
         {
             if (result == 92 || result == 93)
             {
-                m_camera.SetCurrentFileName(browseDialog.FileName, true);
+                m_mainForm.SetCurrentFileName(browseDialog.FileName, true);
             }
             else
             {
-                m_camera.SetCurrentFile(browseDialog.FileName);
+                m_mainForm.SetCurrentFile(browseDialog.FileName);
             }
 
             Core.BusyState.Finish();
-            m_camera.ReloadNodes(255);
-            m_camera.ReloadEntryList(uint.MaxValue);
-            m_camera.SetModified(false);
-            m_camera.CurrentTime = 0;
-            m_camera.RefreshView();
+            m_mainForm.ReloadNodes(255);
+            m_mainForm.ReloadEntryList(uint.MaxValue);
+            m_mainForm.SetModified(false);
+            m_mainForm.CurrentTime = 0;
+            m_mainForm.RefreshView();
         }
-        else if (m_camera.ImportTemplate(browseDialog.FileName, m_textType) < 0) //Corrupt Camera-Track File
+        else if (m_mainForm.ImportTemplate(browseDialog.FileName, m_source) < 0) //Corrupt Camera-Track File
         {
             return;
         }
@@ -478,16 +478,16 @@ public sealed class ThumbnailPickerForm : Form
         if (pos >= m_LargeImages) { return; }
         if (m_fileType == 1)
         {
-            Core.BreakpointApi.SetEnabled(m_textType, 1);
+            Core.BreakpointApi.SetEnabled(m_source, 1);
         }
-        if (m_camera.ImportTemplate(m_RatriPath[pos], m_textType) < 0)
+        if (m_mainForm.ImportTemplate(m_templatePaths[pos], m_source) < 0)
         {
             return;
         }
         if (m_fileType == 0)
         {
             bool autoReadme = false;
-            if (m_RatriCaption[pos].ToUpper().Contains("CASC"))
+            if (m_templateCaptions[pos].ToUpper().Contains("CASC"))
             {
                 autoReadme = true;
             }
@@ -735,21 +735,21 @@ public sealed class ThumbnailPickerForm : Form
         UpdateLargeImage(14);
     }
 
-    private void buttonCustomClick(object sender, EventArgs e)
+    private void buttonAboutClick(object sender, EventArgs e)
     {
         DispReadMe();
     }
 
     private void DispReadMe()
     {
-        WelcomeForm ratri = new WelcomeForm();
-        this.AddOwnedForm(ratri);
-        ratri.ShowDialog();
-        this.RemoveOwnedForm(ratri);
-        ratri.Dispose();
+        WelcomeForm welcomeForm = new WelcomeForm();
+        this.AddOwnedForm(welcomeForm);
+        welcomeForm.ShowDialog();
+        this.RemoveOwnedForm(welcomeForm);
+        welcomeForm.Dispose();
     }
 
-    private void Activate(object sender, EventArgs e)
+    private void FormActivated(object sender, EventArgs e)
     {
         UpdateLargeImages();
     }
@@ -796,13 +796,13 @@ public sealed class ThumbnailPickerForm : Form
         this.pb21 = new System.Windows.Forms.PictureBox();
         this.label31 = new System.Windows.Forms.Label();
         this.pb23 = new System.Windows.Forms.PictureBox();
-        this.buttonCaption = new System.Windows.Forms.Button();
+        this.buttonBrowse = new System.Windows.Forms.Button();
         this.buttonCancel = new System.Windows.Forms.Button();
         this.Caption = new System.Windows.Forms.CheckBox();
         this.browseDialog = new System.Windows.Forms.OpenFileDialog();
         this.timerAnimation = new System.Windows.Forms.Timer(this.components);
         this.toolTip = new System.Windows.Forms.ToolTip(this.components);
-        this.buttonCustom = new System.Windows.Forms.Button();
+        this.buttonAbout = new System.Windows.Forms.Button();
         this.pb9 = new System.Windows.Forms.PictureBox();
         this.labelbr1 = new System.Windows.Forms.Label();
         this.labelot1 = new System.Windows.Forms.Label();
@@ -1116,17 +1116,17 @@ public sealed class ThumbnailPickerForm : Form
         this.pb23.Click += new System.EventHandler(this.pb23_Click);
         this.pb23.Paint += new System.Windows.Forms.PaintEventHandler(this.pb23_Paint);
         //
-        // buttonCaption
+        // buttonBrowse
         //
-        this.buttonCaption.Font = new System.Drawing.Font(ResourceStrings.LoadStringResource(1183619837), 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
-        this.buttonCaption.Location = new System.Drawing.Point(341, 499);
-        this.buttonCaption.Name = ResourceStrings.LoadStringResource(1183596926);
-        this.buttonCaption.Size = new System.Drawing.Size(125, 27);
-        this.buttonCaption.TabIndex = 44;
-        this.buttonCaption.Text = ResourceStrings.LoadStringResource(1183596686);
-        this.toolTip.SetToolTip(this.buttonCaption, ResourceStrings.LoadStringResource(1183596702));
-        this.buttonCaption.UseVisualStyleBackColor = true;
-        this.buttonCaption.Click += new System.EventHandler(this.buttonBrowseClick);
+        this.buttonBrowse.Font = new System.Drawing.Font(ResourceStrings.LoadStringResource(1183619837), 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
+        this.buttonBrowse.Location = new System.Drawing.Point(341, 499);
+        this.buttonBrowse.Name = ResourceStrings.LoadStringResource(1183596926);
+        this.buttonBrowse.Size = new System.Drawing.Size(125, 27);
+        this.buttonBrowse.TabIndex = 44;
+        this.buttonBrowse.Text = ResourceStrings.LoadStringResource(1183596686);
+        this.toolTip.SetToolTip(this.buttonBrowse, ResourceStrings.LoadStringResource(1183596702));
+        this.buttonBrowse.UseVisualStyleBackColor = true;
+        this.buttonBrowse.Click += new System.EventHandler(this.buttonBrowseClick);
         //
         // buttonCancel
         //
@@ -1158,17 +1158,17 @@ public sealed class ThumbnailPickerForm : Form
         this.timerAnimation.Interval = 25;
         this.timerAnimation.Tick += new System.EventHandler(this.timerTick);
         //
-        // buttonCustom
+        // buttonAbout
         //
-        this.buttonCustom.Font = new System.Drawing.Font(ResourceStrings.LoadStringResource(1183619837), 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
-        this.buttonCustom.Location = new System.Drawing.Point(756, 499);
-        this.buttonCustom.Name = ResourceStrings.LoadStringResource(1183596576);
-        this.buttonCustom.Size = new System.Drawing.Size(177, 27);
-        this.buttonCustom.TabIndex = 48;
-        this.buttonCustom.Text = ResourceStrings.LoadStringResource(1183596604);
-        this.toolTip.SetToolTip(this.buttonCustom, ResourceStrings.LoadStringResource(1183596714));
-        this.buttonCustom.UseVisualStyleBackColor = true;
-        this.buttonCustom.Click += new System.EventHandler(this.buttonCustomClick);
+        this.buttonAbout.Font = new System.Drawing.Font(ResourceStrings.LoadStringResource(1183619837), 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
+        this.buttonAbout.Location = new System.Drawing.Point(756, 499);
+        this.buttonAbout.Name = ResourceStrings.LoadStringResource(1183596576);
+        this.buttonAbout.Size = new System.Drawing.Size(177, 27);
+        this.buttonAbout.TabIndex = 48;
+        this.buttonAbout.Text = ResourceStrings.LoadStringResource(1183596604);
+        this.toolTip.SetToolTip(this.buttonAbout, ResourceStrings.LoadStringResource(1183596714));
+        this.buttonAbout.UseVisualStyleBackColor = true;
+        this.buttonAbout.Click += new System.EventHandler(this.buttonAboutClick);
         //
         // pb9
         //
@@ -1306,11 +1306,11 @@ public sealed class ThumbnailPickerForm : Form
         this.Controls.Add(this.pb27);
         this.Controls.Add(this.labelot1);
         this.Controls.Add(this.pb25);
-        this.Controls.Add(this.buttonCustom);
+        this.Controls.Add(this.buttonAbout);
         this.Controls.Add(this.labelSelect);
         this.Controls.Add(this.Caption);
         this.Controls.Add(this.buttonCancel);
-        this.Controls.Add(this.buttonCaption);
+        this.Controls.Add(this.buttonBrowse);
         this.Controls.Add(this.label25);
         this.Controls.Add(this.pb17);
         this.Controls.Add(this.label27);
@@ -1344,7 +1344,7 @@ public sealed class ThumbnailPickerForm : Form
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
         this.Text = ResourceStrings.LoadStringResource(1183597313);
         this.HelpButtonClicked += new System.ComponentModel.CancelEventHandler(this.HelpClicked);
-        this.Activated += new System.EventHandler(this.Activate);
+        this.Activated += new System.EventHandler(this.FormActivated);
         this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ThumbnailPickerFormClosed);
         this.Load += new System.EventHandler(this.FormLoad);
         this.Paint += new System.Windows.Forms.PaintEventHandler(this.PaintChk);

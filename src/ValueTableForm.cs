@@ -6,7 +6,7 @@ using System.Windows.Forms;
 public sealed class ValueTableForm : Form {
     private System.ComponentModel.IContainer components;
     private Label label;
-    private Button button;
+    private Button syncButton;
     private ComboBox comboBox;
     private ListBox listBox;
     private MainForm uiHost;
@@ -26,7 +26,7 @@ public sealed class ValueTableForm : Form {
 
     private void InitializeComponent() {
         label = new System.Windows.Forms.Label();
-        button = new System.Windows.Forms.Button();
+        syncButton = new System.Windows.Forms.Button();
         comboBox = new System.Windows.Forms.ComboBox();
         listBox = new System.Windows.Forms.ListBox();
         SuspendLayout();
@@ -36,14 +36,14 @@ public sealed class ValueTableForm : Form {
         label.TabIndex = 6;
         label.Text = ResourceStrings.LoadStringResource(1183625680);
         label.TextAlign = System.Drawing.ContentAlignment.TopRight;
-        button.Font = new System.Drawing.Font(ResourceStrings.LoadStringResource(1183619837), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
-        button.Location = new System.Drawing.Point(205, 5);
-        button.Name = ResourceStrings.LoadStringResource(1183636098);
-        button.Size = new System.Drawing.Size(49, 23);
-        button.TabIndex = 8;
-        button.Text = ResourceStrings.LoadStringResource(1183636113);
-        button.UseVisualStyleBackColor = true;
-        button.Click += new System.EventHandler(OnButtonClick);
+        syncButton.Font = new System.Drawing.Font(ResourceStrings.LoadStringResource(1183619837), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+        syncButton.Location = new System.Drawing.Point(205, 5);
+        syncButton.Name = ResourceStrings.LoadStringResource(1183636098);
+        syncButton.Size = new System.Drawing.Size(49, 23);
+        syncButton.TabIndex = 8;
+        syncButton.Text = ResourceStrings.LoadStringResource(1183636113);
+        syncButton.UseVisualStyleBackColor = true;
+        syncButton.Click += new System.EventHandler(OnSyncClick);
         comboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
         comboBox.Font = new System.Drawing.Font(ResourceStrings.LoadStringResource(1183619837), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
         comboBox.FormattingEnabled = true;
@@ -66,7 +66,7 @@ public sealed class ValueTableForm : Form {
         AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         ClientSize = new System.Drawing.Size(259, 248);
         Controls.Add(listBox);
-        Controls.Add(button);
+        Controls.Add(syncButton);
         Controls.Add(comboBox);
         Controls.Add(label);
         FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;
@@ -78,27 +78,27 @@ public sealed class ValueTableForm : Form {
         ShowInTaskbar = false;
         StartPosition = System.Windows.Forms.FormStartPosition.Manual;
         Text = ResourceStrings.LoadStringResource(1183582290);
-        Load += new System.EventHandler(OnFormShown);
-        Resize += new System.EventHandler(resizeFormStuff);
+        Load += new System.EventHandler(OnFormLoad);
+        Resize += new System.EventHandler(OnFormResize);
         ResumeLayout(false);
     }
 
-    private void OnFormShown(object sender, EventArgs e) {
-        resizeFormStuff(null, null);
+    private void OnFormLoad(object sender, EventArgs e) {
+        OnFormResize(null, null);
     }
 
-    private void resizeFormStuff(object sender, EventArgs e) {
+    private void OnFormResize(object sender, EventArgs e) {
         listBox.Width = ClientRectangle.Width - (listBox.Left * 2);
         listBox.Height = ClientRectangle.Height - (listBox.Top + uiHost.ScaleHeight(4));
     }
 
-    public void SelectChannel(uint entry) {
-        selectedChannel = entry;
+    public void SelectChannel(uint channel) {
+        selectedChannel = channel;
         if ((selectedChannel == 0xff) || (Core.DeviceTable.GetChannelKind(selectedChannel) != 4)) {
-            uint num = Core.DeviceTable.GetChannelCount();
-            for (uint i = 0; i < num; i++) {
-                uint num4 = Core.DeviceTable.GetChannelKind(i);
-                if (num4 == 4) {
+            uint count = Core.DeviceTable.GetChannelCount();
+            for (uint i = 0; i < count; i++) {
+                uint kind = Core.DeviceTable.GetChannelKind(i);
+                if (kind == 4) {
                     selectedChannel = i;
                     break;
                 }
@@ -115,20 +115,20 @@ public sealed class ValueTableForm : Form {
 
         IntPtr ptr;
 
-        Core.DeviceTable.ChannelInfo container;
-        uint num;
+        Core.DeviceTable.ChannelInfo info;
+        uint channel;
 
-        string str2;
+        string name;
         string currentMenuText = string.Empty;
-        for (num = 0; num < Core.DeviceTable.GetChannelCount(); num += 1) {
-            ptr = Core.DeviceTable.GetChannelInfo(num);
+        for (channel = 0; channel < Core.DeviceTable.GetChannelCount(); channel += 1) {
+            ptr = Core.DeviceTable.GetChannelInfo(channel);
             if (!(ptr == IntPtr.Zero)) {
-                container = (Core.DeviceTable.ChannelInfo) Marshal.PtrToStructure(ptr, typeof(Core.DeviceTable.ChannelInfo));
-                if (container.Kind == 4) {
-                    str2 = Core.CharsToString(container.Name);
-                    comboBox.Items.Add(str2);
-                    if (num == selectedChannel) {
-                        currentMenuText = str2;
+                info = (Core.DeviceTable.ChannelInfo) Marshal.PtrToStructure(ptr, typeof(Core.DeviceTable.ChannelInfo));
+                if (info.Kind == 4) {
+                    name = Core.CharsToString(info.Name);
+                    comboBox.Items.Add(name);
+                    if (channel == selectedChannel) {
+                        currentMenuText = name;
                     }
                 }
             }
@@ -139,12 +139,12 @@ public sealed class ValueTableForm : Form {
         }
 
         comboBox.SelectedItem = currentMenuText;
-        UpdateGUIsub();
+        UpdateLabelColor();
         RefreshValues();
         updating = false;
     }
 
-    private void UpdateGUIsub() {
+    private void UpdateLabelColor() {
         if (selectedChannel == 0xff) {
             label.ForeColor = Color.Red;
         } else {
@@ -158,27 +158,27 @@ public sealed class ValueTableForm : Form {
         listBox.Items.Clear();
         if ((selectedChannel != 0xff) && (Core.DeviceTable.GetChannelKind(selectedChannel) == 4)) {
             int numberOfLaps = (int) Core.FieldResolver.ResolveValue(selectedChannel, 0f, 1, 7);
-            int num3 = 0;
+            int lap = 0;
             float lastTime = 0f;
-            while (num3 <= (numberOfLaps + 1)) {
-                string str;
-                if (num3 < 10) {
-                    str = ResourceStrings.LoadStringResource(1183582309) + Convert.ToString(num3);
-                } else if (num3 < 100) {
-                    str = ResourceStrings.LoadStringResource(1183582314) + Convert.ToString(num3);
+            while (lap <= (numberOfLaps + 1)) {
+                string lapText;
+                if (lap < 10) {
+                    lapText = ResourceStrings.LoadStringResource(1183582309) + Convert.ToString(lap);
+                } else if (lap < 100) {
+                    lapText = ResourceStrings.LoadStringResource(1183582314) + Convert.ToString(lap);
                 } else {
-                    str = Convert.ToString(num3);
+                    lapText = Convert.ToString(lap);
                 }
 
-                if (num3 >= numberOfLaps) {
-                    listBox.Items.Add(ResourceStrings.LoadStringResource(1183582322) + str + ResourceStrings.LoadStringResource(1183582329));
+                if (lap >= numberOfLaps) {
+                    listBox.Items.Add(ResourceStrings.LoadStringResource(1183582322) + lapText + ResourceStrings.LoadStringResource(1183582329));
                     break;
                 }
 
-                float num7 = (float) Core.FieldResolver.ResolveValue(selectedChannel, (num3 + 1), 1, 8);
-                listBox.Items.Add(ResourceStrings.LoadStringResource(1183582322) + str + ResourceStrings.LoadStringResource(1183583132) + Core.ValueFormatter.FormatTime(num7 - lastTime) + ResourceStrings.LoadStringResource(1183587700));
-                lastTime = num7;
-                num3++;
+                float lapEnd = (float) Core.FieldResolver.ResolveValue(selectedChannel, (lap + 1), 1, 8);
+                listBox.Items.Add(ResourceStrings.LoadStringResource(1183582322) + lapText + ResourceStrings.LoadStringResource(1183583132) + Core.ValueFormatter.FormatTime(lapEnd - lastTime) + ResourceStrings.LoadStringResource(1183587700));
+                lastTime = lapEnd;
+                lap++;
             }
         }
 
@@ -196,11 +196,11 @@ public sealed class ValueTableForm : Form {
             selectedChannel = 0xff;
         }
 
-        UpdateGUIsub();
+        UpdateLabelColor();
         RefreshValues();
     }
 
-    private void OnButtonClick(object sender, EventArgs e) {
+    private void OnSyncClick(object sender, EventArgs e) {
         uiHost.ShowSyncDialog(selectedChannel);
     }
 
@@ -213,20 +213,20 @@ public sealed class ValueTableForm : Form {
             return;
         }
 
-        float num2 = (float) Core.FieldResolver.ResolveValue(selectedChannel, listBox.SelectedIndex, 1, 8);
+        float time = (float) Core.FieldResolver.ResolveValue(selectedChannel, listBox.SelectedIndex, 1, 8);
         IntPtr ptr = Core.DeviceTable.GetChannelInfo(selectedChannel);
         if (ptr == IntPtr.Zero) {
             return;
         }
 
-        Core.DeviceTable.ChannelInfo container = (Core.DeviceTable.ChannelInfo) Marshal.PtrToStructure(ptr, typeof(Core.DeviceTable.ChannelInfo));
-        num2 = (num2 - container.DataOffset) + container.StartOffset;
-        if (num2 < 0f) {
-            num2 = 0f;
+        Core.DeviceTable.ChannelInfo info = (Core.DeviceTable.ChannelInfo) Marshal.PtrToStructure(ptr, typeof(Core.DeviceTable.ChannelInfo));
+        time = (time - info.DataOffset) + info.StartOffset;
+        if (time < 0f) {
+            time = 0f;
         }
 
         Core.PlaybackEngine.Stop();
-        uiHost.CurrentTime = num2;
+        uiHost.CurrentTime = time;
         uiHost.RefreshView();
     }
 

@@ -18,7 +18,7 @@ public sealed class WelcomeForm : System.Windows.Forms.Form
         InitializeComponent();
     }
 
-    private void OnLoad( object sender, System.EventArgs e )
+    private void WelcomeForm_Load( object sender, System.EventArgs e )
     {
         bSuppressGuiFunc = true;
 
@@ -152,7 +152,7 @@ public sealed class WelcomeForm : System.Windows.Forms.Form
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
         this.Text = "About Race Render 2";
         this.Activated += new System.EventHandler( this.OnActivate );
-        this.Load += new System.EventHandler( this.OnLoad );
+        this.Load += new System.EventHandler( this.WelcomeForm_Load );
         ( ( System.ComponentModel.ISupportInitialize )( this.picMain ) ).EndInit();
         this.ResumeLayout( false );
         this.PerformLayout();

@@ -31,8 +31,8 @@ public class PanelTests
         // kind, and a change in its panel (the track map is the one the GPS log added)
         var cases = new (uint kind, Action change)[]
         {
-            (1, () => Ui.Get<HScrollBar>(Objects.Panel<SliderForm>(), "RenderArea_ScrollBar").Value = 50),
-            (3, () => Ui.Get<HScrollBar>(Objects.Panel<SliderForm>(), "RenderArea_ScrollBar").Value = 50),    // the group's children
+            (1, () => Ui.Get<HScrollBar>(Objects.Panel<SliderForm>(), "scaleScrollBar").Value = 50),
+            (3, () => Ui.Get<HScrollBar>(Objects.Panel<SliderForm>(), "scaleScrollBar").Value = 50),    // the group's children
             (4, () => Ui.Get<NumericUpDown>(Objects.Panel<MacroForm>(), "leftBox").Value = 5),
             (5, () => Ui.Get<CheckBox>(Objects.Panel<ShapeDialog>(), "chkFill").Checked = true),
             (7, () => { Ui.Get<TextBox>(Objects.Panel<EntryEditorForm>(), "EditText").Text = "Hello"; Ui.Handle(Objects.Panel<EntryEditorForm>(), "EditText_Leave"); }),
@@ -337,7 +337,7 @@ public class PanelTests
 
             // a value beyond a box's range shows clamped, and is kept when another box is changed
             uint clip = Objects.Add(main, 1);
-            Ui.Get<HScrollBar>(Objects.Panel<SliderForm>(), "RenderArea_ScrollBar").Value = 150;
+            Ui.Get<HScrollBar>(Objects.Panel<SliderForm>(), "scaleScrollBar").Value = 150;
             Assert.Equal(150, Objects.Info(clip).fWidth);
             Assert.Equal(100, Ui.Get<NumericUpDown>(Objects.Panel<MacroForm>(), "widthBox").Value);
             Ui.Get<NumericUpDown>(Objects.Panel<MacroForm>(), "leftBox").Value = 5;
