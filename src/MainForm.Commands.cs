@@ -117,7 +117,7 @@ public sealed partial class MainForm : Form
 	private void SetVolume(uint percent)
 	{
 		suppressEvents++;
-		qualityUpDown.Value = Math.Min(percent, 100U);
+		volumeUpDown.Value = Math.Min(percent, 100U);
 		suppressEvents--;
 		Core.PlaybackEngine.SetVolume(isMuted ? 0U : percent);
 	}
@@ -151,10 +151,10 @@ public sealed partial class MainForm : Form
 	{
 		bool entry = itemsList.SelectedItems.Count > 0;
 		bool source = lanesList.SelectedItems.Count > 0;
-		forwardButton.Enabled = ejectButton.Enabled = cancelButton.Enabled = refreshButton.Enabled = stopTestButton.Enabled = testButton.Enabled = entry;
-		stopButton.Enabled = pauseButton.Enabled = okButton.Enabled = soloButton.Enabled = muteButton.Enabled = source;
-		openButton.Enabled = Core.BreakpointApi.Count() > 0U;
-		addButton.ImageKey = ResourceStrings.LoadStringResource(Core.PlaybackEngine.PlayingCount() > 0U ? 1183580372 : 1183580353);
+		objectPropertiesButton.Enabled = resetObjectButton.Enabled = removeObjectButton.Enabled = refreshButton.Enabled = stopTestButton.Enabled = testButton.Enabled = entry;
+		syncInputButton.Enabled = inputPropertiesButton.Enabled = removeInputButton.Enabled = soloButton.Enabled = muteButton.Enabled = source;
+		renderVideoButton.Enabled = Core.BreakpointApi.Count() > 0U;
+		playPauseButton.ImageKey = ResourceStrings.LoadStringResource(Core.PlaybackEngine.PlayingCount() > 0U ? 1183580372 : 1183580353);
 		if (IsShown(ChildForms.toolForm))
 			ChildForms.toolForm.RefreshLayout();
 	}
@@ -207,7 +207,7 @@ public sealed partial class MainForm : Form
 
 	private void OnLoopButtonClick(object sender, EventArgs e)
 	{
-		languageMenuItem.Checked = !languageMenuItem.Checked;
+		loopMenuItem.Checked = !loopMenuItem.Checked;
 		OnLoopPlaybackClick(sender, e);
 	}
 
@@ -396,7 +396,7 @@ public sealed partial class MainForm : Form
 		{
 			Core.PlaybackEngine.Stop();
 			SyncPlaybackTime();
-			addButton.ImageKey = ResourceStrings.LoadStringResource(1183580353);
+			playPauseButton.ImageKey = ResourceStrings.LoadStringResource(1183580353);
 			return;
 		}
 		if (CurrentTime >= projectLength)
@@ -414,17 +414,17 @@ public sealed partial class MainForm : Form
 	private void ToggleMute(object sender, EventArgs e)
 	{
 		isMuted = !isMuted;
-		exportButton.ImageKey = ResourceStrings.LoadStringResource(isMuted ? 1183580399 : 1183580299);
-		Core.PlaybackEngine.SetVolume(isMuted ? 0U : (uint)qualityUpDown.Value);
+		soundButton.ImageKey = ResourceStrings.LoadStringResource(isMuted ? 1183580399 : 1183580299);
+		Core.PlaybackEngine.SetVolume(isMuted ? 0U : (uint)volumeUpDown.Value);
 	}
 
 	private void OnVolumeChanged(object sender, EventArgs e)
 	{
 		if (suppressEvents > 0)
 			return;
-		AppHelper.WriteRegistryInt(ResourceStrings.LoadStringResource(1183593816), (int)qualityUpDown.Value);
+		AppHelper.WriteRegistryInt(ResourceStrings.LoadStringResource(1183593816), (int)volumeUpDown.Value);
 		if (!isMuted)
-			Core.PlaybackEngine.SetVolume((uint)qualityUpDown.Value);
+			Core.PlaybackEngine.SetVolume((uint)volumeUpDown.Value);
 	}
 
 	// Follows playback while the play button shows it (key 1); the engine stops by itself at the end,
@@ -432,7 +432,7 @@ public sealed partial class MainForm : Form
 	private void OnPollTick(object sender, EventArgs e)
 	{
 		bool playing = Core.PlaybackEngine.PlayingCount() > 0U;
-		if (!startupDone || isClosing || (!playing && addButton.ImageKey != ResourceStrings.LoadStringResource(1183580372)))
+		if (!startupDone || isClosing || (!playing && playPauseButton.ImageKey != ResourceStrings.LoadStringResource(1183580372)))
 			return;
 		SyncPlaybackTime();
 		bool capped = Core.Mode != Core.DefaultMode && CurrentTime >= 239.5f;
@@ -444,7 +444,7 @@ public sealed partial class MainForm : Form
 		else if (!playing || capped || CurrentTime >= projectLength)
 		{
 			Core.PlaybackEngine.Stop();
-			addButton.ImageKey = ResourceStrings.LoadStringResource(1183580353);
+			playPauseButton.ImageKey = ResourceStrings.LoadStringResource(1183580353);
 		}
 	}
 
@@ -628,7 +628,7 @@ public sealed partial class MainForm : Form
 	// Loop playback
 	private void OnLoopPlaybackClick(object sender, EventArgs e)
 	{
-		loopPlayback = languageMenuItem.Checked;
+		loopPlayback = loopMenuItem.Checked;
 		AppHelper.WriteRegistryInt(ResourceStrings.LoadStringResource(1183593512), loopPlayback ? 1 : 0);
 	}
 }

@@ -241,7 +241,7 @@ public sealed partial class MainForm : Form
         if (Core.RestrictedMode != 0)
         {
             helpMenu.Visible = false;
-            toolsMenu.Visible = false;
+            registerMenuItem.Visible = false;
             themeMenuItem.Visible = false;
             optionsMenuItem.Visible = false;
         }
@@ -336,7 +336,7 @@ public sealed partial class MainForm : Form
         {
             loopPlayback = false;
         }
-        languageMenuItem.Checked = loopPlayback;
+        loopMenuItem.Checked = loopPlayback;
         if (volume > 100)
         {
             volume = 100;
@@ -453,7 +453,7 @@ public sealed partial class MainForm : Form
 
         if (Core.RestrictedMode != 0)
         {
-            toolsMenu.Visible = false;
+            registerMenuItem.Visible = false;
         }
         else
         {
@@ -463,15 +463,15 @@ public sealed partial class MainForm : Form
             }
             if ((uint)n >= 3)
             {
-                toolsMenu.Visible = false;
+                registerMenuItem.Visible = false;
             }
             else
             {
-                toolsMenu.Visible = true;
+                registerMenuItem.Visible = true;
             }
             if (DeveloperMode)
             {
-                toolsMenu.Visible = true;
+                registerMenuItem.Visible = true;
             }
         }
         string s = string.Empty;
@@ -621,9 +621,9 @@ public sealed partial class MainForm : Form
         // Size the envelope around the video frame window
         optionsGroup.Width = canvasWidth + ScaleWidth(21);
         optionsGroup.Height = canvasHeight + ScaleHeight(103);
-        if ((optionsGroup.Left + optionsGroup.Width) < (openButton.Left + openButton.Width))
+        if ((optionsGroup.Left + optionsGroup.Width) < (renderVideoButton.Left + renderVideoButton.Width))
         {
-            optionsGroup.Width = (openButton.Left + openButton.Width) - optionsGroup.Left;
+            optionsGroup.Width = (renderVideoButton.Left + renderVideoButton.Width) - optionsGroup.Left;
         }
         // Move the slider and the controls below it to where they should go
         positionTrack.Top = canvasHeight + ScaleHeight(22);

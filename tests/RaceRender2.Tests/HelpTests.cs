@@ -61,8 +61,8 @@ public class HelpTests
         {
             Assert.True(main.Visible);
             Assert.Contains("RaceRender 2 - " + Version + " - Unregistered", main.Text);
-            Assert.True(Item(main, "toolsMenu").Available);
-            Assert.Equal("&Register...", Item(main, "toolsMenu").Text);
+            Assert.True(Item(main, "registerMenuItem").Available);
+            Assert.Equal("&Register...", Item(main, "registerMenuItem").Text);
             Assert.NotNull(Ui.Get<ListView>(main, "lanesList"));
             Assert.NotNull(Ui.Get<PictureBox>(main, "canvasBox").Image);
         }
@@ -92,7 +92,7 @@ public class HelpTests
             Assert.Equal(new[] { Web + "key/update_drl.php" }, Ui.Opened().Skip(opened));
             Assert.Equal(2, Ui.Shown.Skip(shown).Count(s => s.Contains("registration key was refused")));
             Assert.Contains("Unregistered", main.Text);
-            Assert.True(Item(main, "toolsMenu").Available);
+            Assert.True(Item(main, "registerMenuItem").Available);
         }
         finally { Ui.Close(main); }
     }
@@ -172,7 +172,7 @@ public class HelpTests
             Ui.Answer(helpAndClose);
             Ui.ClickField(main, "helpButton");      // Options
             Ui.Answer(helpAndClose);
-            Ui.ClickField(main, "toolsMenu");       // Register
+            Ui.ClickField(main, "registerMenuItem");       // Register
             Ui.ClickField(main, "saveButton");      // the timeline window
             help(MainForm.ChildForms.toolForm);
             main.AddFile(Ui.DataLog());

@@ -36,7 +36,7 @@ public class InputTests
     static void Add(MainForm main, params string[] files)
     {
         Ui.AnswerFile(files);
-        Ui.ClickField(main, "playButton");
+        Ui.ClickField(main, "addInputButton");
     }
 
     // Files dropped on the main window.
@@ -58,7 +58,7 @@ public class InputTests
             string report = null;
             Ui.AnswerFile(bad, Ui.DataLog("d.csv"));
             Ui.Answer(f => { report = f.GetType().Name + Ui.TextOf(f); Ui.Click(f, "OK"); });
-            Ui.ClickField(main, "playButton");    // the inputs' Add button, one bad file among good
+            Ui.ClickField(main, "addInputButton");    // the inputs' Add button, one bad file among good
             Assert.StartsWith("TextViewerDialog", report);
             Assert.Contains("Some files could not be imported", report);
             Assert.Contains(bad, report);
@@ -91,11 +91,11 @@ public class InputTests
             Ui.ClickField(main, "soloButton");    // Up
             Assert.Equal("front,b", Inputs(main));
             Ui.Answer("No");
-            Ui.ClickField(main, "okButton");    // Delete
+            Ui.ClickField(main, "removeInputButton");    // Delete
             Assert.Contains("Remove the input \"front\"", Ui.Shown.Last());
             Assert.Equal("front,b", Inputs(main));
             Ui.Answer("Yes");
-            Ui.ClickField(main, "okButton");
+            Ui.ClickField(main, "removeInputButton");
             Assert.Equal("b", Inputs(main));
             Assert.Equal(255, Objects.Info(Core.BreakpointApi.IndexOf("Digital value")).ChannelIndex);
         }
@@ -112,7 +112,7 @@ public class InputTests
             Select(main, "a");
             string properties = null;
             Ui.Answer(f => { properties = Ui.TextOf(f); Ui.Get<TextBox>(f, "startBox").Text = "00:00:02.00"; Ui.Click(f, "OK"); });
-            Ui.ClickField(main, "pauseButton");
+            Ui.ClickField(main, "inputPropertiesButton");
             Assert.Contains("Type: Data log", properties);
             Assert.Contains("Fields: 3", properties);
             Assert.Equal(2f, Info("a").StartOffset);
@@ -127,7 +127,7 @@ public class InputTests
             Ui.ClickField(main, "listMoveDownItem");    // Reset
             Assert.Equal(0f, Info("a").StartOffset);
             Ui.Answer(f => { Ui.Click(f, "Start here"); Ui.Click(f, "OK"); });
-            Ui.ClickField(main, "stopButton");    // Sync: the input starts at 5 s
+            Ui.ClickField(main, "syncInputButton");    // Sync: the input starts at 5 s
             Assert.Equal(5f, Info("a").StartOffset);
             Ui.Answer(PlaybackTests.Type("7"));
             Ui.Handle(main, "ApplyPositionInput");
@@ -155,7 +155,7 @@ public class InputTests
         {
             Ui.AnswerFile(Ui.DataLog("a.csv"), Laps());
             CancelPicker();
-            Ui.ClickField(main, "playButton");
+            Ui.ClickField(main, "addInputButton");
             Select(main, "laps");
             Ui.ClickField(main, "volumeResetItem");    // lap timer and lap list
             Assert.Equal("Lap list,Lap timer,Digital value", Objects(main));
@@ -278,7 +278,7 @@ public class InputTests
         try
         {
             string a = Ui.DataLog("a.csv"), laps = Laps();
-            Action add = () => { Ui.AnswerFile(a, laps); CancelPicker(); Ui.ClickField(main, "playButton"); };
+            Action add = () => { Ui.AnswerFile(a, laps); CancelPicker(); Ui.ClickField(main, "addInputButton"); };
             Undone(main, add);
             add();
             Select(main, "a");
@@ -287,12 +287,12 @@ public class InputTests
             Undone(main, () => Ui.ClickField(main, "muteButton"));
             Ui.Answer(PlaybackTests.Type("2"));
             Ui.Handle(main, "ApplyPositionInput");
-            Action properties = () => { Ui.Answer(f => { Ui.Get<TextBox>(f, "startBox").Text = "3"; Ui.Click(f, "OK"); }); Ui.ClickField(main, "pauseButton"); };
+            Action properties = () => { Ui.Answer(f => { Ui.Get<TextBox>(f, "startBox").Text = "3"; Ui.Click(f, "OK"); }); Ui.ClickField(main, "inputPropertiesButton"); };
             Undone(main, properties);
-            Undone(main, () => { Ui.Answer(f => { Ui.Click(f, "Start here"); Ui.Click(f, "OK"); }); Ui.ClickField(main, "stopButton"); });
+            Undone(main, () => { Ui.Answer(f => { Ui.Click(f, "Start here"); Ui.Click(f, "OK"); }); Ui.ClickField(main, "syncInputButton"); });
             properties();
             Undone(main, () => Ui.ClickField(main, "listMoveDownItem"));
-            Undone(main, () => { Ui.Answer("Yes"); Ui.ClickField(main, "okButton"); });
+            Undone(main, () => { Ui.Answer("Yes"); Ui.ClickField(main, "removeInputButton"); });
             Select(main, "a");
             Undone(main, () => { Ui.Answer(f => Ui.Click(f, "OK")); Ui.ClickField(main, "listCopyItem"); });
             Select(main, "laps");

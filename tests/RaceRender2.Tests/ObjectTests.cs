@@ -179,10 +179,10 @@ public class ObjectTests
             string before = Objects.Frame(main);
 
             Objects.Select(main, uint.MaxValue);
-            Assert.False(Ui.Get<Button>(main, "cancelButton").Enabled);
+            Assert.False(Ui.Get<Button>(main, "removeObjectButton").Enabled);
             Objects.Select(main, 1);
             Ui.Answer("Yes");
-            Ui.ClickField(main, "cancelButton");
+            Ui.ClickField(main, "removeObjectButton");
             Assert.Contains("Remove the object \"Group\" and everything in it?", Ui.Shown.Last());
             Assert.Equal(new[] { "Digital value" }, Objects.Names(main));
             Assert.NotEqual(before, Objects.Frame(main));
@@ -208,12 +208,12 @@ public class ObjectTests
             Objects.Select(main, 0);
             string shown = Objects.Frame(main);
             Api.EntryRecord record = Objects.Block<Api.EntryRecord>(0);
-            Ui.ClickField(main, "forwardButton");    // properties
+            Ui.ClickField(main, "objectPropertiesButton");    // properties
             Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumLabelFontSize").Value = 60;
             string big = Objects.Frame(main);
             Assert.NotEqual(shown, big);
 
-            Ui.ClickField(main, "ejectButton");    // Reset
+            Ui.ClickField(main, "resetObjectButton");    // Reset
             Assert.Equal(record.nSize, Objects.Block<Api.EntryRecord>(0).nSize);
             Assert.Equal(shown, Objects.Frame(main));
             Assert.Equal(28, Ui.Get<NumericUpDown>(Objects.Panel<EntryEditorForm>(), "NumLabelFontSize").Value);

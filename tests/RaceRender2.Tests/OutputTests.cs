@@ -92,7 +92,7 @@ public class OutputTests
                 Ui.Later(form, () => Ui.Click(form, "Render..."));
             });
             Ui.AnswerFile(avi);
-            Ui.ClickField(main, "openButton");
+            Ui.ClickField(main, "renderVideoButton");
             Assert.Equal(0, Ui.Pending);
             byte[] data = File.ReadAllBytes(avi);
             Assert.Equal("RIFF", System.Text.Encoding.ASCII.GetString(data, 0, 4));

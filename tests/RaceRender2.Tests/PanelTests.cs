@@ -163,7 +163,7 @@ public class PanelTests
             Ui.Handle(Objects.Panel<RecordEditorForm>(), "_SaveFormatClicked");
             Assert.Contains("Big", Ui.Get<ComboBox>(Objects.Panel<RecordEditorForm>(), "_formatCombo").Items.Cast<string>());
 
-            Ui.ClickField(main, "ejectButton");    // Reset
+            Ui.ClickField(main, "resetObjectButton");    // Reset
             Assert.Equal(shown, Objects.Frame(main));
             Ui.Get<ComboBox>(Objects.Panel<RecordEditorForm>(), "_formatCombo").SelectedItem = "Big";
             Assert.Equal(60, Objects.Block<Api.EntryRecord>(0).nSize);
@@ -176,7 +176,7 @@ public class PanelTests
             Ui.Get<RadioButton>(Objects.Panel<EntryEditorForm>(), "RBAlignLeft").Checked = true;
             Ui.AnswerFile(other);
             Ui.Handle(Objects.Panel<RecordEditorForm>(), "_SaveFormatClicked");
-            Ui.ClickField(main, "ejectButton");
+            Ui.ClickField(main, "resetObjectButton");
             Ui.AnswerFile(other);
             Ui.Get<ComboBox>(Objects.Panel<RecordEditorForm>(), "_formatCombo").SelectedItem = "<Browse...>";
             Assert.Equal(0, Objects.Block<Api.EntryRecord>(0).nAlignFlags & 3);

@@ -32,12 +32,12 @@ public class PickerTests
         {
             main.AddFile(Ui.DataLog());
             Ui.AnswerFile(project);
-            Ui.ClickField(main, "exitMenuItem");    // Save As: a project template
+            Ui.ClickField(main, "saveAsMenuItem");    // Save As: a project template
             Ui.Handle(main, "OnNewClick");
             Ui.Answer(f => { Ui.Get<ListBox>(f, "kindList").SelectedItem = "Lap timer"; Ui.Click(f, "OK"); });
             Ui.ClickField(main, "rewindButton");    // Add object: a lap timer on no input
             Ui.AnswerFile(objects);
-            Ui.ClickField(main, "exitMenuItem");    // an object template
+            Ui.ClickField(main, "saveAsMenuItem");    // an object template
             Ui.Close(main);
 
             Ui.Settings();

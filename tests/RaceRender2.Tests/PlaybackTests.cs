@@ -72,7 +72,7 @@ public class PlaybackTests
         MainForm main = Ui.Start(Ui.DataLog());
         try
         {
-            Button play = Ui.Get<Button>(main, "addButton");
+            Button play = Ui.Get<Button>(main, "playPauseButton");
             Label time = Ui.Get<Label>(main, "positionLabel");
             TrackBar bar = Ui.Get<TrackBar>(main, "positionTrack");
             play.PerformClick();
@@ -150,8 +150,8 @@ public class PlaybackTests
         MainForm main = Ui.Start();
         try
         {
-            NumericUpDown volume = Ui.Get<NumericUpDown>(main, "qualityUpDown");
-            Button mute = Ui.Get<Button>(main, "exportButton");
+            NumericUpDown volume = Ui.Get<NumericUpDown>(main, "volumeUpDown");
+            Button mute = Ui.Get<Button>(main, "soundButton");
             volume.Value = 40;
             Assert.Equal(40u, (uint)Engine("volume"));
             mute.PerformClick();
@@ -165,7 +165,7 @@ public class PlaybackTests
             Ui.Close(main);
             Core.PlaybackEngine.SetVolume(100);
             main = Ui.Start();
-            Assert.Equal(30m, Ui.Get<NumericUpDown>(main, "qualityUpDown").Value);
+            Assert.Equal(30m, Ui.Get<NumericUpDown>(main, "volumeUpDown").Value);
             Assert.Equal(30u, (uint)Engine("volume"));
         }
         finally
@@ -189,11 +189,11 @@ public class PlaybackTests
             Ui.ClickField(main, "moveDownButton");
             Assert.Equal(239.5f, main.CurrentTime);
             Prompt(() => Click(time), "3:59.2");
-            Ui.ClickField(main, "addButton");
+            Ui.ClickField(main, "playPauseButton");
             Ui.Pump(800);
             Assert.Equal(0u, Core.PlaybackEngine.PlayingCount());
             Assert.Equal(239.5f, main.CurrentTime);
-            Assert.Equal(Key(1183580353), Ui.Get<Button>(main, "addButton").ImageKey);
+            Assert.Equal(Key(1183580353), Ui.Get<Button>(main, "playPauseButton").ImageKey);
         }
         finally { Ui.Close(main); }
     }

@@ -87,7 +87,7 @@ public class ProjectTests
             Marshal.FreeHGlobal(block);
             byte[] saved = Block(0);
             Ui.AnswerFile(path);
-            Ui.ClickField(main, "exitMenuItem");    // File > Save As
+            Ui.ClickField(main, "saveAsMenuItem");    // File > Save As
             Assert.StartsWith("roundtrip - RaceRender 2", main.Text);
             main.SetModified(true);
             Assert.StartsWith("roundtrip * - ", main.Text);

@@ -158,7 +158,7 @@ public class TimelineTests
             Ui.AnswerFile(Ui.Temp("laps a.csv", "Lap,Time\n1,65.0\n2,1:03.5\n3,64.25\n"), Ui.Temp("laps b.csv", "Lap,Time\n1,70\n2,71\n"));
             Ui.Answer(f => f.Close());
             Ui.Answer(f => f.Close());
-            Ui.ClickField(main, "playButton");
+            Ui.ClickField(main, "addInputButton");
             ListView inputs = Ui.Get<ListView>(main, "lanesList");
             inputs.Items.Cast<ListViewItem>().Single(i => i.Text == "laps b").Selected = true;
             Ui.ClickField(main, "lockButton");
