@@ -306,8 +306,8 @@ public static partial class Core
         finally { pin.Free(); }
     }
 
-    // Engine-owned memory that pointer getters hand out: one block per (table, index), rewritten by each
-    // get and never freed, so a pointer stays valid (and current as of its get) until the next change.
+    // Engine-owned memory that pointer getters hand out: one block per (table, index), rewritten (zero past its
+    // end) by each get and never freed, so a pointer stays valid (and current as of its get) until the next change.
     static readonly Dictionary<long, IntPtr> exposed = new Dictionary<long, IntPtr>();
 
     internal static IntPtr Expose(int table, int index, byte[] bytes)
@@ -316,7 +316,7 @@ public static partial class Core
         long key = (long)table << 32 | (uint)index;
         if (!exposed.TryGetValue(key, out memory))
             exposed[key] = memory = Marshal.AllocHGlobal(1024);
-        Marshal.Copy(bytes, 0, memory, bytes.Length);
+        Marshal.Copy(bytes.Concat(new byte[1024 - bytes.Length]).ToArray(), 0, memory, 1024);
         return memory;
     }
 }
