@@ -601,6 +601,7 @@ public sealed class RecordEditorForm
             _owner.ReloadEntryList(_currentEntry);
             ptr = Core.BreakpointApi.GetDeviceInfo(_currentEntry);
             info = (DeviceInfo)Marshal.PtrToStructure(ptr, typeof(DeviceInfo));
+            _nameEdit.Text = Core.CharsToString(info.Name);
         }
 
         if (_enableCheck.Checked)

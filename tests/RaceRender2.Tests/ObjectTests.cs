@@ -162,6 +162,18 @@ public class ObjectTests
             rename("Intro");
             Objects.SaveAndOpen(main);
             Assert.Equal(new[] { "Intro", "Digital value" }, Objects.Names(main));
+
+            // the properties window's Name box: a taken name is refused once, and the box shows the kept name again
+            Objects.Select(main, Api.IndexOf("Intro"));
+            Ui.Handle(main, "ShowDetails");
+            TextBox nameBox = Ui.Get<TextBox>(Objects.Panel<RecordEditorForm>(), "_nameEdit");
+            nameBox.Text = "Digital value";
+            int shown = Ui.Shown.Count;
+            Ui.Answer("OK");
+            Ui.Handle(Objects.Panel<RecordEditorForm>(), "_LostFocusSetValue");
+            Assert.Equal(shown + 1, Ui.Shown.Count);
+            Assert.Contains("taken by another object", Ui.Shown.Last());
+            Assert.Equal("Intro", nameBox.Text);
         }
         finally { Ui.Close(main); }
     }
