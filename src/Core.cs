@@ -56,6 +56,7 @@ public static partial class Core
     public static IntPtr StructToHGlobal(object structure)
     {
         IntPtr block = Marshal.AllocHGlobal(Marshal.SizeOf(structure));
+        Marshal.Copy(new byte[Marshal.SizeOf(structure)], 0, block, Marshal.SizeOf(structure));    // Mono leaves half of a Unicode char[] unwritten
         Marshal.StructureToPtr(structure, block, false);
         return block;
     }
