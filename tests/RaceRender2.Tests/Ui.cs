@@ -21,16 +21,25 @@ internal static class Ui
     {
         timer.Tick += (s, e) =>
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            try
             {
-                if (!form.Modal || !form.Visible || answered.Contains(form))
-                    continue;
-                answered.Add(form);
-                form.VisibleChanged += Hidden;
-                Shown.Add(form.Text + ": " + TextOf(form));
-                if (answers.Count == 0)
-                    throw new InvalidOperationException("Unexpected window: " + Shown.Last());
-                answers.Dequeue()(form);
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!form.Modal || !form.Visible || answered.Contains(form))
+                        continue;
+                    answered.Add(form);
+                    form.VisibleChanged += Hidden;
+                    Shown.Add(form.Text + ": " + TextOf(form));
+                    if (answers.Count == 0)
+                        throw new InvalidOperationException("Unexpected window: " + Shown.Last());
+                    answers.Dequeue()(form);
+                }
+            }
+            catch
+            {
+                // Mono keeps a timer whose Tick threw marked busy for good: no later window would be answered.
+                Set(timer, "Busy", false);
+                throw;
             }
         };
         timer.Start();
