@@ -55,8 +55,9 @@ public static partial class Core
 
     public static IntPtr StructToHGlobal(object structure)
     {
-        IntPtr block = Marshal.AllocHGlobal(Marshal.SizeOf(structure));
-        Marshal.Copy(new byte[Marshal.SizeOf(structure)], 0, block, Marshal.SizeOf(structure));    // Mono leaves half of a Unicode char[] unwritten
+        int size = Marshal.SizeOf(structure);
+        IntPtr block = Marshal.AllocHGlobal(size);
+        Marshal.Copy(new byte[size], 0, block, size);    // Mono leaves half of a Unicode char[] unwritten
         Marshal.StructureToPtr(structure, block, false);
         return block;
     }
